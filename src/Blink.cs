@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Switches the blinking highlight once when the object starts.
+/// </summary>
+public class Blink : MonoBehaviour
+{
+    private UiHeilightComponent heilightCOmponent;
+    
+
+    private void Start()
+    {
+        heilightCOmponent.SwitchBlinkedHeilight();
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// For Comparing Sprites
+/// </summary>
+public class BowConfigButtonComponent : StructuredBehaviour
+{
+
+    /// <summary>
+    /// Only reassigns the image when the sprite actually changes.
+    /// </summary>
+    [SerializeField]
+    private Image _bowImage;
+    private Sprite _bowSprite;
+    public Sprite BowSprite
+    {
+        set => SetBowSprite(value);
+        get=> _bowSprite;
+    }
+
+    private void SetBowSprite(Sprite value)
+    {
+        if (_bowSprite != value)
+        {
+            _bowImage.sprite = value;
+            _bowSprite = value;
+        }
+    }
+}

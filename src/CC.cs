@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class CC : StructuredBehaviour
+{
+    protected override void InstanciateComponent()
+    {
+        base.InstanciateComponent();
+        Debug.Log("First" + gameObject.name);
+    }
+
+    public override void CollectComponent()
+    {
+        base.CollectComponent();
+        // The base collection runs before the commit, and the log comes last.
+        CommitProperies();
+        Debug.Log("Second" + gameObject.name);
+    }
+}

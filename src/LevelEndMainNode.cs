@@ -1,0 +1,128 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Root of the level-end window: it zooms in on finish or pause and sets the stars and buttons.
+/// </summary>
+public class LevelEndMainNode : StructuredBehaviour
+{
+    private UIZoomInOutComponent zoomInOutComponent;
+    [SerializeField]
+    private ExitStateWindow exitStateWindow;
+    [SerializeField]
+    private StarsComponent starComponent;
+    private bool zoomState;
+
+    private LevelEndButtonComponent levelButtonComponent;
+
+    #region Collect Variable
+
+    public override void CollectComponent()
+    {
+        base.CollectComponent();
+        zoomInOutComponent = GetComponent<UIZoomInOutComponent>();
+        exitStateWindow = GetComponentInChildren<ExitStateWindow>();
+        starComponent = GetComponentInChildren<StarsComponent>(); levelButtonComponent = GetComponentInChildren<LevelEndButtonComponent>();
+    }
+
+    #endregion
+
+    #region Event Subscriber
+
+    public override void AddListners()
+    {
+        base.AddListners();
+        GameScoreBoard.OnLevelFinished += new GameScoreBoard.LevelFinished(HandleOnLevelFinished);
+        PauseButton.OnPauseGame += new PauseButton.PauseGame(HandleOnPauseGame);
+    }
+
+    public override void RemoveListners()
+    {
+        base.RemoveListners();
+        GameScoreBoard.OnLevelFinished -= new GameScoreBoard.LevelFinished(HandleOnLevelFinished);
+        PauseButton.OnPauseGame -= new PauseButton.PauseGame(HandleOnPauseGame);
+    }
+
+    #endregion
+
+
+    #region Private Methods
+
+    /// <summary>
+    /// Pause toggles the window: it opens when closed and zooms out when already open.
+    /// </summary>
+    private void OnPauseGame()
+    {
+        // A pause result has no LevelScore, so the pause branch below never reads stars from it.
+        GameResultVO gameResult = new GameResultVO();
+        if (zoomState == false)
+        {
+            gameResult.ExistState = LevelExitStates.Pause;
+            HandleOnLevelFinished(gameResult);
+        }
+        else
+        {
+            zoomInOutComponent.ZoomOut();
+            zoomState = false;
+        }
+    }
+
+    private void HandleOnLevelFinished(GameResultVO result)
+    {
+        zoomInOutComponent.ZoomIN();
+        zoomState = true;
+
+        if (result.ExistState != LevelExitStates.Pause)
+        {
+            exitStateWindow.LevelExitState = result.ExistState;
+            GiveStar(result.LevelScore.stars);
+            // A new IEnumerator passed to StopCoroutine matches no running coroutine, so an
+            // earlier pending update is not cancelled.
+            StopCoroutine(AnimateENdWIndow(0.2f, result.ExistState));
+            StartCoroutine(AnimateENdWIndow(0.2f, result.ExistState));
+        }
+        else
+        {
+            exitStateWindow.LevelExitState = LevelExitStates.Pause;
+            GiveStar(0);
+            StopCoroutine(AnimateENdWIndow(0.2f, LevelExitStates.Pause));
+            StartCoroutine(AnimateENdWIndow(0.2f, LevelExitStates.Pause));
+        }
+    }
+
+    /// <summary>
+    /// The buttons change 0.2 seconds after the window starts to zoom in.
+    /// </summary>
+    private IEnumerator AnimateENdWIndow(float time, LevelExitStates state)
+    {
+        yield return new WaitForSeconds(time);
+        levelButtonComponent.LevelExitState = state;
+    }
+
+    private void GiveStar(int stars)
+    {
+        // Zero or negative stars hide the star row.
+        if (stars <= 0)
+        {
+            starComponent.gameObject.SetActive(false);
+        }
+        else if (stars > 0)
+        {
+            starComponent.gameObject.SetActive(true);
+            starComponent.GiveStars(stars);
+        }
+    }
+
+    #endregion
+
+    #region Event Listener
+
+    private void HandleOnPauseGame(GamePlayingState state)
+    {
+        OnPauseGame();
+    }
+
+    #endregion
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using Newtonsoft.Json;
+
+/// <summary>
+/// An empty marker component.
+/// </summary>
+public class LevelObject : MonoBehaviour
+{
+   
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members; it only adds the shared base behaviour.
+/// </summary>
+public class SessionButtonComponent : StructuredBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own beyond Zombi.
+/// </summary>
+public class ZombiFensalix : Zombi
+{
+}
