@@ -1,5 +1,4 @@
 using ArcheryAppData;
-using Unity.Collections.LowLevel.Unsafe;
 using UnityEngine;
 using UnityEngine.UI;
 [CreateAssetMenu(fileName = "ArrowData", menuName = "Assets/Archery/Arrow/ArrowData")]

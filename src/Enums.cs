@@ -202,7 +202,8 @@ public enum ConfigType{
 public enum EffectType{
     OneDegreeFire,
     OneDegreeSmoke,
-    OneDegreeCurrent
+    OneDegreeCurrent,
+    ExplodeOnImpact
 }
 public enum Area_19LevelNames{
     LevelA_01,
@@ -308,4 +309,79 @@ public enum MaskObject
     RefillBT,
     PlayBT,
     UnlockedBowsBT
+}
+
+public enum ZombiType
+{
+    General,
+    PowerFull
+}
+/// <summary>
+/// The (int) value of an organ is the extra damage an arrow does when it strikes that body part
+/// (ZombiBodyPart passes it to Zombi.Impact).
+/// </summary>
+public enum ZombiOrgans
+{
+    Hand = 5,
+    Leg = 10,
+    Body = 15,
+    Heart = 25,
+    Head = 50
+}
+/// <summary>
+/// Outcome of a purchase in the blacksmith shop (BuyButton).
+/// </summary>
+public enum Warnings
+{
+    BuySuccessful,
+    AllredayBaught,
+    InsufficientCoins
+}
+/// <summary>
+/// Keys of the localized words in a WordLibrary. None is 0, so an unassigned word field shows its
+/// literal text (UITextComponent).
+/// </summary>
+public enum WordNames
+{
+    None,
+    GamePlayPart_01,
+    GamePlayPart_02,
+    Play,
+    Back,
+    Buy,
+    Refill,
+    Next,
+    Replay,
+    Home,
+    Resume,
+    Yes,
+    No,
+    Continue,
+    Skip,
+    Arrows,
+    Bows,
+    Challenges,
+    Practice,
+    Statistics,
+    Settings,
+    Music,
+    Effects,
+    Language,
+    Save,
+    Quit
+}
+public enum SoundNames
+{
+    ButtonClick,
+    Blinck
+}
+/// <summary>
+/// Highlight family of a button: highlighting one button clears the others of its family
+/// (UiHeilightComponent). Orphan is the default.
+/// </summary>
+public enum UiFamilyEnum
+{
+    Orphan,
+    ArrowFamily,
+    BowFamily
 }

@@ -6,7 +6,6 @@ using Firebase;
 using Firebase.Auth;
 using UnityEngine.UI;
 using Firebase.Unity.Editor;
-using UnityEngine.Networking;
 using Firebase.Database;
 using Newtonsoft.Json;
 

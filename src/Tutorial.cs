@@ -1,5 +1,4 @@
 using ArcheryAppData;
-using Datum;
 using System;
 using System.Collections;
 using System.Collections.Generic;

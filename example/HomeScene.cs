@@ -1,0 +1,10 @@
+// Scene builders: Home.
+namespace Example
+{
+    public static partial class Scenes
+    {
+        static void BuildHome()
+        {
+        }
+    }
+}
