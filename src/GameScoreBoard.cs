@@ -264,8 +264,9 @@ public class GameScoreBoard : StructuredBehaviour
     private bool IsLastLevelOfSession(Level level)
     {
         LevelRequiredData current = ArcheryData.Instance.GetLevelRequiredData();
-        if (current == null || level.LevelNo == null)
+        if (current == null || current.session != level.Session || current.levelNo != level.LevelNo)
         {
+            // Without the level's own data there is nothing to compare with.
             return false;
         }
 
@@ -274,10 +275,7 @@ public class GameScoreBoard : StructuredBehaviour
         ArcheryData.Instance.SetRequiredScore(next);
         bool last = ArcheryData.Instance.GetLevelRequiredData() == current;
 
-        Level currentLevel = new Level();
-        currentLevel.Session = current.session;
-        currentLevel.LevelNo = current.levelNo;
-        ArcheryData.Instance.SetRequiredScore(currentLevel);
+        ArcheryData.Instance.SetRequiredScore(level);
         return last;
     }
 

@@ -25,6 +25,10 @@ public class LevelMessageButton : StructuredBehaviour
 
     #region Serialize Variables
 
+    // Either may be left unset: the text is then the first Text below the window, and no image
+    // is shown.
+    [SerializeField]
+    private Text messageText;
     [SerializeField]
     private Image messageImage;
 
@@ -34,7 +38,6 @@ public class LevelMessageButton : StructuredBehaviour
 
     private SimpleButtonComponent button;
     private UIAudioModule uiAudioModule;
-    private Text messageText;
     private VideoPlayer videoPlayer;
 
     #endregion
@@ -46,7 +49,10 @@ public class LevelMessageButton : StructuredBehaviour
         base.CollectComponent();
         button = GetComponent<SimpleButtonComponent>();
         uiAudioModule = GetComponent<UIAudioModule>();
-        messageText = GetComponentInChildren<Text>();
+        if (messageText == null)
+        {
+            messageText = GetComponentInChildren<Text>();
+        }
         videoPlayer = GetComponentInChildren<VideoPlayer>();
     }
 

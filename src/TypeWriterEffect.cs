@@ -89,7 +89,7 @@ public class TypeWriterEffect : StructuredBehaviour
     /// </summary>
     IEnumerator ShowText(string message)
     {
-        for (int i = 0; i < message.Length; i++)
+        for (int i = 0; i <= message.Length; i++)
         {
             currentText = message.Substring(0, i);
             GetComponent<Text>().text = currentText;
