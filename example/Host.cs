@@ -113,12 +113,16 @@ namespace Example
         {
             GameObject target = Find(name);
             InputField field = target ? target.GetComponentInChildren<InputField>(true) : null;
-            if (field == null)
+            Slider slider = target ? target.GetComponent<Slider>() : null;
+            if (slider != null)
+                slider.value = Number(text);
+            else if (field == null)
             {
                 output.WriteLine("no input field " + name);
                 return;
             }
-            field.text = text;
+            else
+                field.text = text;
             Wait(0);
         }
 
@@ -181,12 +185,18 @@ namespace Example
             GameObject target = Find(name);
             Arrow arrow = StateReport.Live().Select(o => o.GetComponent<Arrow>())
                 .LastOrDefault(a => a != null && !a.GetComponent<Rigidbody>().isKinematic && a.GetComponent<Collider>() != null);
-            if (target == null || arrow == null)
+            // With no arrow, any other flying body (the sandbox's ball).
+            GameObject flying = arrow != null ? arrow.gameObject : StateReport.Live()
+                .LastOrDefault(o => o.GetComponent<Rigidbody>() is Rigidbody body && !body.isKinematic && o.GetComponent<Collider>() != null);
+            if (target == null || flying == null)
             {
                 output.WriteLine(target == null ? "no object " + name : "no arrow in flight");
                 return;
             }
-            Physics.DeliverCollision(arrow.gameObject, target, target.transform.position);
+            if (target.GetComponent<Collider>() is Collider collider && collider.isTrigger)
+                Physics.DeliverTrigger(flying, target);
+            else
+                Physics.DeliverCollision(flying, target, target.transform.position);
             Wait(0);
         }
 

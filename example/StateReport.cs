@@ -64,9 +64,32 @@ namespace Example
             foreach (Text label in target.GetComponentsInChildren<Text>(true))
                 if (!string.IsNullOrEmpty(label.text))
                     text.AppendLine($"  {label.name}: \"{label.text}\"{(label.gameObject.activeInHierarchy ? "" : " (hidden)")}{(label.font ? " font " + label.font.name : "")}");
+            CanvasGroup group = target.GetComponent<CanvasGroup>();
+            if (group != null)
+                text.AppendLine($"  alpha: {group.alpha:0.##}");
+            if (target.transform.localScale != Vector3.one)
+                text.AppendLine($"  scale: {target.transform.localScale.x:0.##}");
+            if (target.transform is RectTransform rect && rect.anchoredPosition != Vector2.zero)
+                text.AppendLine($"  at: {rect.anchoredPosition.x:0} {rect.anchoredPosition.y:0}");
             Image image = target.GetComponent<Image>();
-            if (image != null && image.sprite != null)
-                text.AppendLine($"  sprite: {image.sprite.name}");
+            if (image != null && (image.sprite != null || !image.enabled))
+                text.AppendLine($"  sprite: {(image.sprite != null ? image.sprite.name : "none")}{(image.enabled ? "" : " (disabled)")}");
+            Vector3 turn = target.transform.eulerAngles + Vector3.zero; // + zero: no "-0"
+            if (turn != Vector3.zero)
+                text.AppendLine($"  rotation: {turn.x:0.##} {turn.y:0.##} {turn.z:0.##}");
+            Rigidbody body = target.GetComponent<Rigidbody>();
+            if (body != null)
+                text.AppendLine($"  body: velocity {body.velocity.magnitude:0.##} constraints {body.constraints}");
+            if (image != null && image.color != Color.white)
+                text.AppendLine($"  color: {image.color.r:0.##} {image.color.g:0.##} {image.color.b:0.##} {image.color.a:0.##}");
+            Slider slider = target.GetComponent<Slider>();
+            if (slider != null)
+                text.AppendLine($"  value: {slider.value:0.##}");
+            Animator animator = target.GetComponent<Animator>();
+            if (animator != null)
+                text.AppendLine($"  animation: {animator.currentState}{(animator.enabled ? "" : " (paused)")}");
+            if (!(target.transform is RectTransform))
+                text.AppendLine($"  position: {target.transform.position.x:0.##} {target.transform.position.y:0.##} {target.transform.position.z:0.##}");
             return text.ToString();
         }
     }

@@ -10,6 +10,7 @@ public class Blink : MonoBehaviour
 
     private void Start()
     {
+        heilightCOmponent = GetComponent<UiHeilightComponent>();
         heilightCOmponent.SwitchBlinkedHeilight();
     }
 }

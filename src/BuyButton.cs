@@ -53,6 +53,7 @@ public class BuyButton : StructuredBehaviour
             DispatchOnBuyItem(assetData, messageOnBuy);
             if (messageOnBuy==Warnings.BuySuccessful)
             {
+                ArcheryData.Instance.SetTotalCoins(ArcheryData.Instance.ScoreVO.TotalCoins - assetData.Price);
                 uiHeilightComponent.SwitchClickedHeilight();
                 uiAudioModule.ClickSound();
             }
@@ -71,13 +72,12 @@ public class BuyButton : StructuredBehaviour
     }
 
     /// <summary>
-    /// Computes only the verdict. Coins and lock state are not changed here.
+    /// Computes only the verdict; a successful buy is charged in ButtonAction.
     /// </summary>
     private Warnings BuyingStatus(AssetData data)
     {
-        // The comparison is strict, so the price must be below the balance. Price 100 with 100
-        // coins gives InsufficientCoins; with 101 coins the check passes.
-        if (data.Price < ArcheryData.Instance.ScoreVO.TotalCoins)
+        // The balance must cover the price: price 100 with 100 coins passes, with 99 it does not.
+        if (data.Price <= ArcheryData.Instance.ScoreVO.TotalCoins)
         {
             // Arrows count as buyable whatever Locked says. Other assets are buyable only while
             // still locked.

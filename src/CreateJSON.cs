@@ -16,9 +16,8 @@ public class CreateJSON : StructuredBehaviour
     public override void CollectComponent()
     {
         base.CollectComponent();
-        // There is no separator, so the file sits beside the data folder, its name starting with
-        // that folder's name.
-        _path = Application.persistentDataPath + FileName+ ".json";
+        // The file goes into the data folder.
+        _path = Path.Combine(Application.persistentDataPath, FileName + ".json");
     }
 
     public override void Begin()

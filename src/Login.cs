@@ -7,11 +7,15 @@ public class Login : StructuredBehaviour
     private InputField archerName;
     public void AnonymousLogin()
     {
-        // An empty name only logs a message; no sign-in happens here.
+        // An empty name only logs a message; a name signs in with it (LoginCheck beside this).
         if (string.IsNullOrEmpty(archerName.text))
         {
             Debug.Log("ArcherNameRqquired");
 
+        }
+        else
+        {
+            GetComponent<LoginCheck>().SignInAnonymousUser(archerName.text);
         }
     }
 }

@@ -141,7 +141,6 @@ public class LoginCheck : MonoBehaviour
               
                 Debug.LogFormat("<color=red>{0} || {1}</color>", UserId, _userData);
                
-                // This dispatch only logs; OnDownlaodData is never raised.
                 DispatchOnDownloadData(_userData);
               
 
@@ -319,6 +318,7 @@ public class LoginCheck : MonoBehaviour
     void DispatchOnDownloadData(string userData)
     {
         Debug.LogFormat("<color=white>{0}.... </color>", "Dspatched");
+        OnDownlaodData?.Invoke(userData);
     }
 
 

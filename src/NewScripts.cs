@@ -24,7 +24,7 @@ public class LevelData
 }
 public class ObjCopy : MonoBehaviour
 {
-    Level objA, objB;
+    Level objA, objB = new Level();
     // Start is called before the first frame update
     void Start()
     {

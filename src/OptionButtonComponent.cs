@@ -72,14 +72,11 @@ public class OptionButtonComponent : StructuredBehaviour
 	}
 
 	/// <summary>
-	/// Unlocking drops only the reference; the lock image stays as it is.
+	/// Shows the lock image while locked and hides it once unlocked.
 	/// </summary>
 	public OptionButtonComponent SetLock(bool locked)
 	{
-		if (!locked)
-		{
-			Lock = null;
-		}
+		Lock.enabled = locked;
 		return this;
 	}
 

@@ -75,13 +75,14 @@ public class OptionButtons : StructuredBehaviour
                 // gives 15.
                 int previouseCount = data.Count;
                 int nuwCount = data.Units + previouseCount;
-                bool Locked = data.Locked;
+                // A bought asset is unlocked.
+                bool Locked = false;
                 // First throws if the stored list has no entry with this name, so the bought asset
                 // must already be listed.
                 var _BuyedData = assetDatas.First(item => item.Name == data.Name);
                 _BuyedData.Count = nuwCount;
                 _BuyedData.Locked = Locked;
-                OptionButtonComponent.SetCount(previouseCount, nuwCount);
+                OptionButtonComponent.SetCount(previouseCount, nuwCount).SetLock(Locked);
             }
         }
     }

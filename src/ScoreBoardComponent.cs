@@ -1,3 +1,4 @@
+using ArcheryAppData;
 using UnityEngine;
 /// <summary>
 /// Updates UI in scoreboard
@@ -22,6 +23,32 @@ public class ScoreBoardComponent : StructuredBehaviour
 
 	private Warnings warning;
 	private int previousScore;
+
+	public override void AddListners()
+	{
+		base.AddListners();
+		ArcheryData.Instance.OnScoreChanged += HandleOnScoreChanged;
+	}
+
+	public override void RemoveListners()
+	{
+		base.RemoveListners();
+		ArcheryData.Instance.OnScoreChanged -= HandleOnScoreChanged;
+	}
+
+	/// <summary>
+	/// The board shows the player's score when the scene opens, then follows OnScoreChanged.
+	/// </summary>
+	public override void CommitProperies()
+	{
+		base.CommitProperies();
+		ScoreData = ArcheryData.Instance.ScoreVO;
+	}
+
+	private void HandleOnScoreChanged(ScoreVO scoreVO)
+	{
+		ScoreData = scoreVO;
+	}
 
 	private void SetScoreData(ScoreVO value)
 	{

@@ -13,9 +13,10 @@ namespace Tests
         public string DataFolder { get; } = Path.Combine(Path.GetTempPath(), "archery-" + Guid.NewGuid().ToString("N"));
 
         /// <summary>Starts the game once on this player's data folder and returns all it printed.</summary>
-        public string Play(params string[] commands) => Play(null, commands);
+        public string Play(params string[] commands) => PlayIn(null, commands);
 
-        public string Play(string lang, params string[] commands)
+        /// <summary>The same with LANG set (a distinct name: a Play overload would take the first command for it).</summary>
+        public string PlayIn(string lang, params string[] commands)
         {
             string host = Path.Combine(AppContext.BaseDirectory, "Example.dll");
             var start = new ProcessStartInfo("dotnet")

@@ -1452,9 +1452,12 @@ namespace UnityEngine
             get { return (float)unscaledClock; }
         }
 
+        // Real time, as in Unity (SetFrameRate paces the frames by it).
+        private static readonly System.Diagnostics.Stopwatch realClock = System.Diagnostics.Stopwatch.StartNew();
+
         public static float realtimeSinceStartup
         {
-            get { return (float)unscaledClock; }
+            get { return (float)realClock.Elapsed.TotalSeconds; }
         }
 
         public static float timeScale { get; set; } = 1f;

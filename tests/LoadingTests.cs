@@ -1,0 +1,136 @@
+// Scene 0: the anonymous first start, the returning player's merge, email accounts, the archer
+// name sign-in and the language.
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Tests
+{
+    public class LoadingTests
+    {
+        static JObject Cloud(Player player) => JObject.Parse(File.ReadAllText(Path.Combine(player.DataFolder, "firebase-standin.json")));
+
+        static JToken Record(Player player) => Cloud(player)["database"]["users"][(string)Cloud(player)["currentUser"]];
+
+        static JObject Save(Player player) => JObject.Parse(File.ReadAllText(player.SaveFile));
+
+        static void EditSave(Player player, int shots, int coins, int installed = 0)
+        {
+            JObject save = Save(player);
+            save["StatisticData"]["TatalShotsTaken"] = shots;
+            save["ScoreVO"]["TotalCoins"] = coins;
+            save["PlayersArrowCount"][0]["InstalledCount"] = installed;
+            File.WriteAllText(player.SaveFile, save.ToString());
+        }
+
+        [Fact]
+        public void FirstStartSignsInWritesTheDefaultProfileAndLoadsHomeThreeSecondsLater()
+        {
+            using var player = new Player();
+            string output = player.Play("wait 0.5", "state", "wait 2", "scene", "wait 1", "scene");
+
+            string state = Player.After(output, "state");
+            Assert.Contains("arrows: test0 20 (installed 0), test1 0", state);
+            Assert.Contains("bows: Bow0 unlocked, Bow1 locked, Bow2 locked", state);
+            Assert.Contains("playing: Practice 0", state);
+            Assert.Contains("finished: Practice -, Area_19 -, Area_56 -, Area_99 -", state);
+            Assert.Contains("sessions: Practice", state);
+            int home = output.LastIndexOf("> scene");
+            Assert.Contains("LoginPanel", output.Substring(0, home));
+            Assert.DoesNotContain("LoginPanel", output.Substring(home));
+            Assert.Contains("Managers", output.Substring(home));
+            foreach (JToken record in new[] { Save(player), Record(player) })
+            {
+                Assert.Equal(20, (int)record["PlayersArrowCount"].First(a => (string)a["AssetName"] == "test0")["PurchasedCount"]);
+                Assert.False((bool)record["PlayersBowCount"].First(b => (string)b["AssetName"] == "Bow0")["Locked"]);
+                Assert.Equal(0, (int)record["PlayingLevel"]["LevelNo"]);
+            }
+        }
+
+        [Fact]
+        public void ReturningPlayerTakesTheRecordWithMoreShotsAndTheCloudOnATie()
+        {
+            using var player = new Player();
+            player.Play("wait 1");
+            string uid = (string)Cloud(player)["currentUser"];
+
+            EditSave(player, 50, 777);
+            string localWins = player.Play("wait 0.5", "state");
+            Assert.Equal(uid, (string)Cloud(player)["currentUser"]);
+            Assert.Contains("coins: 777", Player.After(localWins, "state"));
+            Assert.Contains("statistics: shots 50", Player.After(localWins, "state"));
+
+            EditSave(player, 0, 555);
+            string cloudWins = player.Play("wait 0.5", "state");
+            Assert.Contains("coins: 0", Player.After(cloudWins, "state"));
+            Assert.Contains("\"TotalCoins\":0", File.ReadAllText(player.SaveFile));
+        }
+
+        [Fact]
+        public void ALevelScoreReachesTheLocalSaveAndTheCloud()
+        {
+            using var player = new Player();
+            player.Play("wait 4");
+            EditSave(player, 1, 0, 3);
+            string[] shot = { "touch down", "touch hold 0.6", "touch move 10 0", "touch up", "wait 0.1", "hit Ring_Main", "wait 1" };
+            player.Play(new[] { "wait 6", "click ConfigPlayButton", "wait 1.5", "click LevelMessage" }
+                .Concat(shot).Concat(shot).Concat(shot).Concat(shot.Take(3)).Append("wait 2").ToArray());
+            foreach (JToken record in new[] { Save(player), Record(player) })
+                Assert.Equal(30, (int)record["ScoreInfo"][0]["SessionWiseScore"][0]["score"]);
+        }
+
+        [Fact]
+        public void TheQuitDialogsYesSavesToBothAndQuits()
+        {
+            using var player = new Player();
+            player.Play("wait 4");
+            string before = (string)Record(player)["dateTime"];
+            string output = player.Play("wait 4", "key escape", "click YesButton", "state");
+            Assert.DoesNotContain("> state", output);
+            Assert.NotEqual(before, (string)Record(player)["dateTime"]);
+            Assert.Equal((string)Record(player)["dateTime"], (string)Save(player)["dateTime"]);
+        }
+
+        [Fact]
+        public void EmailAccountRegistersThenSignsInOnlyWithTheRightPassword()
+        {
+            using var player = new Player();
+            string output = player.Play("wait 0.5",
+                "type EmailField robin@archery.example", "type PasswordField longbow1", "click RegisterButton", "wait 0.5",
+                "type PasswordField wrongbow", "click SignInButton", "wait 0.5",
+                "type PasswordField longbow1", "click SignInButton", "wait 0.5");
+
+            JObject cloud = Cloud(player);
+            string uid = ((JObject)cloud["accounts"]).Properties().Single(a => (string)a.Value["email"] == "robin@archery.example").Name;
+            Assert.Equal("sample_user", (string)cloud["database"]["users"][uid]["NikName"]);
+            Assert.Contains("The password is invalid", output);
+            Assert.Single(output.Split('\n'), line => line.StartsWith("Here" + uid));
+            Assert.Contains("Dspatched", output);
+        }
+
+        [Fact]
+        public void AnonymousLoginNeedsANameAndSignsInWithIt()
+        {
+            using var player = new Player();
+            string output = player.Play("wait 0.5", "click AnonymousButton", "type ArcherNameField Robin", "click AnonymousButton", "wait 2");
+            Assert.Single(output.Split('\n'), line => line.Trim() == "ArcherNameRqquired");
+            Assert.Equal("Robin", (string)Record(player)["NikName"]);
+
+            Assert.Contains("name: Robin", player.Play("wait 0.5", "state"));
+        }
+
+        [Theory]
+        [InlineData("fr_FR.UTF-8", "\"Jouer\" font Latin", "French")]
+        [InlineData("sv_SE.UTF-8", "\"Spela\" font Latin", "Swedish")]
+        [InlineData("zh_CN.UTF-8", "\"开始\" font Chinese", "China")]
+        [InlineData("de_DE.UTF-8", "\"Play\" font Latin", "English")]
+        public void TheSystemLanguagePicksTheWordsAndFont(string lang, string label, string language)
+        {
+            using var player = new Player();
+            string output = player.PlayIn(lang, "show AnonymousButton", "state");
+            Assert.Contains("AnonymousButtonLabel: " + label, output);
+            Assert.Contains("language: " + language, output);
+        }
+    }
+}

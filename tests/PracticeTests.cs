@@ -1,0 +1,166 @@
+// Scene 2: Play in the home scene, a save with a few installed arrows, rings Silver 4, Gold 6,
+// Rubby 8, Main 10 points; 25 required.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Xunit;
+
+namespace Tests
+{
+    public class PracticeTests
+    {
+        /// <summary>Installed arrows test0, test1 … (configured), Practice finished up to finished, a score for the next level.</summary>
+        static Player Prepared(int[] installed, int? finished = null, int savedScore = 0)
+        {
+            var player = new Player();
+            player.Play("wait 4");
+            JsonNode save = JsonNode.Parse(File.ReadAllText(player.SaveFile));
+            for (int i = 0; i < installed.Length; i++)
+                save["PlayersArrowCount"][i]["InstalledCount"] = installed[i];
+            save["ConfiguredArrow"] = new JsonArray(installed.Select((_, i) => (JsonNode)("test" + i)).ToArray());
+            save["FinishedLevels"]["Sessionwise"][0]["LevelNo"] = finished;
+            if (savedScore > 0)
+                save["ScoreInfo"][0]["SessionWiseScore"] = JsonNode.Parse($"[{{\"score\":{savedScore},\"stars\":1,\"level\":{{\"Session\":0,\"LevelNo\":{finished + 1}}}}}]");
+            File.WriteAllText(player.SaveFile, save.ToJsonString());
+            // Without the cloud record the local save is the one loaded.
+            File.Delete(Path.Combine(player.DataFolder, "firebase-standin.json"));
+            return player;
+        }
+
+        static readonly string[] Start = { "wait 6", "click ConfigPlayButton", "wait 1.5", "click LevelMessage" };
+        static readonly string[] Load = { "touch down", "touch hold 0.6", "touch move 10 0" };
+
+        static IEnumerable<string> Shots(params string[] rings) =>
+            rings.SelectMany(ring => Load.Concat(new[] { "touch up", "wait 0.1", "hit " + ring, "wait 1" }));
+
+        static string Play(Player player, params IEnumerable<string>[] parts) => player.Play(Start.Concat(parts.SelectMany(p => p)).ToArray());
+
+        static string At(string output, string command) => Player.After(output, command).Replace("\r", "");
+
+        [Fact]
+        public void TheLayoutIsBuiltFromTheLevelsJson()
+        {
+            using var player = Prepared(new[] { 3 });
+            string output = Play(player, new[] { "show SignBoard(Clone)", "show Archer(Clone)", "scene" });
+            Assert.Contains("BoardText: \"Practice 1\"", At(output, "show SignBoard"));
+            foreach (string node in new[] { "MainArcher", "Target(Clone)", "Ring_Main", "WallWithDoor(Clone)" })
+                Assert.Contains(node, At(output, "scene"));
+            Assert.DoesNotContain("scale", At(output, "show Archer"));
+        }
+
+        [Fact]
+        public void HoldingLoadsTheJoystickTurnsAndReleaseShoots()
+        {
+            using var player = Prepared(new[] { 3 });
+            string output = Play(player, new[] { "touch down", "touch hold 0.6", "joystick 1 0", "touch move 10 0",
+                "wait 1", "show ArrowButtons", "show ArcherModel(Clone)", "touch up", "wait 0.5", "show ArrowCamera" });
+            Assert.Contains("Installed: \"2\"", At(output, "show ArrowButtons"));
+            Assert.Contains("rotation: 0 60 0", At(output, "show ArcherModel"));
+            Assert.Contains("Play shoot", At(output, "touch up"));
+            Assert.Contains("ArrowCamera: shown\n  rotation: 0 36.19 0", At(output, "show ArrowCamera"));
+        }
+
+        [Fact]
+        public void ARingScoresAndHoldsTheArrowAMissScoresNothingAndTheTargetMoves()
+        {
+            using var player = Prepared(new[] { 3 }, finished: 0);
+            string output = Play(player, new[] { "show Target(Clone)", "wait 1", "show Target(Clone)" },
+                Shots("Ring_Gold"), new[] { "scene" }, Shots("Door"), new[] { "show ScoreBoard", "state" });
+            string[] positions = output.Split('\n').Where(l => l.StartsWith("  position:")).Take(2).ToArray();
+            Assert.NotEqual(positions[0], positions[1]);
+            Assert.Contains("Ring_Gold\n      Arrow\n        ArrowTip\n      ShotMark(Clone)", At(output, "scene"));
+            Assert.Contains("DosentHaveClip: Door", At(output, "hit Door"));
+            Assert.Contains("Points: \"6\"", At(output, "show ScoreBoard"));
+            Assert.Contains("coins: 6 ", At(output, "state"));
+        }
+
+        [Fact]
+        public void AnEmptyBagWarnsSwitchesTypeAndTheWarningRefillsByVideo()
+        {
+            using var player = Prepared(new[] { 1, 2 });
+            string output = Play(player, Shots("Ring_Gold", "Door"), Load, new[] { "touch up", "wait 1", "show ArrowButtons",
+                "click WarningButton", "click EarnByVideoButton", "wait 1", "show Canvas" });
+            Assert.Matches("Installed: \"0\"[^>]*Installed: \"1\"", At(output, "show ArrowButtons"));
+            Assert.Contains("rewarded video watched", At(output, "click EarnByVideoButton"));
+            Assert.Matches("Installed: \"10\"[^>]*Installed: \"1\"", At(output, "show Canvas"));
+        }
+
+        [Theory]
+        [InlineData("Ring_Main Ring_Main Ring_Main", 30, 3)]
+        [InlineData("Ring_Rubby Ring_Rubby Ring_Gold", 22, 2)]
+        [InlineData("Ring_Gold Ring_Gold Ring_Gold", 18, 1)]
+        public void WithStarsTheLevelIsWonAndSaved(string rings, int score, int stars)
+        {
+            using var player = Prepared(new[] { 3 });
+            string output = Play(player, Shots(rings.Split(' ')), Load, new[] { "wait 2", "show LevelEnd", "show Star" + stars, "state" });
+            Assert.Contains("SucessfulText", At(output, "show LevelEnd"));
+            Assert.Contains("sprite: StarLit", At(output, "show Star"));
+            string state = At(output, "state");
+            Assert.Contains($"coins: {score} xp: 100 ", state);
+            Assert.Contains($"scores: Practice 0: {score} ({stars} stars)", state);
+            Assert.Contains("finished: Practice 0,", state);
+            Assert.Contains("statistics: shots 3 on aim 3", state);
+            Assert.Contains($"\"score\":{score}", File.ReadAllText(player.SaveFile));
+        }
+
+        [Fact]
+        public void WithoutAStarRefillGivesArrowsAndTheLevelGoesOn()
+        {
+            using var player = Prepared(new[] { 3 });
+            string output = Play(player, Shots("Ring_Silver", "Ring_Silver", "Ring_Silver"), Load,
+                new[] { "wait 2", "show LevelEnd", "click RefillButton", "click EarnByVideoButton", "wait 1", "show ArrowButtons" },
+                Shots("Ring_Main"), new[] { "show ScoreBoard", "state" });
+            Assert.Matches("OutOfArrowText[^>]*RefillButtonLabel: \"Refill\" font", At(output, "show LevelEnd"));
+            Assert.Contains("Installed: \"10\"", At(output, "show ArrowButtons"));
+            Assert.Contains("Points: \"22\"", At(output, "show ScoreBoard"));
+            Assert.Contains("scores: \n", At(output, "state"));
+        }
+
+        [Theory]
+        [InlineData("Ring_Main", 30, 20)]
+        [InlineData("Ring_Gold", 20, 0)]
+        public void AReplayScoresOnlyWhenBetter(string ring, int kept, int xp)
+        {
+            using var player = Prepared(new[] { 3 }, finished: 0, savedScore: 20);
+            string state = At(Play(player, Shots(ring, ring, ring), Load, new[] { "wait 2", "state" }), "state");
+            Assert.Contains($"xp: {xp} ", state);
+            Assert.Contains($"scores: Practice 1: {kept} ", state);
+        }
+
+        [Fact]
+        public void NextReplayAndHomeLeaveTheLevel()
+        {
+            using var player = Prepared(new[] { 3 });
+            string output = Play(player, Shots("Ring_Main", "Ring_Main", "Ring_Main"), Load, new[] { "wait 2", "click NextButton",
+                "wait 1.5", "show SignBoard(Clone)", "click PauseButton", "wait 1", "click ReplayButton", "wait 1.5", "show SignBoard(Clone)",
+                "click PauseButton", "wait 1", "click HomeButton", "wait 1", "scene" });
+            Assert.Contains("Practice 2", At(output, "click NextButton"));
+            Assert.Contains("Practice 2", At(output, "click ReplayButton"));
+            Assert.Contains("HomeScreen", At(output, "click HomeButton"));
+        }
+
+        [Fact]
+        public void PauseOpensTheWindowWithResumeAndResumeClosesIt()
+        {
+            using var player = Prepared(new[] { 3 });
+            string output = Play(player, new[] { "click PauseButton", "wait 1", "show LevelEnd", "click ResumeButton", "wait 1", "show LevelEnd" });
+            Assert.Matches("PauseText(?![^>]*scale)[^>]*ResumeButtonLabel: \"Resume\" font", At(output, "click PauseButton"));
+            Assert.Contains("scale: 0", At(output, "click ResumeButton"));
+        }
+
+        [Fact]
+        public void TheMessageOpensTheDoorAndTheDragDemoRunsUntilTheFirstLoad()
+        {
+            using var player = Prepared(new[] { 3 });
+            string output = player.Play(Start.Take(3).Concat(new[] { "show LevelMessage", "click LevelMessage", "wait 2.5", "show Door", "show Pointer" })
+                .Concat(Load).Concat(new[] { "wait 1.5", "show Finger", "state" }).ToArray());
+            Assert.Contains("Hold the screen", At(output, "show LevelMessage"));
+            Assert.Contains("rotation: 0 250 0", At(output, "show Door"));
+            Assert.Contains("Pointer: shown\n  at: ", At(output, "show Pointer"));
+            Assert.Contains("no object Finger", output);
+            Assert.Contains("practice tutorial seen: True", At(output, "state"));
+            Assert.Contains("\"PracticeTutorial\":true", File.ReadAllText(player.SaveFile));
+        }
+    }
+}
