@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 
@@ -40,16 +41,26 @@ public class StatisticsData
         ArrowsPerBowCount = new List<ArrowsPerBow>();
     }
     /// <summary>
-    /// Sums five counters, e.g. 40 + 15 shots gives 55; TotalZombiKilled stays 0 and
-    /// ArrowsPerBowCount stays null.
+    /// Sums the counters, e.g. 40 + 15 shots gives 55, and the shots of each bow by its name.
     /// </summary>
-    public StatisticsData(StatisticsData stat1, StatisticsData stat2)
+    public StatisticsData(StatisticsData stat1, StatisticsData stat2) : this()
     {
         ShotsMissed = stat1.ShotsMissed + stat2.ShotsMissed;
         ShotsOnAim = stat1.ShotsOnAim + stat2.ShotsOnAim;
         ShotsOnBullsEye = stat1.ShotsOnBullsEye + stat2.ShotsOnBullsEye;
         TatalShotsTaken = stat1.TatalShotsTaken + stat2.TatalShotsTaken;
         TotalTimeGamePlayed = stat1.TotalTimeGamePlayed + stat2.TotalTimeGamePlayed;
+        TotalZombiKilled = stat1.TotalZombiKilled + stat2.TotalZombiKilled;
+        foreach (ArrowsPerBow item in stat1.ArrowsPerBowCount.Concat(stat2.ArrowsPerBowCount))
+        {
+            ArrowsPerBow bow = ArrowsPerBowCount.Find(Item => Item.BowName == item.BowName);
+            if (bow == null)
+            {
+                bow = new ArrowsPerBow { BowName = item.BowName };
+                ArrowsPerBowCount.Add(bow);
+            }
+            bow.SHotArrow += item.SHotArrow;
+        }
     }
 
 }

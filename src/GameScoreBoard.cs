@@ -45,14 +45,11 @@ public class GameScoreBoard : StructuredBehaviour
     /// </summary>
     private bool waitingForRefill;
 
-    // Statistics gathered since they were last added to the saved ones.
-    private int shots;
-    private int shotsOnAim;
-    private int shotsOnBullsEye;
-    private int shotsMissed;
-    private int zombiesKilled;
+    /// <summary>
+    /// Statistics gathered since they were last added to the saved ones.
+    /// </summary>
+    private StatisticsData gathered = new StatisticsData();
     private float statisticsFrom;
-    private Dictionary<string, int> shotsPerBow = new Dictionary<string, int>();
     /// <summary>
     /// A miss (no coin) is classified when the contact arrives: a zombie's body counts as on aim.
     /// </summary>
@@ -112,11 +109,11 @@ public class GameScoreBoard : StructuredBehaviour
         }
         else
         {
-            shotsOnAim++;
+            gathered.ShotsOnAim++;
             // Main is the innermost ring of a target.
             if (coinType == CoinType.Main)
             {
-                shotsOnBullsEye++;
+                gathered.ShotsOnBullsEye++;
             }
         }
 
@@ -137,11 +134,11 @@ public class GameScoreBoard : StructuredBehaviour
         {
             if (contactObject && contactObject.GetComponentInParent<Zombi>())
             {
-                shotsOnAim++;
+                gathered.ShotsOnAim++;
             }
             else
             {
-                shotsMissed++;
+                gathered.ShotsMissed++;
             }
             contactWithoutCoin = false;
         }
@@ -149,18 +146,20 @@ public class GameScoreBoard : StructuredBehaviour
 
     private void HandleOnArrowShoot(AssetData data)
     {
-        shots++;
+        gathered.TatalShotsTaken++;
         string bow = ArcheryData.Instance.ConfiguredBow;
         if (!string.IsNullOrEmpty(bow))
         {
-            shotsPerBow.TryGetValue(bow, out int shotWithBow);
-            shotsPerBow[bow] = shotWithBow + 1;
+            gathered = new StatisticsData(gathered, new StatisticsData
+            {
+                ArrowsPerBowCount = new List<ArrowsPerBow> { new ArrowsPerBow { BowName = bow, SHotArrow = 1 } }
+            });
         }
     }
 
     private void HandleOnZombiGotKilled(ZombiType zombiType)
     {
-        zombiesKilled++;
+        gathered.TotalZombiKilled++;
     }
 
     /// <summary>
@@ -306,48 +305,9 @@ public class GameScoreBoard : StructuredBehaviour
     /// </summary>
     private void AddStatistics()
     {
-        StatisticsData saved = ArcheryData.Instance.StatisticsData;
-        if (saved == null)
-        {
-            saved = new StatisticsData();
-        }
-
-        StatisticsData total = new StatisticsData
-        {
-            TatalShotsTaken = saved.TatalShotsTaken + shots,
-            ShotsOnAim = saved.ShotsOnAim + shotsOnAim,
-            ShotsOnBullsEye = saved.ShotsOnBullsEye + shotsOnBullsEye,
-            ShotsMissed = saved.ShotsMissed + shotsMissed,
-            TotalTimeGamePlayed = saved.TotalTimeGamePlayed + (Time.time - statisticsFrom),
-            TotalZombiKilled = saved.TotalZombiKilled + zombiesKilled
-        };
-
-        if (saved.ArrowsPerBowCount != null)
-        {
-            foreach (ArrowsPerBow item in saved.ArrowsPerBowCount)
-            {
-                total.ArrowsPerBowCount.Add(new ArrowsPerBow { BowName = item.BowName, SHotArrow = item.SHotArrow });
-            }
-        }
-        foreach (KeyValuePair<string, int> bowShots in shotsPerBow)
-        {
-            ArrowsPerBow entry = total.ArrowsPerBowCount.Find(Item => Item.BowName == bowShots.Key);
-            if (entry == null)
-            {
-                entry = new ArrowsPerBow { BowName = bowShots.Key };
-                total.ArrowsPerBowCount.Add(entry);
-            }
-            entry.SHotArrow += bowShots.Value;
-        }
-
-        ArcheryData.Instance.StatisticsData = total;
-
-        shots = 0;
-        shotsOnAim = 0;
-        shotsOnBullsEye = 0;
-        shotsMissed = 0;
-        zombiesKilled = 0;
-        shotsPerBow.Clear();
+        gathered.TotalTimeGamePlayed = Time.time - statisticsFrom;
+        ArcheryData.Instance.StatisticsData = new StatisticsData(ArcheryData.Instance.StatisticsData, gathered);
+        gathered = new StatisticsData();
         statisticsFrom = Time.time;
     }
 
