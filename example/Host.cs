@@ -41,6 +41,19 @@ namespace Example
                 return;
             output.WriteLine("> " + line.Trim());
             string rest = words.Length > 1 ? line.Trim().Substring(words[0].Length).Trim() : "";
+            try
+            {
+                Run(words, rest);
+            }
+            catch (Exception error)
+            {
+                // As in Unity, what a handler throws is logged and the game goes on.
+                Debug.LogException(error);
+            }
+        }
+
+        void Run(string[] words, string rest)
+        {
             switch (words[0])
             {
                 case "wait": Wait(Number(words[1])); break;
