@@ -23,9 +23,6 @@ public class AdManager
         }
     }
 
-    /// <summary>Whether the last banner request asked for the banner to show.</summary>
-    public bool BannerShown { get; private set; }
-
     /// <summary>Every banner request, in order.</summary>
     public List<bool> BannerRequests { get; } = new List<bool>();
 
@@ -34,7 +31,6 @@ public class AdManager
 
     public void RequestBanner(bool show)
     {
-        BannerShown = show;
         BannerRequests.Add(show);
         Debug.Log("AdManager: banner " + (show ? "shown" : "hidden"));
     }

@@ -4,7 +4,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerUpHandler
+public class Joystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     [SerializeField] private float handleRange = 1f;
     [SerializeField] private float deadZone = 0f;
@@ -24,27 +24,8 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
         get { return input.y; }
     }
 
-    public Vector2 Direction
-    {
-        get { return new Vector2(Horizontal, Vertical); }
-    }
-
-    public float HandleRange
-    {
-        get { return handleRange; }
-        set { handleRange = Mathf.Abs(value); }
-    }
-
-    public float DeadZone
-    {
-        get { return deadZone; }
-        set { deadZone = Mathf.Abs(value); }
-    }
-
     protected virtual void Start()
     {
-        HandleRange = handleRange;
-        DeadZone = deadZone;
         if (handle != null)
         {
             handle.anchoredPosition = Vector2.zero;

@@ -9,13 +9,6 @@ namespace MyBox
     {
         public ConditionalFieldAttribute(string fieldToCheck, bool inverse = false, params object[] compareValues)
         {
-            FieldToCheck = fieldToCheck;
-            Inverse = inverse;
-            CompareValues = compareValues;
         }
-
-        public string FieldToCheck { get; }
-        public bool Inverse { get; }
-        public object[] CompareValues { get; }
     }
 }

@@ -71,7 +71,6 @@ namespace PathCreation
         /// <summary>Where the path is placed (the translation of its points).</summary>
         public Vector3 Position
         {
-            get { return position; }
             set
             {
                 position = value;
@@ -82,7 +81,6 @@ namespace PathCreation
         /// <summary>The orientation of the path's points about Position.</summary>
         public Quaternion Rotation
         {
-            get { return SafeRotation; }
             set
             {
                 rotation = value;
@@ -114,13 +112,6 @@ namespace PathCreation
         public Vector3 GetPoint(int i)
         {
             return position + SafeRotation * points[i];
-        }
-
-        /// <summary>Moves point i to the placed position given.</summary>
-        public void MovePoint(int i, Vector3 placedPosition)
-        {
-            points[i] = Quaternion.Inverse(SafeRotation) * (placedPosition - position);
-            version++;
         }
 
         // A zero quaternion (a field never set) counts as no rotation.
@@ -193,31 +184,6 @@ namespace PathCreation
         public Quaternion GetRotationAtDistance(float dst, EndOfPathInstruction endOfPathInstruction = EndOfPathInstruction.Loop)
         {
             return Quaternion.LookRotation(GetDirectionAtDistance(dst, endOfPathInstruction), Vector3.up);
-        }
-
-        /// <summary>The distance along the path of the point nearest to the world point given.</summary>
-        public float GetClosestDistanceAlongPath(Vector3 worldPoint)
-        {
-            if (points.Length < 2)
-            {
-                return 0f;
-            }
-            float best = 0f;
-            float bestSqr = float.MaxValue;
-            for (int i = 0; i < points.Length - 1; i++)
-            {
-                Vector3 a = ToWorld(points[i]);
-                Vector3 b = ToWorld(points[i + 1]);
-                Vector3 ab = b - a;
-                float t = ab.sqrMagnitude > 0f ? Mathf.Clamp01(Vector3.Dot(worldPoint - a, ab) / ab.sqrMagnitude) : 0f;
-                float sqr = (a + ab * t - worldPoint).sqrMagnitude;
-                if (sqr < bestSqr)
-                {
-                    bestSqr = sqr;
-                    best = distances[i] + (distances[i + 1] - distances[i]) * t;
-                }
-            }
-            return best;
         }
 
         private float Wrap(float dst, EndOfPathInstruction end)

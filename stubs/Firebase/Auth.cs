@@ -10,10 +10,9 @@ namespace Firebase.Auth
 {
     public sealed class FirebaseUser
     {
-        internal FirebaseUser(string userId, string email, bool isAnonymous)
+        internal FirebaseUser(string userId, bool isAnonymous)
         {
             UserId = userId;
-            Email = email;
             IsAnonymous = isAnonymous;
         }
 
@@ -25,7 +24,6 @@ namespace Firebase.Auth
             get { return ""; }
         }
 
-        internal string Email { get; }
         internal bool IsAnonymous { get; }
     }
 

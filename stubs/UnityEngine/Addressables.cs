@@ -56,8 +56,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         }
 
         public TObject Result { get { return operation.Result; } }
-        public AsyncOperationStatus Status { get { return operation.Status; } }
-        public bool IsDone { get { return operation.Status != AsyncOperationStatus.None; } }
     }
 }
 
@@ -77,8 +75,6 @@ namespace UnityEngine.AddressableAssets
         {
             m_AssetGUID = guid;
         }
-
-        public string AssetGUID { get { return m_AssetGUID; } }
 
         /// <summary>The key the asset is registered under.</summary>
         public virtual object RuntimeKey { get { return m_AssetGUID; } }

@@ -73,16 +73,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs frames until the given game seconds have passed.</summary>
-        public static void Run(float seconds)
-        {
-            int frames = (int)Math.Ceiling(seconds / FixedStep - 1e-4);
-            for (int i = 0; i < frames; i++)
-            {
-                Step();
-            }
-        }
-
         /// <summary>
         /// Builds an asset (a prefab): everything created inside build is marked as an asset, gets no
         /// messages, survives scene loads and is not found by the Find functions.
@@ -98,12 +88,6 @@ namespace UnityEngine
             {
                 World.assetDepth--;
             }
-        }
-
-        /// <summary>Every live root object (the active scene's and the DontDestroyOnLoad ones), for the host.</summary>
-        public static GameObject[] LiveRoots()
-        {
-            return World.LiveRoots().ToArray();
         }
 
         /// <summary>Every live (non-asset) GameObject, active or not, in creation order, for the host.</summary>
@@ -164,11 +148,6 @@ namespace UnityEngine
         internal virtual void SetObjectName(string value)
         {
             objectName = value;
-        }
-
-        public int GetInstanceID()
-        {
-            return instanceId;
         }
 
         // Unity null: a destroyed object equals null and is false.
@@ -235,11 +214,6 @@ namespace UnityEngine
             return (T)Cloner.Clone(original, parent, mode, Vector3.zero, Quaternion.identity);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Cloner.Clone(original, null, CloneMode.Placed, position, rotation);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             return (T)Cloner.Clone(original, parent, CloneMode.Placed, position, rotation);
@@ -253,15 +227,6 @@ namespace UnityEngine
                 return;
             }
             World.ScheduleDestroy(obj, t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!obj)
-            {
-                return;
-            }
-            World.DestroyNow(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -324,12 +289,6 @@ namespace UnityEngine
             get { return (object)owner != null ? owner.transform : null; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         public bool CompareTag(string tag)
         {
             return owner.CompareTag(tag);
@@ -338,16 +297,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -520,15 +469,6 @@ namespace UnityEngine
             });
         }
 
-        public void CancelInvoke()
-        {
-            foreach (var entry in invokes)
-            {
-                entry.cancelled = true;
-            }
-            invokes.Clear();
-        }
-
         public void CancelInvoke(string methodName)
         {
             foreach (var entry in invokes)
@@ -539,16 +479,6 @@ namespace UnityEngine
                 }
             }
             invokes.RemoveAll(e => e.cancelled);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return invokes.Any(e => !e.cancelled && e.methodName == methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
 
         internal void StopRoutinesInternal()
@@ -763,11 +693,6 @@ namespace UnityEngine
         [NonSerialized] internal bool activeSelfValue = true;
         [NonSerialized] internal bool dontDestroyOnLoad;
 
-        public GameObject()
-            : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
             : this(name, Type.EmptyTypes)
         {
@@ -807,11 +732,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return (Transform)components[0]; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -884,12 +804,9 @@ namespace UnityEngine
             // [RequireComponent] types come first, as in Unity.
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                if (GetComponent(req.m_Type0) == null)
                 {
-                    if (needed != null && GetComponent(needed) == null)
-                    {
-                        AddComponent(needed);
-                    }
+                    AddComponent(req.m_Type0);
                 }
             }
             var c = (Component)Activator.CreateInstance(type, true);
@@ -1018,39 +935,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-
-        /// <summary>An active live object by name ("a/b" is a path from a root).</summary>
-        public static GameObject Find(string name)
-        {
-            if (name == null)
-            {
-                return null;
-            }
-            if (name.Contains('/'))
-            {
-                string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
-                foreach (GameObject root in World.LiveObjects())
-                {
-                    if ((object)root.transform.parentTransform == null && root.name == parts[0])
-                    {
-                        Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
-                        if ((object)t != null && t.owner.activeInHierarchy)
-                        {
-                            return t.owner;
-                        }
-                    }
-                }
-                return null;
-            }
-            foreach (GameObject go in World.LiveObjects())
-            {
-                if (go.name == name && go.activeInHierarchy)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
     }
 
     public class Transform : Component, IEnumerable
@@ -1104,12 +988,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotationValue.eulerAngles; }
-            set { localRotationValue = Quaternion.Euler(value); }
-        }
-
         public Vector3 localScale
         {
             get { return localScaleValue; }
@@ -1122,24 +1000,6 @@ namespace UnityEngine
             {
                 return (object)parentTransform != null ? Vector3.Scale(parentTransform.lossyScale, localScaleValue) : localScaleValue;
             }
-        }
-
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
         }
 
         public Transform parent
@@ -1159,11 +1019,6 @@ namespace UnityEngine
                 }
                 return t;
             }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
         }
 
         public Transform GetChild(int index)
@@ -1294,42 +1149,6 @@ namespace UnityEngine
             return new Vector3(SafeDiv(v.x, localScaleValue.x), SafeDiv(v.y, localScaleValue.y), SafeDiv(v.z, localScaleValue.z));
         }
 
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return (object)parentTransform != null ? parentTransform.children.IndexOf(this) : World.RootIndex(gameObject);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if ((object)parentTransform == null)
-            {
-                return;
-            }
-            List<Transform> list = parentTransform.children;
-            list.Remove(this);
-            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
         public void LookAt(Transform target)
         {
             if (target)
@@ -1363,17 +1182,6 @@ namespace UnityEngine
             Translate(new Vector3(x, y, z));
         }
 
-        /// <summary>Turns about the object's own axes.</summary>
-        public void Rotate(Vector3 eulers)
-        {
-            localRotationValue = Quaternion.Normalize(localRotationValue * Quaternion.Euler(eulers));
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle));
-        }
-
         public IEnumerator GetEnumerator()
         {
             // A copy, so children may be destroyed or moved while enumerating.
@@ -1398,33 +1206,14 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 anchoredPosition3D
-        {
-            get { return localPositionValue; }
-            set { localPositionValue = value; }
-        }
-
         public Vector2 offsetMin { get; set; }
         public Vector2 offsetMax { get; set; }
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-
-        public Rect rect
-        {
-            get
-            {
-                Vector2 size = sizeDelta;
-                return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
-            }
-        }
     }
 
     public static class Time
     {
         // The game clock in double precision; Time.time is its float view.
         internal static double clock;
-        internal static double unscaledClock;
         private static int frames;
 
         public static float time
@@ -1434,22 +1223,7 @@ namespace UnityEngine
 
         public static float deltaTime
         {
-            get { return EngineLoop.FixedStep * timeScale; }
-        }
-
-        public static float unscaledDeltaTime
-        {
             get { return EngineLoop.FixedStep; }
-        }
-
-        public static float fixedDeltaTime
-        {
-            get { return EngineLoop.FixedStep; }
-        }
-
-        public static float unscaledTime
-        {
-            get { return (float)unscaledClock; }
         }
 
         // Real time, as in Unity (SetFrameRate paces the frames by it).
@@ -1460,8 +1234,6 @@ namespace UnityEngine
             get { return (float)realClock.Elapsed.TotalSeconds; }
         }
 
-        public static float timeScale { get; set; } = 1f;
-
         public static int frameCount
         {
             get { return frames; }
@@ -1470,8 +1242,7 @@ namespace UnityEngine
         internal static void Advance()
         {
             frames++;
-            clock += (double)EngineLoop.FixedStep * timeScale;
-            unscaledClock += EngineLoop.FixedStep;
+            clock += EngineLoop.FixedStep;
         }
     }
 
@@ -1485,19 +1256,9 @@ namespace UnityEngine
             Write(Text(message));
         }
 
-        public static void Log(object message, Object context)
-        {
-            Log(message);
-        }
-
         public static void LogWarning(object message)
         {
             Write("WARNING: " + Text(message));
-        }
-
-        public static void LogWarning(object message, Object context)
-        {
-            LogWarning(message);
         }
 
         public static void LogError(object message)
@@ -1505,24 +1266,9 @@ namespace UnityEngine
             Write("ERROR: " + Text(message));
         }
 
-        public static void LogError(object message, Object context)
-        {
-            LogError(message);
-        }
-
         public static void LogFormat(string format, params object[] args)
         {
             Log(string.Format(format, args));
-        }
-
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            LogError(string.Format(format, args));
-        }
-
-        public static void LogWarningFormat(string format, params object[] args)
-        {
-            LogWarning(string.Format(format, args));
         }
 
         /// <summary>Logs an error with the exception's type, message and first stack lines.</summary>

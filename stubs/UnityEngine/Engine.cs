@@ -445,11 +445,6 @@ namespace UnityEngine
             return objects.Where(g => !g.destroyed && (object)g.transform.parentTransform == null).ToList();
         }
 
-        internal static int RootIndex(GameObject go)
-        {
-            return LiveRoots().ToList().IndexOf(go);
-        }
-
         internal static IEnumerable<T> FindLive<T>() where T : Object
         {
             foreach (GameObject go in objects.ToArray())

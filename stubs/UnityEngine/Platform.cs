@@ -6,55 +6,15 @@ namespace UnityEngine
 {
     public enum SystemLanguage
     {
-        Afrikaans,
-        Arabic,
-        Basque,
-        Belarusian,
-        Bulgarian,
-        Catalan,
         Chinese,
-        Czech,
-        Danish,
-        Dutch,
         English,
-        Estonian,
-        Faroese,
-        Finnish,
         French,
-        German,
-        Greek,
-        Hebrew,
-        Hungarian,
-        Icelandic,
-        Indonesian,
-        Italian,
-        Japanese,
-        Korean,
-        Latvian,
-        Lithuanian,
-        Norwegian,
-        Polish,
-        Portuguese,
-        Romanian,
-        Russian,
-        SerboCroatian,
-        Slovak,
-        Slovenian,
-        Spanish,
-        Swedish,
-        Thai,
-        Turkish,
-        Ukrainian,
-        Vietnamese,
-        ChineseSimplified,
-        ChineseTraditional,
-        Unknown
+        Swedish
     }
 
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 
@@ -98,11 +58,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static int targetFrameRate { get; set; } = -1;
-
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
 
         public static void Quit()
         {

@@ -6,21 +6,11 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        private static Camera s_Main;
-
-        [SerializeField] private RenderTexture m_TargetTexture;
-
-        /// <summary>
-        /// The host sets it; when unset or destroyed, the first enabled camera tagged MainCamera.
-        /// </summary>
+        /// <summary>The first enabled camera tagged MainCamera.</summary>
         public static Camera main
         {
             get
             {
-                if (s_Main != null)
-                {
-                    return s_Main;
-                }
                 foreach (Camera camera in FindObjectsOfType<Camera>())
                 {
                     if (camera.isActiveAndEnabled && camera.CompareTag("MainCamera"))
@@ -30,34 +20,21 @@ namespace UnityEngine
                 }
                 return null;
             }
-            set { s_Main = value; }
         }
 
-        public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
+        public RenderTexture targetTexture { get; set; }
     }
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
     }
 
     public class RenderTexture : Texture
     {
-        public RenderTexture(int width, int height, int depth)
-        {
-            this.width = width;
-            this.height = height;
-            this.depth = depth;
-        }
-
-        public int depth { get; set; }
-
         /// <summary>A new texture of that size (no pool: nothing is rendered into it).</summary>
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
         {
-            RenderTexture texture = new RenderTexture(width, height, depthBuffer);
-            texture.name = "TempBuffer " + width + "x" + height;
+            var texture = new RenderTexture { name = "TempBuffer " + width + "x" + height };
             Debug.Log("RenderTexture: " + width + "x" + height + " depth " + depthBuffer);
             return texture;
         }
@@ -68,30 +45,16 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Texture slots by property name.</summary>
     public class Material : Object
     {
-        private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-
+        /// <summary>Nothing is drawn, so nothing keeps the texture.</summary>
         public void SetTexture(string name, Texture value)
         {
-            textures[name] = value;
-        }
-
-        public Texture GetTexture(string name)
-        {
-            Texture value;
-            textures.TryGetValue(name, out value);
-            return value;
         }
     }
 
     public class Font : Object
     {
-        public Font()
-        {
-        }
-
         public Font(string name)
         {
             this.name = name;
@@ -100,11 +63,6 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset()
-            : this("")
-        {
-        }
-
         public TextAsset(string text)
         {
             this.text = text;
@@ -121,8 +79,7 @@ namespace UnityEngine
     public enum RenderMode
     {
         ScreenSpaceOverlay,
-        ScreenSpaceCamera,
-        WorldSpace
+        ScreenSpaceCamera
     }
 
     public sealed class Canvas : Behaviour
@@ -141,12 +98,10 @@ namespace UnityEngine
     public sealed class CanvasGroup : Behaviour
     {
         [SerializeField] private float m_Alpha = 1f;
-        [SerializeField] private bool m_Interactable = true;
-        [SerializeField] private bool m_BlocksRaycasts = true;
 
         public float alpha { get { return m_Alpha; } set { m_Alpha = Mathf.Clamp01(value); } }
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public bool blocksRaycasts { get { return m_BlocksRaycasts; } set { m_BlocksRaycasts = value; } }
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
     }
 
     /// <summary>Plays states by name; nothing moves, the state is kept and logged.</summary>
@@ -168,26 +123,14 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public AnimationState(string name, AnimationClip clip)
-        {
-            this.name = name;
-            this.clip = clip;
-        }
-
-        public string name { get; private set; }
-        public AnimationClip clip { get; private set; }
         public float speed { get; set; } = 1f;
     }
 
-    /// <summary>Legacy animation: clips by name (the host adds them with AddClip); Play logs and records.</summary>
+    /// <summary>Legacy animation: clips by name (the host adds them with AddClip); Play logs.</summary>
     public class Animation : Behaviour
     {
-        [SerializeField] private List<AnimationClip> m_Clips = new List<AnimationClip>();
         [SerializeField] private List<string> m_ClipNames = new List<string>();
         [NonSerialized] private Dictionary<string, AnimationState> states;
-
-        /// <summary>The clip last started with Play (for the host to show).</summary>
-        public string playingClip { get; private set; }
 
         /// <summary>The state of the clip with that name, or null when there is none.</summary>
         public AnimationState this[string name]
@@ -202,9 +145,8 @@ namespace UnityEngine
 
         public void AddClip(AnimationClip clip, string newName)
         {
-            m_Clips.Add(clip);
             m_ClipNames.Add(newName);
-            States()[newName] = new AnimationState(newName, clip);
+            States()[newName] = new AnimationState();
         }
 
         /// <summary>False, with a warning, when no clip has that name.</summary>
@@ -216,7 +158,6 @@ namespace UnityEngine
                 Debug.LogWarning("Animation " + gameObject.name + ": no clip " + animation);
                 return false;
             }
-            playingClip = animation;
             Debug.Log("Animation " + gameObject.name + ": Play " + animation + " speed " + state.speed);
             return true;
         }
@@ -226,9 +167,9 @@ namespace UnityEngine
             if (states == null)
             {
                 states = new Dictionary<string, AnimationState>();
-                for (int i = 0; i < m_Clips.Count && i < m_ClipNames.Count; i++)
+                foreach (string clipName in m_ClipNames)
                 {
-                    states[m_ClipNames[i]] = new AnimationState(m_ClipNames[i], m_Clips[i]);
+                    states[clipName] = new AnimationState();
                 }
             }
             return states;
@@ -277,13 +218,6 @@ namespace UnityEngine
         };
 
         public GradientColorKey[] colorKeys { get { return m_ColorKeys; } set { m_ColorKeys = value; } }
-        public GradientAlphaKey[] alphaKeys { get { return m_AlphaKeys; } set { m_AlphaKeys = value; } }
-
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
-        {
-            m_ColorKeys = colorKeys;
-            m_AlphaKeys = alphaKeys;
-        }
 
         public Color Evaluate(float time)
         {
@@ -337,12 +271,6 @@ namespace UnityEngine
     {
         public float time;
         public float value;
-
-        public Keyframe(float time, float value)
-        {
-            this.time = time;
-            this.value = value;
-        }
     }
 
     /// <summary>Keys joined by straight lines; held flat outside the first and last key; empty gives 0.</summary>
@@ -350,25 +278,6 @@ namespace UnityEngine
     public class AnimationCurve
     {
         [SerializeField] private Keyframe[] m_Keys = new Keyframe[0];
-
-        public AnimationCurve()
-        {
-        }
-
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            this.keys = keys;
-        }
-
-        public Keyframe[] keys
-        {
-            get { return (Keyframe[])m_Keys.Clone(); }
-            set
-            {
-                m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();
-                Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
-            }
-        }
 
         public float Evaluate(float time)
         {

@@ -7,8 +7,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single,
-        Additive
+        Single
     }
 
     /// <summary>A loaded scene. A class here (the game writes `GetActiveScene() as Scene`).</summary>
@@ -23,26 +22,6 @@ namespace UnityEngine.SceneManagement
         public string name { get; }
 
         public int buildIndex { get; }
-
-        public bool isLoaded
-        {
-            get { return ReferenceEquals(this, SceneManager.GetActiveScene()); }
-        }
-
-        public bool IsValid()
-        {
-            return true;
-        }
-
-        /// <summary>The scene's live root objects (not the DontDestroyOnLoad ones).</summary>
-        public GameObject[] GetRootGameObjects()
-        {
-            if (!isLoaded)
-            {
-                return new GameObject[0];
-            }
-            return World.LiveRoots().Where(g => !g.dontDestroyOnLoad).ToArray();
-        }
 
         public override string ToString()
         {
@@ -62,11 +41,6 @@ namespace UnityEngine.SceneManagement
         private static readonly List<Entry> scenes = new List<Entry>();
         private static Scene active = new Scene(-1, "");
         private static Entry pending;
-
-        public static int sceneCountInBuildSettings
-        {
-            get { return scenes.Count; }
-        }
 
         /// <summary>Host: registers a scene; build creates its objects (no messages until it returns).</summary>
         public static void AddScene(int buildIndex, string name, Action build)
@@ -94,11 +68,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName)
         {
             Request(scenes.FirstOrDefault(e => e.name == sceneName), "'" + sceneName + "'");
-        }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
-        {
-            LoadScene(sceneName);
         }
 
         private static void Request(Entry entry, string what)

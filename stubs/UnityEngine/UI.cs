@@ -33,11 +33,6 @@ namespace UnityEngine.Events
             }
         }
 
-        public void RemoveAllListeners()
-        {
-            listeners?.Clear();
-        }
-
         public void Invoke()
         {
             if (listeners == null)
@@ -67,19 +62,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            if (listeners != null)
-            {
-                listeners.Remove(call);
-            }
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners?.Clear();
-        }
-
         public void Invoke(T0 arg0)
         {
             if (listeners == null)
@@ -102,10 +84,9 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] private Color m_Color = Color.white;
-        [SerializeField] private bool m_RaycastTarget = true;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+        public bool raycastTarget { get; set; } = true;
     }
 
     public abstract class MaskableGraphic : Graphic
@@ -116,11 +97,10 @@ namespace UnityEngine.UI
     {
         [SerializeField] private string m_Text = "";
         [SerializeField] private Font m_Font;
-        [SerializeField] private int m_FontSize = 14;
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
         public Font font { get { return m_Font; } set { m_Font = value; } }
-        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
+        public int fontSize { get; set; } = 14;
     }
 
     public class Image : MaskableGraphic
@@ -128,25 +108,19 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple,
-            Sliced,
-            Tiled,
-            Filled
+            Sliced
         }
 
         [SerializeField] private Sprite m_Sprite;
-        [SerializeField] private Type m_Type = Type.Simple;
-        [SerializeField] private float m_PixelsPerUnitMultiplier = 1f;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-        public Type type { get { return m_Type; } set { m_Type = value; } }
-        public float pixelsPerUnitMultiplier { get { return m_PixelsPerUnitMultiplier; } set { m_PixelsPerUnitMultiplier = value; } }
+        public Type type { get; set; }
+        public float pixelsPerUnitMultiplier { get; set; } = 1f;
     }
 
     public class RawImage : MaskableGraphic
     {
-        [SerializeField] private Texture m_Texture;
-
-        public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
+        public Texture texture { get; set; }
     }
 
     /// <summary>A control the player can use; interactable says whether it accepts input.</summary>
@@ -178,7 +152,6 @@ namespace UnityEngine.UI
                 }
                 return m_OnClick;
             }
-            set { m_OnClick = value; }
         }
     }
 
@@ -194,8 +167,8 @@ namespace UnityEngine.UI
         [SerializeField] private float m_Value = 0f;
         private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
-        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
+        public float minValue { set { m_MinValue = value; Set(m_Value); } }
+        public float maxValue { set { m_MaxValue = value; Set(m_Value); } }
 
         /// <summary>Clamped to [minValue, maxValue]; a change raises onValueChanged.</summary>
         public float value { get { return m_Value; } set { Set(value); } }
@@ -210,7 +183,6 @@ namespace UnityEngine.UI
                 }
                 return m_OnValueChanged;
             }
-            set { m_OnValueChanged = value; }
         }
 
         private void Set(float input)

@@ -1,5 +1,4 @@
 // Stand-in for Unity's video playback (UnityEngine.Video): a clip plays its length in game time; no pictures.
-using System;
 
 namespace UnityEngine.Video
 {
@@ -14,9 +13,7 @@ namespace UnityEngine.Video
         public delegate void EventHandler(VideoPlayer source);
 
         [SerializeField] private VideoClip m_Clip;
-        [SerializeField] private bool m_IsLooping;
         private bool playing;
-        private bool paused;
         private bool ticking;
         private double m_Time;
 
@@ -24,12 +21,6 @@ namespace UnityEngine.Video
         public event EventHandler loopPointReached;
 
         public VideoClip clip { get { return m_Clip; } set { m_Clip = value; } }
-        public bool isLooping { get { return m_IsLooping; } set { m_IsLooping = value; } }
-        public bool isPlaying { get { return playing; } }
-        public bool isPaused { get { return paused; } }
-
-        /// <summary>Seconds played of the clip.</summary>
-        public double time { get { return m_Time; } set { m_Time = Math.Max(0.0, value); } }
 
         public void Play()
         {
@@ -43,7 +34,6 @@ namespace UnityEngine.Video
                 return;
             }
             playing = true;
-            paused = false;
             Debug.Log("VideoPlayer: play " + m_Clip.name + " at " + m_Time.ToString("0.00") + "s");
             SetTicking(true);
         }
@@ -55,7 +45,6 @@ namespace UnityEngine.Video
                 return;
             }
             playing = false;
-            paused = true;
             SetTicking(false);
             Debug.Log("VideoPlayer: pause at " + m_Time.ToString("0.00") + "s");
         }
@@ -63,7 +52,6 @@ namespace UnityEngine.Video
         public void Stop()
         {
             playing = false;
-            paused = false;
             m_Time = 0.0;
             SetTicking(false);
             Debug.Log("VideoPlayer: stop");
@@ -101,16 +89,9 @@ namespace UnityEngine.Video
             {
                 return;
             }
-            if (m_IsLooping)
-            {
-                m_Time = m_Clip.length > 0.0 ? m_Time % m_Clip.length : 0.0;
-            }
-            else
-            {
-                playing = false;
-                m_Time = 0.0;
-                SetTicking(false);
-            }
+            playing = false;
+            m_Time = 0.0;
+            SetTicking(false);
             Debug.Log("VideoPlayer: end of " + m_Clip.name);
             loopPointReached?.Invoke(this);
         }
