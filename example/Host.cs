@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using ArcheryAppData;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -49,6 +50,24 @@ namespace Example
             {
                 // As in Unity, what a handler throws is logged and the game goes on.
                 Debug.LogException(error);
+            }
+            Settle();
+        }
+
+        /// <summary>
+        /// Lets what the game handed to the thread pool (a plain ContinueWith, as in Unity) finish,
+        /// as the real time between a player's commands would.
+        /// </summary>
+        static void Settle()
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < 5000)
+            {
+                ThreadPool.GetMaxThreads(out int most, out _);
+                ThreadPool.GetAvailableThreads(out int available, out _);
+                if (ThreadPool.PendingWorkItemCount == 0 && available == most)
+                    return;
+                Thread.Sleep(1);
             }
         }
 

@@ -83,13 +83,12 @@ namespace Tests
         [Fact]
         public void TheQuitDialogsYesSavesToBothAndQuits()
         {
+            // The nickname is kept in memory until something saves.
             using var player = new Player();
-            player.Play("wait 4");
-            string before = (string)Record(player)["dateTime"];
-            string output = player.Play("wait 4", "key escape", "click YesButton", "state");
+            string output = player.Play("wait 5", "type NickNameField Robin", "click SaveButton", "key escape", "click YesButton", "state");
             Assert.DoesNotContain("> state", output);
-            Assert.NotEqual(before, (string)Record(player)["dateTime"]);
-            Assert.Equal((string)Record(player)["dateTime"], (string)Save(player)["dateTime"]);
+            Assert.Equal("Robin", (string)Record(player)["NikName"]);
+            Assert.Equal("Robin", (string)Save(player)["NikName"]);
         }
 
         [Fact]

@@ -64,6 +64,8 @@ namespace UnityEngine
                 World.CoroutinePhase(true);
                 World.ProcessDestroys();
                 SceneManager.ProcessPendingLoad();
+                // What the new scene's Awake destroyed goes before its Start, as in Unity.
+                World.ProcessDestroys();
                 World.Compact();
                 Input.EndFrame();
             }
