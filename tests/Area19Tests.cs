@@ -1,9 +1,9 @@
 using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Xunit;
+using static Tests.Player;
 
 namespace Tests
 {
@@ -21,18 +21,16 @@ namespace Tests
         {
             string first = player.Play("wait 5");
             Assert.True(player.SaveFile != null, first);
-            var save = JsonNode.Parse(File.ReadAllText(player.SaveFile));
-            save["TutorialSeen"] = true;
-            save["PracticeTutorial"] = true;
-            save["NikName"] = "Robin";
-            save["PlayersArrowCount"][0]["InstalledCount"] = 3;
-            save["FinishedLevels"]["Sessionwise"][0]["LevelNo"] = 3;
-            save["SessionLock"] = new JsonArray(0, 1);
-            var scores = save["ScoreInfo"][0]["SessionWiseScore"].AsArray();
-            for (int i = 0; i < 4; i++)
-                scores.Add(new JsonObject { ["score"] = 25, ["stars"] = 3, ["level"] = new JsonObject { ["Session"] = 0, ["LevelNo"] = i } });
-            File.WriteAllText(player.SaveFile, save.ToJsonString());
-            File.Delete(Path.Combine(player.DataFolder, "firebase-standin.json"));
+            player.EditSave(save =>
+            {
+                save["TutorialSeen"] = true;
+                save["PracticeTutorial"] = true;
+                save["NikName"] = "Robin";
+                save["PlayersArrowCount"][0]["InstalledCount"] = 3;
+                save["FinishedLevels"]["Sessionwise"][0]["LevelNo"] = 3;
+                save["SessionLock"] = new JArray(0, 1);
+                save["ScoreInfo"][0]["SessionWiseScore"] = new JArray(Enumerable.Range(0, 4).Select(i => Score(i, 25, 3)));
+            });
             var start = new[] { "wait 5", "click PlayButton", "click ConfigPlayButton", "wait 0.1" };
             return player.Play(start.Concat(commands.SelectMany(c => c.Split('|'))).ToArray());
         }
@@ -40,7 +38,7 @@ namespace Tests
         /// <summary>The world position shown first after the command.</summary>
         static (float X, float Z) At(string output, string command)
         {
-            Match match = Regex.Match(Player.After(output, command), @"position: (\S+) \S+ (\S+)");
+            Match match = Regex.Match(After(output, command), @"position: (\S+) \S+ (\S+)");
             return (float.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture));
         }
 
@@ -52,11 +50,11 @@ namespace Tests
             using var player = new Player();
             string output = PlayArea19(player, "state", "scene", "show Archer(Clone)", "show SignBoard(Clone)");
             Assert.Contains("level_name=Area_19_0", output);
-            Assert.Contains("playing: Area_19 0", Player.After(output, "state"));
+            Assert.Contains("playing: Area_19 0", After(output, "state"));
             Assert.Contains("  Area19_L_1_Path(Clone)\n    Zombi\n      ZombiHand", output);
             Assert.Contains("    ZombiVellalio\n", output);
-            Assert.Contains("scale: 0.5", Player.After(output, "show Archer"));
-            Assert.Contains("\"Area 19 - Level 1\"", Player.After(output, "show SignBoard"));
+            Assert.Contains("scale: 0.5", After(output, "show Archer"));
+            Assert.Contains("\"Area 19 - Level 1\"", After(output, "show SignBoard"));
         }
 
         [Fact]
@@ -66,18 +64,18 @@ namespace Tests
             string output = PlayArea19(player, "show Zombi", "wait 10.7", "show HealthBar", "show BloodShade", "show HealthFill", "show Zombi",
                 "wait 2.01", "show HealthBar", "show HealthFill", "wait 1.99", "show ExitState", "click ReplayButton", "wait 1", "show HealthBar");
             Assert.True(Moved(At(output, "wait 0.1"), (-6, 14)) < 0.5f);
-            string first = Player.After(output, "wait 10.7");
+            string first = After(output, "wait 10.7");
             Assert.Contains("Animator Zombi: Play attack", first);
             Assert.Contains("value: 70\n", first);
             Assert.Matches(@"BloodShade: shown\n  color: 1 0 0 0\.[1-9]", first);
             Assert.Contains("color: 0 1 0 1", first);
             Assert.Contains("animation: attack", first);
             Assert.Equal((0f, 2f), At(output, "wait 10.7"));
-            string second = Player.After(output, "wait 2.01");
+            string second = After(output, "wait 2.01");
             Assert.Contains("value: 10\n", second);
             Assert.Contains("color: 1 0 0 1", second);
-            Assert.Contains("ArcherGotKilled", Player.After(output, "show ExitState"));
-            Assert.Contains("value: 100\n", Player.After(output, "click ReplayButton"));
+            Assert.Contains("ArcherGotKilled", After(output, "show ExitState"));
+            Assert.Contains("value: 100\n", After(output, "click ReplayButton"));
         }
 
         [Fact]
@@ -86,14 +84,14 @@ namespace Tests
             using var player = new Player();
             string output = PlayArea19(player, "wait 1.5", Shoot, "hit ZombiHand", "wait 0.6", Shoot, "hit ZombiHead", "wait 0.6", Shoot, "hit ZombiHead",
                 "wait 4.9", "show Zombi", "wait 0.2", "show Zombi", Shoot, "show ExitState", "state", "click HomeButton", "wait 1", "show ChalangesButton");
-            Assert.Contains("Animator Zombi: Play hit", Player.After(output, "hit ZombiHand"));
+            Assert.Contains("Animator Zombi: Play hit", After(output, "hit ZombiHand"));
             Assert.Contains("Animator Zombi: Play agonizing", output);
-            Assert.Contains("Animator Zombi: Play death", Player.After(output, "hit ZombiHead"));
-            Assert.Contains("animation: death", Player.After(output, "wait 4.9"));
-            Assert.Contains("no object Zombi", Player.After(output, "wait 0.2"));
-            Assert.Contains("OutOfArrow", Player.After(output, "show ExitState"));
-            Assert.Contains("shots 3 on aim 3 bull's eye 0 missed 0 zombies 1", Player.After(output, "state"));
-            Assert.Contains("ChalangesButton: shown", Player.After(output, "click HomeButton"));
+            Assert.Contains("Animator Zombi: Play death", After(output, "hit ZombiHead"));
+            Assert.Contains("animation: death", After(output, "wait 4.9"));
+            Assert.Contains("no object Zombi", After(output, "wait 0.2"));
+            Assert.Contains("OutOfArrow", After(output, "show ExitState"));
+            Assert.Contains("shots 3 on aim 3 bull's eye 0 missed 0 zombies 1", After(output, "state"));
+            Assert.Contains("ChalangesButton: shown", After(output, "click HomeButton"));
         }
 
         [Fact]
@@ -102,12 +100,12 @@ namespace Tests
             using var player = new Player();
             string output = PlayArea19(player, "wait 2", "click PauseButton", "show Zombi", "wait 2.01", "show Zombi", "click ResumeButton", "wait 1", "show Zombi",
                 "key escape", "wait 2.02", "show Zombi", "click NoButton", "wait 1.01", "show Zombi");
-            Assert.Contains("(paused)", Player.After(output, "click PauseButton"));
+            Assert.Contains("(paused)", After(output, "click PauseButton"));
             Assert.True(Moved(At(output, "click PauseButton"), At(output, "wait 2.01")) < 0.05f);
             Assert.True(Moved(At(output, "wait 2.01"), At(output, "click ResumeButton")) > 1);
-            Assert.Contains("(paused)", Player.After(output, "wait 2.02"));
+            Assert.Contains("(paused)", After(output, "wait 2.02"));
             Assert.True(Moved(At(output, "wait 2.02"), At(output, "click NoButton")) > 1);
-            Assert.DoesNotContain("(paused)", Player.After(output, "click NoButton"));
+            Assert.DoesNotContain("(paused)", After(output, "click NoButton"));
         }
 
         [Fact]
@@ -117,7 +115,7 @@ namespace Tests
             string output = PlayArea19(player, "wait 0.1", "scene");
             Assert.Contains("Loaded: Zombi (UnityEngine.GameObject)", output);
             Assert.Contains("Loaded: ZombiVellalio (UnityEngine.GameObject)", output);
-            Assert.Contains("\nZombiMonitor(Clone)\n  ZombiMonitorHand", Player.After(output, "scene"));
+            Assert.Contains("\nZombiMonitor(Clone)\n  ZombiMonitorHand", After(output, "scene"));
         }
     }
 }

@@ -1,35 +1,19 @@
-using System;
 using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
+using Newtonsoft.Json.Linq;
 using Xunit;
+using static Tests.Player;
 
 namespace Tests
 {
     /// <summary>Scene 1's menus: tutorial, level select, blacksmith, bow configuration, starting a level.</summary>
     public class HomeMenuTests
     {
-        /// <summary>A returning player's save: one more shot than the cloud record, so it wins the merge.</summary>
-        static void Edit(Player player, Action<JsonNode> change)
-        {
-            JsonNode save = JsonNode.Parse(File.ReadAllText(player.SaveFile));
-            save["StatisticData"]["TatalShotsTaken"] = (int)save["StatisticData"]["TatalShotsTaken"] + 1;
-            change(save);
-            File.WriteAllText(player.SaveFile, save.ToJsonString());
-        }
-
-        /// <summary>What the game printed for the nth (from 0) command that starts with the given words.</summary>
-        static string Reply(string output, string command, int nth = 0)
-        {
-            return output.Replace("\r", "").Split("\n> ").Where(reply => reply.StartsWith(command)).ElementAt(nth);
-        }
-
         /// <summary>Practice levels 0…last finished, each with the given stars.</summary>
-        static void Finished(JsonNode save, params int[] stars)
+        static void Finished(JObject save, params int[] stars)
         {
             save["FinishedLevels"]["Sessionwise"][0]["LevelNo"] = stars.Length - 1;
-            save["ScoreInfo"][0]["SessionWiseScore"] = new JsonArray(stars.Select((star, i) => (JsonNode)JsonNode.Parse(
-                $"{{\"score\":{star * 10},\"stars\":{star},\"level\":{{\"Session\":0,\"LevelNo\":{i}}}}}")).ToArray());
+            save["ScoreInfo"][0]["SessionWiseScore"] = new JArray(stars.Select((star, i) => Score(i, star * 10, star)));
         }
 
         [Fact]
@@ -66,7 +50,7 @@ namespace Tests
             Assert.DoesNotContain("Level_0 is not interactable", first);
             Assert.DoesNotContain("at:", Reply(first, "show BlackSmithScreen"));
 
-            Edit(player, save => Finished(save, 3, 1));
+            player.EditSave(save => Finished(save, 3, 1));
             string next = player.Play("wait 6", "click ChalangesButton", "click Session_Practice", "show Level_0_Star3", "show Level_1_Star1", "show Level_1_Star2",
                 "click Level_3", "click Level_2", "state");
             Assert.Contains("sprite: StarLit", Reply(next, "show Level_0_Star3"));
@@ -89,7 +73,7 @@ namespace Tests
             Assert.Contains("AdManager: banner hidden", Reply(first, "click BlackSmithBack"));
 
             // 520 coins: test1 for 120, then Bow1 for exactly the 400 left; test2 (250) is too dear.
-            Edit(player, save => save["ScoreVO"]["TotalCoins"] = 520);
+            player.EditSave(save => save["ScoreVO"]["TotalCoins"] = 520);
             string next = player.Play("wait 5", "click BlackSmithButton", "click Option_test1", "click BuyButton", "click Option_Bow1", "click BuyButton",
                 "click Option_test2", "click BuyButton", "wait 2", "state", "show ArrowList");
             Assert.Contains("ButtonClick", Reply(next, "click BuyButton"));
@@ -107,7 +91,7 @@ namespace Tests
         {
             using var player = new Player();
             player.Play("wait 3");
-            Edit(player, save =>
+            player.EditSave(save =>
             {
                 save["PlayersBowCount"][1]["Locked"] = false;
                 foreach (var (arrow, stock) in new[] { (0, 3), (1, 9) })
@@ -135,7 +119,7 @@ namespace Tests
             Assert.Contains("Analytics: level_up (level_name=Practice_0)", first);
             Assert.Contains("BoardText: \"Practice 1\"", first);
 
-            Edit(player, save => Finished(save, 3, 3, 2, 1));
+            player.EditSave(save => Finished(save, 3, 3, 2, 1));
             string picked = player.Play("wait 6", "click ChalangesButton", "click Session_Practice", "click Level_2", "click ConfigPlayButton", "wait 1", "show BoardText");
             Assert.Contains("level_name=Practice_2", picked);
             Assert.Contains("BoardText: \"Practice 3\"", picked);

@@ -1,15 +1,13 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Xunit;
+using static Tests.Player;
 
 namespace Tests
 {
     public class HomeTests
     {
-        /// <summary>What the n-th run of the command printed.</summary>
-        static string Reply(string output, string command, int n = 0) =>
-            Regex.Split(output, "^> ", RegexOptions.Multiline).Where(r => r.StartsWith(command + "\n")).ElementAt(n);
-
         static string Label(string reply, string label) =>
             Regex.Match(reply, "  " + label + ": \"(.*)\"").Groups[1].Value;
 
@@ -31,7 +29,7 @@ namespace Tests
             Assert.Contains("alpha: 1", Reply(output, "show HomeScreen", 1));
             Assert.Contains("video played: True", Reply(output, "state"));
             // The next start of the home scene skips the intro.
-            Assert.DoesNotContain("VideoPlayer: play", Reply(output, "wait 3"));
+            Assert.DoesNotContain("VideoPlayer: play", Reply(output, "wait 3", -1));
             Assert.Contains("alpha: 1", Reply(output, "show HomeScreen", 2));
         }
 
@@ -72,12 +70,11 @@ namespace Tests
         {
             using var player = new Player();
             player.Play("wait 4");
-            string save = System.IO.File.ReadAllText(player.SaveFile);
-            save = save.Replace("\"TotalCoins\":0", "\"TotalCoins\":250").Replace("\"GoldCoins\":0", "\"GoldCoins\":3")
-                .Replace("\"Rubby\":0", "\"Rubby\":2").Replace("\"ExperiencePoints\":0", "\"ExperiencePoints\":40")
-                .Replace("\"TatalShotsTaken\":0", "\"TatalShotsTaken\":7").Replace("\"ShotsOnAim\":0", "\"ShotsOnAim\":5")
-                .Replace("\"ShotsMissed\":0", "\"ShotsMissed\":2");
-            System.IO.File.WriteAllText(player.SaveFile, save);
+            player.EditSave(save => save.Merge(JObject.FromObject(new
+            {
+                ScoreVO = new { TotalCoins = 250, GoldCoins = 3, Rubby = 2, ExperiencePoints = 40 },
+                StatisticData = new { TatalShotsTaken = 7, ShotsOnAim = 5, ShotsMissed = 2 },
+            })));
             string output = player.Play("wait 8", "show ScoreBoard", "click StatisticsButton", "wait 1", "show StatisticsWindow",
                 "click BlackSmithButton", "click Option_test1", "click BuyButton", "wait 4", "show ScoreBoard");
             string board = Reply(output, "show ScoreBoard");

@@ -4,25 +4,15 @@ using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static Tests.Player;
 
 namespace Tests
 {
     public class LoadingTests
     {
-        static JObject Cloud(Player player) => JObject.Parse(File.ReadAllText(Path.Combine(player.DataFolder, "firebase-standin.json")));
+        static JObject Cloud(Player player) => JObject.Parse(File.ReadAllText(player.CloudFile));
 
         static JToken Record(Player player) => Cloud(player)["database"]["users"][(string)Cloud(player)["currentUser"]];
-
-        static JObject Save(Player player) => JObject.Parse(File.ReadAllText(player.SaveFile));
-
-        static void EditSave(Player player, int shots, int coins, int installed = 0)
-        {
-            JObject save = Save(player);
-            save["StatisticData"]["TatalShotsTaken"] = shots;
-            save["ScoreVO"]["TotalCoins"] = coins;
-            save["PlayersArrowCount"][0]["InstalledCount"] = installed;
-            File.WriteAllText(player.SaveFile, save.ToString());
-        }
 
         [Fact]
         public void FirstStartSignsInWritesTheDefaultProfileAndLoadsHomeThreeSecondsLater()
@@ -30,7 +20,7 @@ namespace Tests
             using var player = new Player();
             string output = player.Play("wait 0.5", "state", "wait 2", "scene", "wait 1", "scene");
 
-            string state = Player.After(output, "state");
+            string state = After(output, "state");
             Assert.Contains("arrows: test0 20 (installed 0), test1 0", state);
             Assert.Contains("bows: Bow0 unlocked, Bow1 locked, Bow2 locked", state);
             Assert.Contains("playing: Practice 0", state);
@@ -40,7 +30,7 @@ namespace Tests
             Assert.Contains("LoginPanel", output.Substring(0, home));
             Assert.DoesNotContain("LoginPanel", output.Substring(home));
             Assert.Contains("Managers", output.Substring(home));
-            foreach (JToken record in new[] { Save(player), Record(player) })
+            foreach (JToken record in new[] { player.Save(), Record(player) })
             {
                 Assert.Equal(20, (int)record["PlayersArrowCount"].First(a => (string)a["AssetName"] == "test0")["PurchasedCount"]);
                 Assert.False((bool)record["PlayersBowCount"].First(b => (string)b["AssetName"] == "Bow0")["Locked"]);
@@ -55,15 +45,15 @@ namespace Tests
             player.Play("wait 1");
             string uid = (string)Cloud(player)["currentUser"];
 
-            EditSave(player, 50, 777);
+            player.EditSave(save => { save["StatisticData"]["TatalShotsTaken"] = 50; save["ScoreVO"]["TotalCoins"] = 777; }, keepCloud: true);
             string localWins = player.Play("wait 0.5", "state");
             Assert.Equal(uid, (string)Cloud(player)["currentUser"]);
-            Assert.Contains("coins: 777", Player.After(localWins, "state"));
-            Assert.Contains("statistics: shots 50", Player.After(localWins, "state"));
+            Assert.Contains("coins: 777", After(localWins, "state"));
+            Assert.Contains("statistics: shots 50", After(localWins, "state"));
 
-            EditSave(player, 0, 555);
+            player.EditSave(save => { save["StatisticData"]["TatalShotsTaken"] = 0; save["ScoreVO"]["TotalCoins"] = 555; }, keepCloud: true);
             string cloudWins = player.Play("wait 0.5", "state");
-            Assert.Contains("coins: 0", Player.After(cloudWins, "state"));
+            Assert.Contains("coins: 0", After(cloudWins, "state"));
             Assert.Contains("\"TotalCoins\":0", File.ReadAllText(player.SaveFile));
         }
 
@@ -72,11 +62,11 @@ namespace Tests
         {
             using var player = new Player();
             player.Play("wait 4");
-            EditSave(player, 1, 0, 3);
+            player.EditSave(save => save["PlayersArrowCount"][0]["InstalledCount"] = 3);
             string[] shot = { "touch down", "touch hold 0.6", "touch move 10 0", "touch up", "wait 0.1", "hit Ring_Main", "wait 1" };
             player.Play(new[] { "wait 6", "click ConfigPlayButton", "wait 1.5", "click LevelMessage" }
                 .Concat(shot).Concat(shot).Concat(shot).Concat(shot.Take(3)).Append("wait 2").ToArray());
-            foreach (JToken record in new[] { Save(player), Record(player) })
+            foreach (JToken record in new[] { player.Save(), Record(player) })
                 Assert.Equal(30, (int)record["ScoreInfo"][0]["SessionWiseScore"][0]["score"]);
         }
 
@@ -88,7 +78,7 @@ namespace Tests
             string output = player.Play("wait 5", "type NickNameField Robin", "click SaveButton", "key escape", "click YesButton", "state");
             Assert.DoesNotContain("> state", output);
             Assert.Equal("Robin", (string)Record(player)["NikName"]);
-            Assert.Equal("Robin", (string)Save(player)["NikName"]);
+            Assert.Equal("Robin", (string)player.Save()["NikName"]);
         }
 
         [Fact]

@@ -1,10 +1,12 @@
 // Plays the game as a player would: starts the example host on a data folder, types the commands
 // and gives back what it printed.
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Tests
 {
@@ -44,14 +46,43 @@ namespace Tests
             return output.Result + error.Result;
         }
 
-        /// <summary>The lines that follow the echo of the last command that starts with the given words.</summary>
-        public static string After(string output, string command)
+        /// <summary>
+        /// The output from the echo of the nth (from 0; negative: from the end) command that starts
+        /// with the given words, to the end or, with cut, to the next echo; without "\r".
+        /// </summary>
+        public static string After(string output, string command, int nth = -1, bool cut = false)
         {
-            int at = output.LastIndexOf("> " + command, StringComparison.Ordinal);
-            return at < 0 ? "" : output.Substring(at);
+            output = output.Replace("\r", "");
+            var echoes = Regex.Matches(output, "^> " + Regex.Escape(command), RegexOptions.Multiline);
+            int at = echoes[nth < 0 ? echoes.Count + nth : nth].Index, next = output.IndexOf("\n> ", at);
+            return cut && next >= 0 ? output[at..(next + 1)] : output[at..];
         }
 
-        public string SaveFile => Directory.GetFiles(DataFolder).FirstOrDefault(f => !f.EndsWith("firebase-standin.json"));
+        /// <summary>What the nth such command printed, up to the next echo.</summary>
+        public static string Reply(string output, string command, int nth = 0) => After(output, command, nth, true);
+
+        public string SaveFile => Directory.GetFiles(DataFolder).FirstOrDefault(f => f != CloudFile);
+
+        public string CloudFile => Path.Combine(DataFolder, "firebase-standin.json");
+
+        public JObject Save() => JObject.Parse(File.ReadAllText(SaveFile));
+
+        /// <summary>
+        /// Changes the local save between two starts and deletes the cloud file, so the next start
+        /// loads the local save; keepCloud leaves it to the merge (more TatalShotsTaken wins, the cloud on a tie).
+        /// </summary>
+        public void EditSave(Action<JObject> change, bool keepCloud = false)
+        {
+            JObject save = Save();
+            change(save);
+            File.WriteAllText(SaveFile, save.ToString(Formatting.None));
+            if (!keepCloud)
+                File.Delete(CloudFile);
+        }
+
+        /// <summary>A Practice level's entry in the save's SessionWiseScore.</summary>
+        public static JObject Score(int level, int score, int stars) =>
+            JObject.FromObject(new { score, stars, level = new { Session = 0, LevelNo = level } });
 
         public void Dispose()
         {

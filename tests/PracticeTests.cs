@@ -3,8 +3,9 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
+using Newtonsoft.Json.Linq;
 using Xunit;
+using static Tests.Player;
 
 namespace Tests
 {
@@ -15,16 +16,15 @@ namespace Tests
         {
             var player = new Player();
             player.Play("wait 4");
-            JsonNode save = JsonNode.Parse(File.ReadAllText(player.SaveFile));
-            for (int i = 0; i < installed.Length; i++)
-                save["PlayersArrowCount"][i]["InstalledCount"] = installed[i];
-            save["ConfiguredArrow"] = new JsonArray(installed.Select((_, i) => (JsonNode)("test" + i)).ToArray());
-            save["FinishedLevels"]["Sessionwise"][0]["LevelNo"] = finished;
-            if (savedScore > 0)
-                save["ScoreInfo"][0]["SessionWiseScore"] = JsonNode.Parse($"[{{\"score\":{savedScore},\"stars\":1,\"level\":{{\"Session\":0,\"LevelNo\":{finished + 1}}}}}]");
-            File.WriteAllText(player.SaveFile, save.ToJsonString());
-            // Without the cloud record the local save is the one loaded.
-            File.Delete(Path.Combine(player.DataFolder, "firebase-standin.json"));
+            player.EditSave(save =>
+            {
+                for (int i = 0; i < installed.Length; i++)
+                    save["PlayersArrowCount"][i]["InstalledCount"] = installed[i];
+                save["ConfiguredArrow"] = new JArray(installed.Select((_, i) => "test" + i));
+                save["FinishedLevels"]["Sessionwise"][0]["LevelNo"] = finished;
+                if (savedScore > 0)
+                    save["ScoreInfo"][0]["SessionWiseScore"] = new JArray(Score((int)finished + 1, savedScore, 1));
+            });
             return player;
         }
 
@@ -36,17 +36,15 @@ namespace Tests
 
         static string Play(Player player, params IEnumerable<string>[] parts) => player.Play(Start.Concat(parts.SelectMany(p => p)).ToArray());
 
-        static string At(string output, string command) => Player.After(output, command).Replace("\r", "");
-
         [Fact]
         public void TheLayoutIsBuiltFromTheLevelsJson()
         {
             using var player = Prepared(new[] { 3 });
             string output = Play(player, new[] { "show SignBoard(Clone)", "show Archer(Clone)", "scene" });
-            Assert.Contains("BoardText: \"Practice 1\"", At(output, "show SignBoard"));
+            Assert.Contains("BoardText: \"Practice 1\"", After(output, "show SignBoard"));
             foreach (string node in new[] { "MainArcher", "Target(Clone)", "Ring_Main", "WallWithDoor(Clone)" })
-                Assert.Contains(node, At(output, "scene"));
-            Assert.DoesNotContain("scale", At(output, "show Archer"));
+                Assert.Contains(node, After(output, "scene"));
+            Assert.DoesNotContain("scale", After(output, "show Archer"));
         }
 
         [Fact]
@@ -55,10 +53,10 @@ namespace Tests
             using var player = Prepared(new[] { 3 });
             string output = Play(player, new[] { "touch down", "touch hold 0.6", "joystick 1 0", "touch move 10 0",
                 "wait 1", "show ArrowButtons", "show ArcherModel(Clone)", "touch up", "wait 0.5", "show ArrowCamera" });
-            Assert.Contains("Installed: \"2\"", At(output, "show ArrowButtons"));
-            Assert.Contains("rotation: 0 60 0", At(output, "show ArcherModel"));
-            Assert.Contains("Play shoot", At(output, "touch up"));
-            Assert.Contains("ArrowCamera: shown\n  rotation: 0 36.19 0", At(output, "show ArrowCamera"));
+            Assert.Contains("Installed: \"2\"", After(output, "show ArrowButtons"));
+            Assert.Contains("rotation: 0 60 0", After(output, "show ArcherModel"));
+            Assert.Contains("Play shoot", After(output, "touch up"));
+            Assert.Contains("ArrowCamera: shown\n  rotation: 0 36.19 0", After(output, "show ArrowCamera"));
         }
 
         [Fact]
@@ -69,10 +67,10 @@ namespace Tests
                 Shots("Ring_Gold"), new[] { "scene" }, Shots("Door"), new[] { "show ScoreBoard", "state" });
             string[] positions = output.Split('\n').Where(l => l.StartsWith("  position:")).Take(2).ToArray();
             Assert.NotEqual(positions[0], positions[1]);
-            Assert.Contains("Ring_Gold\n      Arrow\n        ArrowTip\n      ShotMark(Clone)", At(output, "scene"));
-            Assert.Contains("DosentHaveClip: Door", At(output, "hit Door"));
-            Assert.Contains("Points: \"6\"", At(output, "show ScoreBoard"));
-            Assert.Contains("coins: 6 ", At(output, "state"));
+            Assert.Contains("Ring_Gold\n      Arrow\n        ArrowTip\n      ShotMark(Clone)", After(output, "scene"));
+            Assert.Contains("DosentHaveClip: Door", After(output, "hit Door"));
+            Assert.Contains("Points: \"6\"", After(output, "show ScoreBoard"));
+            Assert.Contains("coins: 6 ", After(output, "state"));
         }
 
         [Fact]
@@ -81,9 +79,9 @@ namespace Tests
             using var player = Prepared(new[] { 1, 2 });
             string output = Play(player, Shots("Ring_Gold", "Door"), Load, new[] { "touch up", "wait 1", "show ArrowButtons",
                 "click WarningButton", "click EarnByVideoButton", "wait 1", "show Canvas" });
-            Assert.Matches("Installed: \"0\"[^>]*Installed: \"1\"", At(output, "show ArrowButtons"));
-            Assert.Contains("rewarded video watched", At(output, "click EarnByVideoButton"));
-            Assert.Matches("Installed: \"10\"[^>]*Installed: \"1\"", At(output, "show Canvas"));
+            Assert.Matches("Installed: \"0\"[^>]*Installed: \"1\"", After(output, "show ArrowButtons"));
+            Assert.Contains("rewarded video watched", After(output, "click EarnByVideoButton"));
+            Assert.Matches("Installed: \"10\"[^>]*Installed: \"1\"", After(output, "show Canvas"));
         }
 
         [Theory]
@@ -94,9 +92,9 @@ namespace Tests
         {
             using var player = Prepared(new[] { 3 });
             string output = Play(player, Shots(rings.Split(' ')), Load, new[] { "wait 2", "show LevelEnd", "show Star" + stars, "state" });
-            Assert.Contains("SucessfulText", At(output, "show LevelEnd"));
-            Assert.Contains("sprite: StarLit", At(output, "show Star"));
-            string state = At(output, "state");
+            Assert.Contains("SucessfulText", After(output, "show LevelEnd"));
+            Assert.Contains("sprite: StarLit", After(output, "show Star"));
+            string state = After(output, "state");
             Assert.Contains($"coins: {score} xp: 100 ", state);
             Assert.Contains($"scores: Practice 0: {score} ({stars} stars)", state);
             Assert.Contains("finished: Practice 0,", state);
@@ -111,10 +109,10 @@ namespace Tests
             string output = Play(player, Shots("Ring_Silver", "Ring_Silver", "Ring_Silver"), Load,
                 new[] { "wait 2", "show LevelEnd", "click RefillButton", "click EarnByVideoButton", "wait 1", "show ArrowButtons" },
                 Shots("Ring_Main"), new[] { "show ScoreBoard", "state" });
-            Assert.Matches("OutOfArrowText[^>]*RefillButtonLabel: \"Refill\" font", At(output, "show LevelEnd"));
-            Assert.Contains("Installed: \"10\"", At(output, "show ArrowButtons"));
-            Assert.Contains("Points: \"22\"", At(output, "show ScoreBoard"));
-            Assert.Contains("scores: \n", At(output, "state"));
+            Assert.Matches("OutOfArrowText[^>]*RefillButtonLabel: \"Refill\" font", After(output, "show LevelEnd"));
+            Assert.Contains("Installed: \"10\"", After(output, "show ArrowButtons"));
+            Assert.Contains("Points: \"22\"", After(output, "show ScoreBoard"));
+            Assert.Contains("scores: \n", After(output, "state"));
         }
 
         [Theory]
@@ -123,7 +121,7 @@ namespace Tests
         public void AReplayScoresOnlyWhenBetter(string ring, int kept, int xp)
         {
             using var player = Prepared(new[] { 3 }, finished: 0, savedScore: 20);
-            string state = At(Play(player, Shots(ring, ring, ring), Load, new[] { "wait 2", "state" }), "state");
+            string state = After(Play(player, Shots(ring, ring, ring), Load, new[] { "wait 2", "state" }), "state");
             Assert.Contains($"xp: {xp} ", state);
             Assert.Contains($"scores: Practice 1: {kept} ", state);
         }
@@ -135,9 +133,9 @@ namespace Tests
             string output = Play(player, Shots("Ring_Main", "Ring_Main", "Ring_Main"), Load, new[] { "wait 2", "click NextButton",
                 "wait 1.5", "show SignBoard(Clone)", "click PauseButton", "wait 1", "click ReplayButton", "wait 1.5", "show SignBoard(Clone)",
                 "click PauseButton", "wait 1", "click HomeButton", "wait 1", "scene" });
-            Assert.Contains("Practice 2", At(output, "click NextButton"));
-            Assert.Contains("Practice 2", At(output, "click ReplayButton"));
-            Assert.Contains("HomeScreen", At(output, "click HomeButton"));
+            Assert.Contains("Practice 2", After(output, "click NextButton"));
+            Assert.Contains("Practice 2", After(output, "click ReplayButton"));
+            Assert.Contains("HomeScreen", After(output, "click HomeButton"));
         }
 
         [Fact]
@@ -145,8 +143,8 @@ namespace Tests
         {
             using var player = Prepared(new[] { 3 });
             string output = Play(player, new[] { "click PauseButton", "wait 1", "show LevelEnd", "click ResumeButton", "wait 1", "show LevelEnd" });
-            Assert.Matches("PauseText(?![^>]*scale)[^>]*ResumeButtonLabel: \"Resume\" font", At(output, "click PauseButton"));
-            Assert.Contains("scale: 0", At(output, "click ResumeButton"));
+            Assert.Matches("PauseText(?![^>]*scale)[^>]*ResumeButtonLabel: \"Resume\" font", After(output, "click PauseButton"));
+            Assert.Contains("scale: 0", After(output, "click ResumeButton"));
         }
 
         [Fact]
@@ -155,11 +153,11 @@ namespace Tests
             using var player = Prepared(new[] { 3 });
             string output = player.Play(Start.Take(3).Concat(new[] { "show LevelMessage", "click LevelMessage", "wait 2.5", "show Door", "show Pointer" })
                 .Concat(Load).Concat(new[] { "wait 1.5", "show Finger", "state" }).ToArray());
-            Assert.Contains("Hold the screen", At(output, "show LevelMessage"));
-            Assert.Contains("rotation: 0 250 0", At(output, "show Door"));
-            Assert.Contains("Pointer: shown\n  at: ", At(output, "show Pointer"));
+            Assert.Contains("Hold the screen", After(output, "show LevelMessage"));
+            Assert.Contains("rotation: 0 250 0", After(output, "show Door"));
+            Assert.Contains("Pointer: shown\n  at: ", After(output, "show Pointer"));
             Assert.Contains("no object Finger", output);
-            Assert.Contains("practice tutorial seen: True", At(output, "state"));
+            Assert.Contains("practice tutorial seen: True", After(output, "state"));
             Assert.Contains("\"PracticeTutorial\":true", File.ReadAllText(player.SaveFile));
         }
     }

@@ -6,6 +6,7 @@ using Newtonsoft.Json;
 using TMPro;
 using UnityEngine;
 using Xunit;
+using static Tests.Player;
 
 namespace Tests
 {
@@ -13,14 +14,6 @@ namespace Tests
     {
         // The sandbox is entered from the home scene, once the profile (ArcheryData) is loaded.
         static readonly string[] ToSandbox = { "wait 4", "load 5" };
-
-        /// <summary>What the first (or last) such command printed: from its echo to the next command's.</summary>
-        static string Section(string output, string command, bool last = false)
-        {
-            int at = last ? output.LastIndexOf("> " + command) : output.IndexOf("> " + command);
-            int next = output.IndexOf("\n> ", at + 1);
-            return at < 0 ? "" : next < 0 ? output.Substring(at) : output.Substring(at, next - at + 1);
-        }
 
         [Fact]
         public void CreateJsonExportsTheLayoutIntoTheDataFolderAndBuildSceneEnvBuildsItAgain()
@@ -35,11 +28,11 @@ namespace Tests
                 level.objects.Select(o => o.Name));
             Assert.Equal(new Vector3(-4, 0, 12), level.objects[1].Position);
             Assert.Equal(90, level.objects[1].Rotation.y, 3);
-            string scene = Section(output, "scene");
+            string scene = Reply(output, "scene");
             Assert.Contains("LayoutPreview\n  SignBoard(Clone)", scene);
             Assert.Contains("GroundBlock_5X(Clone)", scene);
             Assert.DoesNotContain("DesignLight(Clone)", scene);
-            Assert.Contains("BoardText: \"Area 59 Design\"\n  position: 0 0 10", Section(output, "show SignBoard(Clone)"));
+            Assert.Contains("BoardText: \"Area 59 Design\"\n  position: 0 0 10", Reply(output, "show SignBoard(Clone)"));
         }
 
         [Fact]
@@ -67,7 +60,7 @@ namespace Tests
         {
             using var player = new Player();
             string output = player.Play(ToSandbox.Concat(new[] { "show Blink", "wait 1", "show Blink", "show AA", "show MovingCamera" }).ToArray());
-            string load = Section(output, "load 5");
+            string load = Reply(output, "load 5");
             string[] inOrder = { "Atest2", "Awake", ">>>", "FirstBB", "SecondBB", "FirstCC", "SecondCC", "Really",
                 "Atest", "Testing", "Start", System.AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar),
                 "\n99\n", "RGBA(0.750, 0.000, 0.250, 1.000)", "(2.00, 0.00, 0.00)???", "(0.00, 1.00, 0.00)DIFF",
@@ -80,10 +73,10 @@ namespace Tests
                 at = found;
             }
             Assert.DoesNotContain("Exception", output);
-            Assert.Contains("sprite: MainButton_Heilighted", Section(output, "show Blink"));
-            Assert.Contains("sprite: MainButton\n", Section(output, "show Blink", true));
+            Assert.Contains("sprite: MainButton_Heilighted", Reply(output, "show Blink"));
+            Assert.Contains("sprite: MainButton\n", Reply(output, "show Blink", -1));
             Assert.Contains("AA: \"Work\"", output);
-            Assert.Contains("position: 0 0 -", Section(output, "show MovingCamera"));
+            Assert.Contains("position: 0 0 -", Reply(output, "show MovingCamera"));
         }
 
         [Fact]
@@ -97,17 +90,17 @@ namespace Tests
                 "click IncreaseButton", "click IncreaseButton", "show Counter",
                 "click UpdateScoreButton", "state",
                 "wait 1", "show SwipeWindow", "click SwipeButton", "wait 0.5", "show SwipeWindow" }).ToArray());
-            Assert.Contains("ScoreText: \"30\"", Section(output, "show ScoreText"));
-            Assert.Contains("ScoreText: \"55\"", Section(output, "show ScoreText", true));
-            Assert.Contains("scale: 0", Section(output, "show Result"));
-            Assert.DoesNotContain("scale:", Section(output, "show Result", true));
-            Assert.Contains("velocity 0 constraints None", Section(output, "show Ball"));
-            Assert.Contains("constraints FreezeRotation", Section(output, "show Ball", true));
-            Assert.Equal(10, Section(output, "show ButtonList").Split("ListButtonLabel: \"Item\"").Length - 1);
-            Assert.Contains("CountText: \"8\"", Section(output, "show Counter"));
-            Assert.Contains("coins: 120 xp: 30 gold: 7 rubies: 2", Section(output, "state"));
-            Assert.Contains("at: 2120 0", Section(output, "show SwipeWindow"));
-            Assert.DoesNotContain("at:", Section(output, "show SwipeWindow", true));
+            Assert.Contains("ScoreText: \"30\"", Reply(output, "show ScoreText"));
+            Assert.Contains("ScoreText: \"55\"", Reply(output, "show ScoreText", -1));
+            Assert.Contains("scale: 0", Reply(output, "show Result"));
+            Assert.DoesNotContain("scale:", Reply(output, "show Result", -1));
+            Assert.Contains("velocity 0 constraints None", Reply(output, "show Ball"));
+            Assert.Contains("constraints FreezeRotation", Reply(output, "show Ball", -1));
+            Assert.Equal(10, Reply(output, "show ButtonList").Split("ListButtonLabel: \"Item\"").Length - 1);
+            Assert.Contains("CountText: \"8\"", Reply(output, "show Counter"));
+            Assert.Contains("coins: 120 xp: 30 gold: 7 rubies: 2", Reply(output, "state"));
+            Assert.Contains("at: 2120 0", Reply(output, "show SwipeWindow"));
+            Assert.DoesNotContain("at:", Reply(output, "show SwipeWindow", -1));
         }
 
         [Fact]
@@ -118,13 +111,13 @@ namespace Tests
                 "show OrbitCamera", "touch down", "touch move 2 0", "touch up", "wait 0.1", "show OrbitCamera",
                 "joystick 0 1", "show JoystickCube",
                 "click DragTestButton", "wait 3", "show Pointer", "click ClickTestButton", "wait 2", "show Pointer" }).ToArray());
-            Assert.Contains("position: 0 0 -5\n", Section(output, "show OrbitCamera"));
-            string orbit = Section(output, "show OrbitCamera", true);
+            Assert.Contains("position: 0 0 -5\n", Reply(output, "show OrbitCamera"));
+            string orbit = Reply(output, "show OrbitCamera", -1);
             Assert.Contains("rotation: 0 24 0", orbit);
             Assert.Contains("position: -2.03 0 -4.57", orbit);
-            Assert.Contains("rotation: 30 0 0", Section(output, "show JoystickCube"));
-            Assert.Contains("position: 300 0 0", Section(output, "show Pointer"));
-            Assert.Contains("position: 50 50 0", Section(output, "show Pointer", true));
+            Assert.Contains("rotation: 30 0 0", Reply(output, "show JoystickCube"));
+            Assert.Contains("position: 300 0 0", Reply(output, "show Pointer"));
+            Assert.Contains("position: 50 50 0", Reply(output, "show Pointer", -1));
         }
 
         [Fact]
@@ -136,11 +129,11 @@ namespace Tests
                 "show HomeScreen", "show DoNotDestroy", "show JoystickCube", "load 5", "click LoadsButton", "show LoginPanel" }).ToArray());
             // SetFrameRate holds the sandbox to 100 frames a second: 10 s of game time take 5 s.
             Assert.True(clock.Elapsed.TotalSeconds >= 5, clock.Elapsed.ToString());
-            Assert.Contains("JoystickCube: shown", Section(output, "show JoystickCube"));
-            Assert.Contains("no object JoystickCube", Section(output, "show JoystickCube", true));
-            Assert.Contains("HomeScreen: ", Section(output, "show HomeScreen"));
-            Assert.Contains("DoNotDestroy: shown", Section(output, "show DoNotDestroy"));
-            Assert.Contains("LoginPanel: shown", Section(output, "show LoginPanel"));
+            Assert.Contains("JoystickCube: shown", Reply(output, "show JoystickCube"));
+            Assert.Contains("no object JoystickCube", Reply(output, "show JoystickCube", -1));
+            Assert.Contains("HomeScreen: ", Reply(output, "show HomeScreen"));
+            Assert.Contains("DoNotDestroy: shown", Reply(output, "show DoNotDestroy"));
+            Assert.Contains("LoginPanel: shown", Reply(output, "show LoginPanel"));
         }
     }
 }
