@@ -62,7 +62,7 @@ namespace Example
         public static Sprite Sprite(string name)
         {
             if (!sprites.TryGetValue(name, out Sprite sprite))
-                sprites[name] = sprite = Build.Sprite(name);
+                sprites[name] = sprite = new Sprite { name = name };
             return sprite;
         }
 

@@ -64,20 +64,5 @@ namespace Example
             }
             throw new MissingFieldException(target.GetType().Name, field);
         }
-
-        /// <summary>Reads a field by name, whatever its access.</summary>
-        public static object Get(this object target, string field)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (info != null)
-                    return info.GetValue(info.IsStatic ? null : target);
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
-        }
-
-        /// <summary>A blank placeholder sprite.</summary>
-        public static Sprite Sprite(string name) => new Sprite { name = name };
     }
 }

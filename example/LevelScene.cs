@@ -48,7 +48,7 @@ namespace Example
             var stars = Build.Ui("Stars", end.transform, typeof(StarsComponent));
             for (int i = 1; i <= 3; i++)
                 Build.Ui("Star" + i, stars.transform, typeof(Image), typeof(Star)).GetComponent<Star>()
-                    .Set("heilightedSprite", Build.Sprite("StarLit"));
+                    .Set("heilightedSprite", GameAssets.Sprite("StarLit"));
             var buttons = Build.Ui("EndButtons", end.transform, typeof(CanvasGroup), typeof(UIFadeInOut), typeof(UiFadeINOutComponent), typeof(LevelEndButtonComponent));
             buttons.GetComponent<UiFadeINOutComponent>().FadeInCanvas = buttons.GetComponent<UIFadeInOut>();
             LevelLit(LevelButton("NextButton", buttons.transform, typeof(LevelENdNextButton)), UiFamilyEnum.Orphan, ObjectNmaes.MainButton);
