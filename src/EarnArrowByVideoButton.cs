@@ -36,12 +36,7 @@ public class EarnArrowByVideoButton : StructuredBehaviour
     #region Private Variables
 
     private SimpleButtonComponent button;
-    private UiHeilightComponent uiHeilightComponent;
     private UIAudioModule uiAudioModule;
-    /// <summary>
-    /// Set while a video is running, so a second click does not ask for another one.
-    /// </summary>
-    private bool waitingForVideo;
 
     #endregion
 
@@ -51,7 +46,6 @@ public class EarnArrowByVideoButton : StructuredBehaviour
     {
         base.CollectComponent();
         button = GetComponent<SimpleButtonComponent>();
-        uiHeilightComponent = GetComponent<UiHeilightComponent>();
         uiAudioModule = GetComponent<UIAudioModule>();
     }
 
@@ -77,34 +71,12 @@ public class EarnArrowByVideoButton : StructuredBehaviour
 
     private void ButtonAction()
     {
-        if (uiAudioModule)
-        {
-            uiAudioModule.ClickSound();
-        }
-        if (waitingForVideo)
-        {
-            return;
-        }
-        waitingForVideo = true;
+        uiAudioModule.ClickSound();
         AdManager.Instance.ShowRewardedVideo(HandleOnRewardedVideoFinished);
     }
 
-    /// <summary>
-    /// Only a video reported as watched earns arrows; otherwise the button blinks and the window
-    /// stays open for another try.
-    /// </summary>
-    private void HandleOnRewardedVideoFinished(bool watched)
+    private void HandleOnRewardedVideoFinished()
     {
-        waitingForVideo = false;
-        if (!watched)
-        {
-            if (uiHeilightComponent)
-            {
-                uiHeilightComponent.SwitchBlinkedHeilight();
-            }
-            return;
-        }
-
         foreach (AssetData arrow in ArrowsToRefill())
         {
             int earned = EarnedArrows(arrow);

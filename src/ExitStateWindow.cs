@@ -6,6 +6,8 @@ public class ExitStateWindow : StructuredBehaviour
     [SerializeField]
     private ExitState[] windows;
 
+    private ExitState shownWindow;
+
     private LevelExitStates _levelExitState;
     public LevelExitStates LevelExitState
     {
@@ -20,14 +22,19 @@ public class ExitStateWindow : StructuredBehaviour
     }
 
     /// <summary>
-    /// Setting the same state again does nothing, so no second window is created.
+    /// Setting the same state again does nothing, so no second window is created; another state's
+    /// window takes the place of the one shown.
     /// </summary>
     private void SetExitState(LevelExitStates state)
     {
         if (_levelExitState != state)
         {
+            if (shownWindow)
+            {
+                Destroy(shownWindow.gameObject);
+            }
             // Throws if no prefab is tagged with the state.
-            Instantiate(windows.First((Item) => Item.state == state), transform);
+            shownWindow = Instantiate(windows.First((Item) => Item.state == state), transform);
             _levelExitState = state;
         }
     }

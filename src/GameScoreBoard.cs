@@ -99,7 +99,8 @@ public class GameScoreBoard : StructuredBehaviour
     #region Event Listners
 
     /// <summary>
-    /// Points count for the level and go to the player's coins at once.
+    /// Points count for the level and go to the player's coins at once, while the level runs: not
+    /// once it is judged (the arrow loaded as the last bag emptied can still fly).
     /// </summary>
     private void HandleOnCoinCollect(CoinType coinType, int earnedPoints)
     {
@@ -117,7 +118,7 @@ public class GameScoreBoard : StructuredBehaviour
             }
         }
 
-        if (earnedPoints != 0)
+        if (earnedPoints != 0 && !levelOver && !waitingForRefill)
         {
             points += earnedPoints;
             ArcheryData.Instance.SetTotalCoins(ArcheryData.Instance.ScoreVO.TotalCoins + earnedPoints);
@@ -223,10 +224,6 @@ public class GameScoreBoard : StructuredBehaviour
 
     private void ShowPoints()
     {
-        if (!pointsText)
-        {
-            return;
-        }
         StartCoroutine(AnimateNumber.Instance.UpdateN(shownPoints, points, pointsText));
         shownPoints = points;
     }
@@ -284,11 +281,7 @@ public class GameScoreBoard : StructuredBehaviour
     /// </summary>
     private void FinishLevel(LevelScore levelScore, int requiredScore, LevelExitStates state)
     {
-        UpdateCountInData updateCountInData = FindObjectOfType<UpdateCountInData>();
-        if (updateCountInData)
-        {
-            updateCountInData.UpdateInstalledArrow();
-        }
+        FindObjectOfType<UpdateCountInData>().UpdateInstalledArrow();
         AddStatistics();
         DataHandler.Instance.UpdateGameData();
 

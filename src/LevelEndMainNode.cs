@@ -35,6 +35,7 @@ public class LevelEndMainNode : StructuredBehaviour
         base.AddListners();
         GameScoreBoard.OnLevelFinished += new GameScoreBoard.LevelFinished(HandleOnLevelFinished);
         PauseButton.OnPauseGame += new PauseButton.PauseGame(HandleOnPauseGame);
+        EarnArrowByVideoButton.OnEarnArrowButtonPressed += new EarnArrowByVideoButton.EarnArrowButton(HandleOnEarnArrowButtonPressed);
     }
 
     public override void RemoveListners()
@@ -42,6 +43,7 @@ public class LevelEndMainNode : StructuredBehaviour
         base.RemoveListners();
         GameScoreBoard.OnLevelFinished -= new GameScoreBoard.LevelFinished(HandleOnLevelFinished);
         PauseButton.OnPauseGame -= new PauseButton.PauseGame(HandleOnPauseGame);
+        EarnArrowByVideoButton.OnEarnArrowButtonPressed -= new EarnArrowByVideoButton.EarnArrowButton(HandleOnEarnArrowButtonPressed);
     }
 
     #endregion
@@ -121,6 +123,18 @@ public class LevelEndMainNode : StructuredBehaviour
     private void HandleOnPauseGame(GamePlayingState state)
     {
         OnPauseGame();
+    }
+
+    /// <summary>
+    /// A refill while the window shows OutOfArrow lets the level go on, so the window closes.
+    /// </summary>
+    private void HandleOnEarnArrowButtonPressed(AssetData data, int arrows)
+    {
+        if (zoomState && exitStateWindow.LevelExitState == LevelExitStates.OutOfArrow)
+        {
+            zoomInOutComponent.ZoomOut();
+            zoomState = false;
+        }
     }
 
     #endregion

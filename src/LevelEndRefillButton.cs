@@ -31,6 +31,8 @@ public class LevelEndRefillButton : LevelEndWindow
     public override void ButtonAction()
     {
         base.ButtonAction();
+        // A warning button may have left its arrow on the window; from here every arrow is refilled.
+        refillWindow.Data = null;
         Instantiate(refillWindow, MainCanvas.transform);
     }
 

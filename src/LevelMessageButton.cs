@@ -5,7 +5,7 @@ using UnityEngine.Video;
 
 /// <summary>
 /// The level's message window, itself the button that closes it. When the playing level uses a
-/// message, its text, image and video are shown; a click hides the window and raises
+/// message, its text and video are shown; a click hides the window and raises
 /// OnMessageReadingComplet (the door opens, the practice tutorial starts). A level without a message
 /// has nothing to read: the window hides at once and the event is raised all the same.
 /// </summary>
@@ -25,12 +25,9 @@ public class LevelMessageButton : StructuredBehaviour
 
     #region Serialize Variables
 
-    // Either may be left unset: the text is then the first Text below the window, and no image
-    // is shown.
+    // May be left unset: the text is then the first Text below the window.
     [SerializeField]
     private Text messageText;
-    [SerializeField]
-    private Image messageImage;
 
     #endregion
 
@@ -101,10 +98,6 @@ public class LevelMessageButton : StructuredBehaviour
     private void ShowMessage(LevelMessage message)
     {
         messageText.text = message.MessageText;
-        if (messageImage)
-        {
-            messageImage.sprite = message.MessageImage;
-        }
         if (videoPlayer && message.Video)
         {
             videoPlayer.clip = message.Video;

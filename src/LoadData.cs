@@ -30,12 +30,6 @@ public class LoadData : StructuredBehaviour
     [SerializeField]
     private GameArrowButton gameArrowButton;
 
-    /// <summary>
-    /// Where the buttons go. It (or a parent) needs the UpdateCountInData the buttons look up.
-    /// </summary>
-    [SerializeField]
-    private Transform buttonParent;
-
     #endregion
 
     #region Private Variables
@@ -54,9 +48,6 @@ public class LoadData : StructuredBehaviour
     {
         base.InstanciateComponent();
 
-        // Without a parent set in the scene the buttons go under this object.
-        Transform parent = buttonParent ? buttonParent : transform;
-
         foreach (string arrowName in ArcheryData.Instance.ConfiguredArrow)
         {
             // Names with no arrow asset are skipped rather than shown with no data.
@@ -67,7 +58,7 @@ public class LoadData : StructuredBehaviour
                 continue;
             }
 
-            GameArrowButton button = Instantiate(gameArrowButton, parent);
+            GameArrowButton button = Instantiate(gameArrowButton, transform);
             // The data must be on the button before its CommitProperies, which reads it.
             button.GetComponent<OptionButtonComponent>().Data = arrow;
             button.GetComponent<OptionButtonComponent>()

@@ -2,17 +2,13 @@ using PathCreation;
 using UnityEngine;
 
 /// <summary>
-/// A target that moves along pathCreator's path at speed units per second. With no path it stays
-/// where it is.
+/// A target that moves along pathCreator's path at speed units per second, back and forth, so it
+/// never jumps from the end to the start. With no path it stays where it is.
 /// </summary>
 public class PathFollowerTarget : StructuredBehaviour
 {
     public PathCreator pathCreator;
     public float speed;
-
-    // Reverse walks the path back and forth, so the target never jumps from the end to the start.
-    [SerializeField]
-    private EndOfPathInstruction endOfPathInstruction = EndOfPathInstruction.Reverse;
 
     private float distanceTravelled;
 
@@ -21,7 +17,7 @@ public class PathFollowerTarget : StructuredBehaviour
         if (pathCreator != null)
         {
             distanceTravelled += speed * Time.deltaTime;
-            transform.position = pathCreator.path.GetPointAtDistance(distanceTravelled, endOfPathInstruction);
+            transform.position = pathCreator.path.GetPointAtDistance(distanceTravelled, EndOfPathInstruction.Reverse);
         }
     }
 }

@@ -78,10 +78,13 @@ namespace Tests
         {
             using var player = Prepared(new[] { 1, 2 });
             string output = Play(player, Shots("Ring_Gold", "Door"), Load, new[] { "touch up", "wait 1", "show ArrowButtons",
-                "click WarningButton", "click EarnByVideoButton", "wait 1", "show Canvas" });
-            Assert.Matches("Installed: \"0\"[^>]*Installed: \"1\"", After(output, "show ArrowButtons"));
-            Assert.Contains("rewarded video watched", After(output, "click EarnByVideoButton"));
+                "click WarningButton", "click EarnByVideoButton", "wait 1", "show Canvas" }, Shots(Enumerable.Repeat("Door", 12).ToArray()),
+                Load, new[] { "wait 2", "click RefillButton", "click EarnByVideoButton", "wait 1", "show ArrowButtons" });
+            Assert.Matches("Installed: \"0\"[^>]*Installed: \"1\"", Reply(output, "show ArrowButtons"));
+            Assert.Contains("rewarded video watched", Reply(output, "click EarnByVideoButton"));
             Assert.Matches("Installed: \"10\"[^>]*Installed: \"1\"", After(output, "show Canvas"));
+            // The level-end Refill fills every arrow, whatever the warning refill left on the window.
+            Assert.Matches("Installed: \"10\"[^>]*Installed: \"10\"", After(output, "show ArrowButtons"));
         }
 
         [Theory]
@@ -102,17 +105,27 @@ namespace Tests
             Assert.Contains($"\"score\":{score}", File.ReadAllText(player.SaveFile));
         }
 
+        /// <summary>The arrow loaded as the last bag empties still flies, but scores nothing once the level is judged.</summary>
+        static readonly string[] LastArrow = { "touch up", "wait 0.1", "hit Ring_Main", "wait 1", "show ScoreBoard" };
+
         [Fact]
-        public void WithoutAStarRefillGivesArrowsAndTheLevelGoesOn()
+        public void WithoutAStarRefillGivesArrowsAndTheLevelGoesOnToBeJudgedAgain()
         {
             using var player = Prepared(new[] { 3 });
-            string output = Play(player, Shots("Ring_Silver", "Ring_Silver", "Ring_Silver"), Load,
-                new[] { "wait 2", "show LevelEnd", "click RefillButton", "click EarnByVideoButton", "wait 1", "show ArrowButtons" },
-                Shots("Ring_Main"), new[] { "show ScoreBoard", "state" });
-            Assert.Matches("OutOfArrowText[^>]*RefillButtonLabel: \"Refill\" font", After(output, "show LevelEnd"));
-            Assert.Contains("Installed: \"10\"", After(output, "show ArrowButtons"));
-            Assert.Contains("Points: \"22\"", After(output, "show ScoreBoard"));
-            Assert.Contains("scores: \n", After(output, "state"));
+            string output = Play(player, Shots("Ring_Silver", "Ring_Silver", "Ring_Silver"), Load, new[] { "wait 2", "show LevelEnd" }, LastArrow,
+                new[] { "click RefillButton", "click EarnByVideoButton", "wait 1", "show ArrowButtons", "show LevelEnd", "state" },
+                Shots(Enumerable.Repeat("Ring_Main", 10).ToArray()), Load, new[] { "wait 2", "show LevelEnd" }, LastArrow, new[] { "state" });
+            Assert.Matches("OutOfArrowText[^>]*RefillButtonLabel: \"Refill\" font", Reply(output, "show LevelEnd"));
+            Assert.Contains("Points: \"12\"", Reply(output, "show ScoreBoard"));
+            Assert.Contains("Installed: \"10\"", Reply(output, "show ArrowButtons"));
+            Assert.Contains("scale: 0", Reply(output, "show LevelEnd", 1));
+            Assert.Contains("scores: \n", Reply(output, "state"));
+            string won = Reply(output, "show LevelEnd", 2);
+            Assert.Contains("SucessfulText", won);
+            Assert.DoesNotContain("OutOfArrowText", won);
+            Assert.Contains("Points: \"112\"", After(output, "show ScoreBoard"));
+            Assert.Contains("coins: 112 ", After(output, "state"));
+            Assert.Contains("scores: Practice 0: 112 (3 stars)", After(output, "state"));
         }
 
         [Theory]
