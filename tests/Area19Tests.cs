@@ -13,7 +13,7 @@ namespace Tests
         const string Shoot = "touch down|touch hold 0.6|touch move 0 10|touch up";
 
         /// <summary>
-        /// A first start makes the save; it is then given practice finished (levels 0–3 with
+        /// A first start makes the save; it is then given practice finished (levels 0–8 with
         /// scores), Area_19 unlocked and 3 test0 arrows installed. Without the cloud record the
         /// local save is what the next start loads.
         /// </summary>
@@ -27,9 +27,9 @@ namespace Tests
                 save["PracticeTutorial"] = true;
                 save["NikName"] = "Robin";
                 save["PlayersArrowCount"][0]["InstalledCount"] = 3;
-                save["FinishedLevels"]["Sessionwise"][0]["LevelNo"] = 3;
+                save["FinishedLevels"]["Sessionwise"][0]["LevelNo"] = 8;
                 save["SessionLock"] = new JArray(0, 1);
-                save["ScoreInfo"][0]["SessionWiseScore"] = new JArray(Enumerable.Range(0, 4).Select(i => Score(i, 25, 3)));
+                save["ScoreInfo"][0]["SessionWiseScore"] = new JArray(Enumerable.Range(0, 9).Select(i => Score(i, 25, 3)));
             });
             var start = new[] { "wait 5", "click PlayButton", "click ConfigPlayButton", "wait 0.1" };
             return player.Play(start.Concat(commands.SelectMany(c => c.Split('|'))).ToArray());

@@ -126,8 +126,8 @@ namespace Tests
             Assert.Contains("\"PlayingLevel\":{\"Session\":0,\"LevelNo\":2}", File.ReadAllText(player.SaveFile));
 
             string latest = player.Play("wait 5", "click ConfigPlayButton", "wait 1", "show BoardText");
-            Assert.Contains("level_name=Area_19_0", latest);
-            Assert.Contains("BoardText: \"Area 19 - Level 1\"", latest);
+            Assert.Contains("level_name=Practice_4", latest);
+            Assert.Contains("BoardText: \"Practice 5\"", latest);
         }
     }
 }

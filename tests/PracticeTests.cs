@@ -105,6 +105,15 @@ namespace Tests
             Assert.Contains($"\"score\":{score}", File.ReadAllText(player.SaveFile));
         }
 
+        [Fact]
+        public void WinningTheLastPracticeLevelFinishesTheSession()
+        {
+            using var player = Prepared(new[] { 3 }, finished: 7);
+            string output = Play(player, Shots("Ring_Main", "Ring_Main", "Ring_Main"), Load, new[] { "wait 2", "show LevelEnd", "state" });
+            Assert.Contains("SessionFinishedText", After(output, "show LevelEnd"));
+            Assert.Contains("sessions: Practice, Area_19", After(output, "state"));
+        }
+
         /// <summary>The arrow loaded as the last bag empties still flies, but scores nothing once the level is judged.</summary>
         static readonly string[] LastArrow = { "touch up", "wait 0.1", "hit Ring_Main", "wait 1", "show ScoreBoard" };
 
