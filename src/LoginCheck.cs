@@ -8,6 +8,7 @@ using UnityEngine.UI;
 using Firebase.Unity.Editor;
 using Firebase.Database;
 using Newtonsoft.Json;
+using ArcheryAppData;
 
 /// <summary>
 /// Handles Firebase sign-in and reads and writes the profile stored under users/&lt;uid&gt;.
@@ -110,8 +111,8 @@ public class LoginCheck : MonoBehaviour
 
             FirebaseUser user = task.Result;
             Debug.LogFormat("Firebase user created successfully: {0} ({1})", user.DisplayName, user.UserId);
-            // A new email account gets default placeholder profile data.
-            writeNewUser(user.UserId);
+            // A new email account gets the game's default profile.
+            writeNewUser(user.UserId, JsonConvert.DeserializeObject<PlayerVO>(ConfigurePlayerVO()));
 
             return;
         }
@@ -183,7 +184,7 @@ public class LoginCheck : MonoBehaviour
 
 
                 var user = task.Result;
-                PlayerVO playerVO = ConfigurePlayerVOOBJ();
+                PlayerVO playerVO = JsonConvert.DeserializeObject<PlayerVO>(ConfigurePlayerVO());
                 playerVO.NikName = archerName;
                 string json = JsonConvert.SerializeObject(playerVO);
                 Debug.Log(json + "JSONString");
@@ -330,6 +331,9 @@ public class LoginCheck : MonoBehaviour
     string ConfigurePlayerVO()
     {
         PlayerVO playerVO = new PlayerVO();
+        // The owned lists name every arrow and bow the game has: none bought, every bow locked.
+        playerVO.PlayersArrowCount.AddRange(ArcheryData.Instance.Arrows.Select(Item => new AssetCountInfo { AssetName = Item.Name }));
+        playerVO.PlayersBowCount.AddRange(ArcheryData.Instance.Bows.Select(Item => new AssetCountInfo { AssetName = Item.Name, Locked = true }));
         playerVO.ConfiguredBow = "Bow0";
         playerVO.ConfiguredArrow.Add("test0");
 

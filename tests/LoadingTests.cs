@@ -92,10 +92,15 @@ namespace Tests
 
             JObject cloud = Cloud(player);
             string uid = ((JObject)cloud["accounts"]).Properties().Single(a => (string)a.Value["email"] == "robin@archery.example").Name;
-            Assert.Equal("sample_user", (string)cloud["database"]["users"][uid]["NikName"]);
+            Assert.Equal(20, (int)cloud["database"]["users"][uid]["PlayersArrowCount"][0]["PurchasedCount"]);
             Assert.Contains("The password is invalid", output);
             Assert.Single(output.Split('\n'), line => line.StartsWith("Here" + uid));
             Assert.Contains("Dspatched", output);
+
+            // The next start restores the account and plays its default profile.
+            string next = player.Play("wait 5", "state");
+            Assert.DoesNotContain("Exception", next);
+            Assert.Contains("bows: Bow0 unlocked", After(next, "state"));
         }
 
         [Fact]
@@ -106,7 +111,10 @@ namespace Tests
             Assert.Single(output.Split('\n'), line => line.Trim() == "ArcherNameRqquired");
             Assert.Equal("Robin", (string)Record(player)["NikName"]);
 
-            Assert.Contains("name: Robin", player.Play("wait 0.5", "state"));
+            string state = After(player.Play("wait 0.5", "state"), "state");
+            Assert.Contains("name: Robin", state);
+            Assert.Contains("arrows: test0 20", state);
+            Assert.Contains("bows: Bow0 unlocked", state);
         }
 
         [Theory]
