@@ -90,8 +90,11 @@ namespace Example
             Hook("IncreaseButton", canvas, () => count.Increase(2));
 
             var score = Build.Ui("ScoreForm", canvas, typeof(UpdateScore)).GetComponent<UpdateScore>();
-            foreach ((string field, string value) in new[] { ("totalScore", "120"), ("SilverCoin", "30"), ("GoldCoin", "7"), ("Rubby", "2") })
-                score.Set(field, Build.Text(field + "Text", score.transform, value));
+            foreach (string field in new[] { "totalScore", "SilverCoin", "GoldCoin", "Rubby" })
+            {
+                var input = Build.Ui(field + "Field", score.transform, typeof(InputField)).GetComponent<InputField>();
+                score.Set(field, input.textComponent = Build.Text(field + "Text", input.transform, ""));
+            }
             Hook("UpdateScoreButton", canvas, score.UpdateScr);
 
             Hook("LoadsButton", canvas, Build.Make("SceneLoader", null, typeof(lodf), typeof(Lodscen)).GetComponent<lodf>().Loads);

@@ -88,6 +88,7 @@ namespace Tests
                 "show Ball", "hit Cube (1)", "show Ball",
                 "click AddButtonsButton", "click AddButtonsButton", "show ButtonList",
                 "click IncreaseButton", "click IncreaseButton", "show Counter",
+                "click UpdateScoreButton", "type totalScoreField 500", "type SilverCoinField 30", "type GoldCoinField 7", "type RubbyField 2",
                 "click UpdateScoreButton", "state",
                 "wait 1", "show SwipeWindow", "click SwipeButton", "wait 0.5", "show SwipeWindow" }).ToArray());
             Assert.Contains("ScoreText: \"30\"", Reply(output, "show ScoreText"));
@@ -98,7 +99,8 @@ namespace Tests
             Assert.Contains("constraints FreezeRotation", Reply(output, "show Ball", -1));
             Assert.Equal(10, Reply(output, "show ButtonList").Split("ListButtonLabel: \"Item\"").Length - 1);
             Assert.Contains("CountText: \"8\"", Reply(output, "show Counter"));
-            Assert.Contains("coins: 120 xp: 30 gold: 7 rubies: 2", Reply(output, "state"));
+            Assert.Contains("FormatException", Reply(output, "click UpdateScoreButton"));
+            Assert.Contains("coins: 500 xp: 30 gold: 7 rubies: 2", Reply(output, "state"));
             Assert.Contains("at: 2120 0", Reply(output, "show SwipeWindow"));
             Assert.DoesNotContain("at:", Reply(output, "show SwipeWindow", -1));
         }

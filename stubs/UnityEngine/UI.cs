@@ -202,6 +202,18 @@ namespace UnityEngine.UI
     {
         [SerializeField] private string m_Text = "";
 
-        public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+        /// <summary>The Text that shows what is typed: it follows the field's text.</summary>
+        public Text textComponent;
+
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                m_Text = value ?? "";
+                if (textComponent != null)
+                    textComponent.text = m_Text;
+            }
+        }
     }
 }
