@@ -6,13 +6,6 @@ using UnityEngine;
 
 namespace PathCreation
 {
-    public enum PathSpace
-    {
-        xyz,
-        xy,
-        xz
-    }
-
     public enum EndOfPathInstruction
     {
         Loop,
@@ -29,7 +22,6 @@ namespace PathCreation
     public class BezierPath
     {
         [SerializeField] private List<Vector3> points = new List<Vector3>();
-        [SerializeField] private bool isClosed;
         [SerializeField] private Vector3 position;
         [SerializeField] private Quaternion rotation = Quaternion.identity;
 
@@ -40,27 +32,9 @@ namespace PathCreation
         {
         }
 
-        public BezierPath(IEnumerable<Vector3> points, bool isClosed = false, PathSpace space = PathSpace.xyz)
+        public BezierPath(IEnumerable<Vector3> points)
         {
-            foreach (Vector3 p in points)
-            {
-                Vector3 q = p;
-                if (space == PathSpace.xy)
-                {
-                    q.z = 0f;
-                }
-                else if (space == PathSpace.xz)
-                {
-                    q.y = 0f;
-                }
-                this.points.Add(q);
-            }
-            this.isClosed = isClosed;
-        }
-
-        public bool IsClosed
-        {
-            get { return isClosed; }
+            this.points.AddRange(points);
         }
 
         public int NumPoints
@@ -142,10 +116,6 @@ namespace PathCreation
             for (int i = 0; i < bezierPath.NumPoints; i++)
             {
                 list.Add(bezierPath.GetPoint(i));
-            }
-            if (bezierPath.IsClosed && list.Count > 1)
-            {
-                list.Add(list[0]);
             }
             points = list.ToArray();
             distances = new float[points.Length];

@@ -49,8 +49,8 @@ namespace UnityEngine
 
 namespace UnityEngine.Serialization
 {
-    // Nothing uses it; it keeps the namespace that the game's `using` names.
-    public class FormerlySerializedAsAttribute : Attribute
+    // An empty namespace is not kept in the assembly; this internal marker keeps it for the game's `using`.
+    internal static class NamespaceMarker
     {
     }
 }

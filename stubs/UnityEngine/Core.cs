@@ -762,8 +762,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public int layer { get; set; }
-
         public bool CompareTag(string tag)
         {
             return this.tag == tag;

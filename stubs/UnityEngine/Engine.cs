@@ -774,7 +774,6 @@ namespace UnityEngine
         {
             var go = new GameObject(source.name, source.transform is RectTransform, source.activeSelf);
             go.tag = source.tag;
-            go.layer = source.layer;
             map[source] = go;
             map[source.transform] = go.transform;
             if ((object)parentClone != null)

@@ -20,9 +20,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>Raised by Quit.</summary>
-        public static event Action quitting;
-
         /// <summary>Host: set by Quit; the host ends its loop when it sees it.</summary>
         public static bool IsQuitting { get; private set; }
 
@@ -67,7 +64,6 @@ namespace UnityEngine
             }
             IsQuitting = true;
             World.SendToAll("OnApplicationQuit");
-            quitting?.Invoke();
         }
     }
 

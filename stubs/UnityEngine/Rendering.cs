@@ -189,20 +189,7 @@ namespace UnityEngine
         }
     }
 
-    [Serializable]
-    public struct GradientAlphaKey
-    {
-        public float alpha;
-        public float time;
-
-        public GradientAlphaKey(float alpha, float time)
-        {
-            this.alpha = alpha;
-            this.time = time;
-        }
-    }
-
-    /// <summary>Colour and alpha keys blended linearly; the default is plain white.</summary>
+    /// <summary>Colour keys blended linearly; the default is plain white.</summary>
     [Serializable]
     public class Gradient
     {
@@ -211,95 +198,42 @@ namespace UnityEngine
             new GradientColorKey(Color.white, 0f),
             new GradientColorKey(Color.white, 1f)
         };
-        [SerializeField] private GradientAlphaKey[] m_AlphaKeys =
-        {
-            new GradientAlphaKey(1f, 0f),
-            new GradientAlphaKey(1f, 1f)
-        };
 
         public GradientColorKey[] colorKeys { get { return m_ColorKeys; } set { m_ColorKeys = value; } }
 
+        /// <summary>The colour at time: held before the first and after the last key, linear between.</summary>
         public Color Evaluate(float time)
         {
-            Color color = Color.white;
-            if (m_ColorKeys != null && m_ColorKeys.Length > 0)
+            if (m_ColorKeys == null || m_ColorKeys.Length == 0)
             {
-                GradientColorKey[] keys = Sorted(m_ColorKeys, k => k.time);
-                color = Blend(keys, time, k => k.time, (a, b, t) => Color.LerpUnclamped(a.color, b.color, t), k => k.color);
+                return Color.white;
             }
-            float alpha = 1f;
-            if (m_AlphaKeys != null && m_AlphaKeys.Length > 0)
+            GradientColorKey[] keys = (GradientColorKey[])m_ColorKeys.Clone();
+            Array.Sort(keys, (a, b) => a.time.CompareTo(b.time));
+            if (time <= keys[0].time)
             {
-                GradientAlphaKey[] keys = Sorted(m_AlphaKeys, k => k.time);
-                alpha = Blend(keys, time, k => k.time, (a, b, t) => Mathf.LerpUnclamped(a.alpha, b.alpha, t), k => k.alpha);
-            }
-            color.a = alpha;
-            return color;
-        }
-
-        private static TKey[] Sorted<TKey>(TKey[] keys, Func<TKey, float> timeOf)
-        {
-            TKey[] copy = (TKey[])keys.Clone();
-            Array.Sort(copy, (a, b) => timeOf(a).CompareTo(timeOf(b)));
-            return copy;
-        }
-
-        /// <summary>The value at time: held before the first and after the last key, linear between.</summary>
-        private static TValue Blend<TKey, TValue>(TKey[] keys, float time, Func<TKey, float> timeOf,
-            Func<TKey, TKey, float, TValue> lerp, Func<TKey, TValue> valueOf)
-        {
-            if (time <= timeOf(keys[0]))
-            {
-                return valueOf(keys[0]);
+                return keys[0].color;
             }
             for (int i = 1; i < keys.Length; i++)
             {
-                float end = timeOf(keys[i]);
-                if (time <= end)
+                if (time <= keys[i].time)
                 {
-                    float start = timeOf(keys[i - 1]);
-                    float t = end > start ? (time - start) / (end - start) : 1f;
-                    return lerp(keys[i - 1], keys[i], t);
+                    float start = keys[i - 1].time;
+                    float t = keys[i].time > start ? (time - start) / (keys[i].time - start) : 1f;
+                    return Color.LerpUnclamped(keys[i - 1].color, keys[i].color, t);
                 }
             }
-            return valueOf(keys[keys.Length - 1]);
+            return keys[keys.Length - 1].color;
         }
     }
 
-    [Serializable]
-    public struct Keyframe
-    {
-        public float time;
-        public float value;
-    }
-
-    /// <summary>Keys joined by straight lines; held flat outside the first and last key; empty gives 0.</summary>
+    /// <summary>A curve without keys (none is ever given one): Evaluate gives 0.</summary>
     [Serializable]
     public class AnimationCurve
     {
-        [SerializeField] private Keyframe[] m_Keys = new Keyframe[0];
-
         public float Evaluate(float time)
         {
-            if (m_Keys == null || m_Keys.Length == 0)
-            {
-                return 0f;
-            }
-            if (time <= m_Keys[0].time)
-            {
-                return m_Keys[0].value;
-            }
-            for (int i = 1; i < m_Keys.Length; i++)
-            {
-                if (time <= m_Keys[i].time)
-                {
-                    Keyframe a = m_Keys[i - 1];
-                    Keyframe b = m_Keys[i];
-                    float t = b.time > a.time ? (time - a.time) / (b.time - a.time) : 1f;
-                    return Mathf.LerpUnclamped(a.value, b.value, t);
-                }
-            }
-            return m_Keys[m_Keys.Length - 1].value;
+            return 0f;
         }
     }
 }
