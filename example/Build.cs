@@ -1,6 +1,7 @@
 // What the Unity editor would hold for the scenes: helpers that make objects and set the fields an
 // inspector would set.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -48,6 +49,28 @@ namespace Example
             var label = Ui(name, parent, typeof(Text)).GetComponent<Text>();
             label.text = text;
             return label;
+        }
+
+        /// <summary>A text that a UITextComponent fills: the word in the language, or, for None, the text.</summary>
+        public static UITextComponent Label(string name, Transform parent, WordNames word, string text = null)
+        {
+            return Text(name, parent, text).gameObject.AddComponent<UITextComponent>().Set("_wordName", word).Set("_textContent", text);
+        }
+
+        /// <summary>A button with a Label showing the word; a lit one (see Lit) takes the MainButton sprites.</summary>
+        public static GameObject WordButton(string name, Transform parent, WordNames word, params Type[] components)
+        {
+            GameObject button = Button(name, parent, null, components);
+            Label(name + "Label", button.transform, word);
+            if (button.GetComponent<UISpriteComponrt>() != null)
+                button.GetComponent<UISpriteComponrt>().Set("ObjectName", ObjectNmaes.MainButton);
+            return button;
+        }
+
+        /// <summary>The parts of a highlighted button with a click sound, then the given ones.</summary>
+        public static Type[] Lit(params Type[] components)
+        {
+            return new[] { typeof(UISpriteComponrt), typeof(UIHeilightModule), typeof(UiHeilightComponent), typeof(UIAudioModule) }.Concat(components).ToArray();
         }
 
         /// <summary>Sets a field by name, as the inspector would, whatever its access.</summary>

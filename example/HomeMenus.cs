@@ -44,14 +44,14 @@ namespace Example
             bows.GetComponent<CanvasGroup>().alpha = 0;
             GameObject arrowTab = Tab("ArrowsTab", s, arrows, WordNames.Arrows, typeof(ArrowButton));
             GameObject bowTab = Tab("BowsTab", s, bows, WordNames.Bows, typeof(BowButton));
-            GameObject buy = HomeButton("BuyButton", s, WordNames.Buy, HomeLit(typeof(SimpleButtonComponent), typeof(BuyButton)));
+            GameObject buy = Build.WordButton("BuyButton", s, WordNames.Buy, Build.Lit(typeof(SimpleButtonComponent), typeof(BuyButton)));
 
             // Bow choice: BowConfigButton zooms the unlocked bows in; a choice zooms them out.
             GameObject bowPanel = Build.Ui("UnlockedBows", k, typeof(ZoomInOutModule), typeof(PopulateBowConfigBt));
             Type[] bowParts = { typeof(SimpleButtonComponent), typeof(UIZoomInOutComponent), typeof(BowConfigButtonComponent), typeof(UIAudioModule) };
             bowPanel.GetComponent<PopulateBowConfigBt>().Set("BowButton", (bowSelectPrefab ??= Prefab("BowSelect_", BowImage,
                 bowParts.Append(typeof(BowConfigSelectButton)).ToArray())).GetComponent<BowConfigSelectButton>());
-            GameObject bowConfig = HomeButton("BowConfigButton", k, WordNames.None, bowParts.Append(typeof(BowConfigButton)).ToArray());
+            GameObject bowConfig = Build.WordButton("BowConfigButton", k, WordNames.None, bowParts.Append(typeof(BowConfigButton)).ToArray());
             BowImage(bowConfig.transform);
             bowConfig.GetComponent<UIZoomInOutComponent>().zoomInModul = bowPanel.GetComponent<ZoomInOutModule>();
             GameObject slots = Build.Ui("ArrowSlots", k, typeof(PopulateConfugButtons));
@@ -59,9 +59,9 @@ namespace Example
             List("ArrowStock", k, AssetType.Arrow, typeof(PopulateOptionArrows)).GetComponent<PopulateOptionArrows>()
                 .Set("Button", stockPrefab ??= Option(typeof(ConfigArrowOptionButton), "Stock_"));
             // Refill waits for a slot to be picked (RefillButton makes itself interactable then).
-            GameObject refill = HomeButton("RefillButton", k, WordNames.Refill, HomeLit(typeof(SimpleButtonComponent), typeof(RefillButton)));
+            GameObject refill = Build.WordButton("RefillButton", k, WordNames.Refill, Build.Lit(typeof(SimpleButtonComponent), typeof(RefillButton)));
             refill.GetComponent<Button>().interactable = false;
-            GameObject configPlay = HomeButton("ConfigPlayButton", k, WordNames.Play, HomeLit(typeof(SimpleButtonComponent), typeof(ConfigScreen_PlayButton)));
+            GameObject configPlay = Build.WordButton("ConfigPlayButton", k, WordNames.Play, Build.Lit(typeof(SimpleButtonComponent), typeof(ConfigScreen_PlayButton)));
             Swap("ConfigBackButton", k, smith, WordNames.Back, typeof(ConfigScreen_BackButton));
 
             // The tutorial: its pointer, and one mask per MaskObject (Mask_ChalaneBT, …), all hidden.
@@ -90,7 +90,7 @@ namespace Example
         /// <summary>A lit button with a click sound that swipes the given screen in (or out, when shown).</summary>
         static GameObject Swap(string name, Transform parent, UIAnimationModel screen, WordNames word, params Type[] parts)
         {
-            GameObject button = HomeButton(name, parent, word, HomeLit(parts.Prepend(typeof(UIAnimationButtonComponent)).ToArray()));
+            GameObject button = Build.WordButton(name, parent, word, Build.Lit(parts.Prepend(typeof(UIAnimationButtonComponent)).ToArray()));
             button.GetComponent<UIAnimationButtonComponent>().SwipeInWindow = screen;
             return button;
         }
@@ -98,7 +98,7 @@ namespace Example
         /// <summary>An arrow or bow tab: fades its list in (UiFadeINOutComponent.FadeInCanvas).</summary>
         static GameObject Tab(string name, Transform parent, GameObject list, WordNames word, Type action)
         {
-            GameObject tab = HomeButton(name, parent, word, HomeLit(typeof(SimpleButtonComponent), typeof(UiFadeINOutComponent), action));
+            GameObject tab = Build.WordButton(name, parent, word, Build.Lit(typeof(SimpleButtonComponent), typeof(UiFadeINOutComponent), action));
             tab.GetComponent<UiFadeINOutComponent>().FadeInCanvas = list.GetComponent<UIFadeInOut>();
             return tab;
         }
@@ -116,9 +116,9 @@ namespace Example
         {
             return Prefab(prefix, t => t.GetComponent<OptionButtonComponent>().Set("Icon", Build.Ui("Icon", t, typeof(Image)).GetComponent<Image>())
                 .Set("Lock", Build.Ui("Lock", t, typeof(Image)).GetComponent<Image>())
-                .Set("Label", HomeLabel("Name", t, WordNames.None)).Set("Count", HomeLabel("Count", t, WordNames.None))
-                .Set("InstalledCount", action == typeof(ConfigButton) ? HomeLabel("Installed", t, WordNames.None) : null),
-                HomeLit(typeof(SimpleButtonComponent), typeof(OptionButtonComponent), action)).GetComponent<OptionButtonComponent>();
+                .Set("Label", Build.Label("Name", t, WordNames.None)).Set("Count", Build.Label("Count", t, WordNames.None))
+                .Set("InstalledCount", action == typeof(ConfigButton) ? Build.Label("Installed", t, WordNames.None) : null),
+                Build.Lit(typeof(SimpleButtonComponent), typeof(OptionButtonComponent), action)).GetComponent<OptionButtonComponent>();
         }
 
         /// <summary>A practice level button: locked at first (the inspector's lock state), three stars.</summary>

@@ -1,6 +1,5 @@
 // Scene 1, Home: canvas, intro video, nickname, score board, statistics, settings, quit dialog.
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
@@ -29,7 +28,7 @@ namespace Example
             // Intro: the video with its skip button, the typed story and the continue canvas.
             GameObject video = Build.Ui("IntroVideo", canvas, typeof(VideoPlayer));
             video.GetComponent<VideoPlayer>().clip = introClip;
-            GameObject skip = HomeButton("SkipButton", video.transform, WordNames.Skip, typeof(UIAnimationButtonComponent), typeof(VideoScreenButton));
+            GameObject skip = Build.WordButton("SkipButton", video.transform, WordNames.Skip, typeof(UIAnimationButtonComponent), typeof(VideoScreenButton));
             GameObject intro = Build.Ui("Intro", canvas, typeof(UIAnimationModel), typeof(GamePlay));
             intro.GetComponent<UIAnimationModel>().In = true;
             GameObject story = Build.Ui("IntroText", intro.transform, typeof(Text), typeof(Button), typeof(TypeWriterEffect));
@@ -40,7 +39,7 @@ namespace Example
             fade.GetComponent<UiFadeINOutComponent>().FadeInCanvas = fade.GetComponent<UIFadeInOut>();
             typeWriter.Set("GamePLayPArt_01", WordNames.GamePlayPart_01).Set("GamePLayPArt_02", WordNames.GamePlayPart_02)
                 .Set("uifadeComponent", fade.GetComponent<UiFadeINOutComponent>());
-            HomeButton("ContinueButton", fade.transform, WordNames.Continue, typeof(UIAnimationButtonComponent), typeof(ContinueButton))
+            Build.WordButton("ContinueButton", fade.transform, WordNames.Continue, typeof(UIAnimationButtonComponent), typeof(ContinueButton))
                 .GetComponent<UIAnimationButtonComponent>().SwipeInWindow = intro.GetComponent<UIAnimationModel>();
 
             Transform home = Build.Ui("HomeScreen", canvas, typeof(CanvasGroup), typeof(HomeScreen)).transform;
@@ -50,22 +49,22 @@ namespace Example
             // Score board: XP shows in the silver coins field.
             var board = Build.Ui("ScoreBoard", home, typeof(ScoreBoardComponent)).GetComponent<ScoreBoardComponent>();
             foreach (var (field, label) in new[] { ("TotalCoins", "Coins"), ("SilverCoins", "XP"), ("GoldCoins", "Gold"), ("Rubby", "Rubies") })
-                board.Set(field, HomeLabel(label, board.transform, WordNames.None));
+                board.Set(field, Build.Label(label, board.transform, WordNames.None));
 
             Transform stats = HomeWindow("StatisticsWindow", "StatisticsButton", WordNames.Statistics, home, typeof(ButtonFunctional));
             var window = stats.gameObject.AddComponent<StatisticWindowComponent>();
             foreach (var (field, label) in new[] { ("totalArrowShota", "Shots"), ("arrowsOnTarget", "OnAim"), ("arrowsOnBullesEye", "BullsEye"), ("arrowsMissed", "Missed"), ("totalZombiKilled", "ZombiesKilled") })
-                window.Set(field, HomeLabel(label, stats, WordNames.None));
+                window.Set(field, Build.Label(label, stats, WordNames.None));
 
             Transform settings = HomeWindow("SettingsWindow", "SettingsButton", WordNames.Settings, home, typeof(ButtonFunctional));
             var sound = settings.gameObject.AddComponent<ControlBGSound>()
                 .Set("masterMixer", musicMixer).Set("musicMixer", musicMixer).Set("effectMixer", fxMixer);
             HomeSlider("MusicSlider", settings, WordNames.Music).onValueChanged.AddListener(sound.SetMusicVolume);
             HomeSlider("EffectsSlider", settings, WordNames.Effects).onValueChanged.AddListener(sound.SetFxVolume);
-            HomeLabel("LanguageLabel", settings, WordNames.Language);
+            Build.Label("LanguageLabel", settings, WordNames.Language);
             foreach (Languages language in new[] { Languages.English, Languages.French, Languages.Swedish, Languages.China })
             {
-                GameObject button = HomeButton(language + "Button", settings, WordNames.None, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(SetLanguageButton));
+                GameObject button = Build.WordButton(language + "Button", settings, WordNames.None, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(SetLanguageButton));
                 button.GetComponent<SetLanguageButton>().Set("language", language);
                 button.GetComponentInChildren<UITextComponent>().Set("_textContent", language.ToString());
             }
@@ -76,7 +75,7 @@ namespace Example
             GameObject prompt = Build.Ui("NickNamePrompt", canvas, typeof(ZoomInOutModule), typeof(UIZoomInOutComponent));
             HomeZoom(prompt, true);
             var nameField = Build.Ui("NickNameField", prompt.transform, typeof(InputField)).GetComponent<InputField>();
-            HomeButton("SaveButton", prompt.transform, WordNames.Save, HomeLit(typeof(SimpleButtonComponent), typeof(UpdateUserNickNameButton)))
+            Build.WordButton("SaveButton", prompt.transform, WordNames.Save, Build.Lit(typeof(SimpleButtonComponent), typeof(UpdateUserNickNameButton)))
                 .GetComponent<UpdateUserNickNameButton>().Set("userNikNameField", nameField);
 
             BuildQuitDialog(canvas);
@@ -98,37 +97,16 @@ namespace Example
         {
             GameObject dialog = Build.Ui("QuitDialog", canvas, typeof(ZoomInOutModule), typeof(UIZoomInOutComponent), typeof(ApplicaleCloseWindow));
             HomeZoom(dialog, false);
-            HomeLabel("QuitLabel", dialog.transform, WordNames.Quit);
-            HomeButton("YesButton", dialog.transform, WordNames.Yes, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(Yes));
-            HomeButton("NoButton", dialog.transform, WordNames.No, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(No));
-        }
-
-        /// <summary>A button with a UITextComponent label showing the word (or, for None, its _textContent).</summary>
-        static GameObject HomeButton(string name, Transform parent, WordNames word, params Type[] parts)
-        {
-            GameObject button = Build.Button(name, parent, null, parts);
-            HomeLabel(name + "Label", button.transform, word);
-            if (button.GetComponent<UISpriteComponrt>() != null)
-                button.GetComponent<UISpriteComponrt>().Set("ObjectName", ObjectNmaes.MainButton);
-            return button;
-        }
-
-        static UITextComponent HomeLabel(string name, Transform parent, WordNames word)
-        {
-            return Build.Ui(name, parent, typeof(Text), typeof(UITextComponent)).GetComponent<UITextComponent>().Set("_wordName", word);
-        }
-
-        /// <summary>The parts of a highlighted button with a click sound, then the given ones.</summary>
-        static Type[] HomeLit(params Type[] parts)
-        {
-            return new[] { typeof(UISpriteComponrt), typeof(UIHeilightModule), typeof(UiHeilightComponent), typeof(UIAudioModule) }.Concat(parts).ToArray();
+            Build.Label("QuitLabel", dialog.transform, WordNames.Quit);
+            Build.WordButton("YesButton", dialog.transform, WordNames.Yes, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(Yes));
+            Build.WordButton("NoButton", dialog.transform, WordNames.No, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(No));
         }
 
         /// <summary>A screen (UIAnimationModel, off screen at first) and the button that swipes it in.</summary>
         static Transform HomeWindow(string window, string button, WordNames word, Transform parent, Type action)
         {
             GameObject screen = Build.Ui(window, parent, typeof(UIAnimationModel));
-            HomeButton(button, parent, word, HomeLit(typeof(UIAnimationButtonComponent), action))
+            Build.WordButton(button, parent, word, Build.Lit(typeof(UIAnimationButtonComponent), action))
                 .GetComponent<UIAnimationButtonComponent>().SwipeInWindow = screen.GetComponent<UIAnimationModel>();
             return screen.transform;
         }
@@ -144,7 +122,7 @@ namespace Example
         {
             GameObject slider = Build.Ui(name, parent, typeof(Image), typeof(Slider), typeof(SliderComponent));
             slider.GetComponent<SliderComponent>().Set("fill", slider.GetComponent<Image>());
-            HomeLabel(name + "Label", slider.transform, word);
+            Build.Label(name + "Label", slider.transform, word);
             var control = slider.GetComponent<Slider>();
             control.minValue = -80;
             control.maxValue = 0;

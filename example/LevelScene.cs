@@ -37,9 +37,9 @@ namespace Example
             Build.Ui("ArrowButtons", canvas, typeof(UpdateCountInData), typeof(LoadData)).GetComponent<LoadData>()
                 .Set("gameArrowButton", arrowButtonPrefab);
             Build.Ui("ScoreBoard", canvas, typeof(GameScoreBoard)).GetComponent<GameScoreBoard>()
-                .Set("pointsText", LevelLabel("Points", canvas.Find("ScoreBoard"), "0"));
-            LevelButton("PauseButton", canvas, typeof(PauseButton));
-            LevelButton("LevelMessage", canvas, typeof(LevelMessageButton));
+                .Set("pointsText", Build.Label("Points", canvas.Find("ScoreBoard"), WordNames.None, "0"));
+            Build.Button("PauseButton", canvas, "Pause", typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(PauseButton));
+            Build.Button("LevelMessage", canvas, "LevelMessage", typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(LevelMessageButton));
 
             var end = Build.Ui("LevelEnd", canvas, typeof(ZoomInOutModule), typeof(UIZoomInOutComponent), typeof(LevelEndMainNode));
             var zoom = end.GetComponent<UIZoomInOutComponent>();
@@ -51,13 +51,13 @@ namespace Example
                     .Set("heilightedSprite", GameAssets.Sprite("StarLit"));
             var buttons = Build.Ui("EndButtons", end.transform, typeof(CanvasGroup), typeof(UIFadeInOut), typeof(UiFadeINOutComponent), typeof(LevelEndButtonComponent));
             buttons.GetComponent<UiFadeINOutComponent>().FadeInCanvas = buttons.GetComponent<UIFadeInOut>();
-            LevelLit(LevelButton("NextButton", buttons.transform, typeof(LevelENdNextButton)), UiFamilyEnum.Orphan, ObjectNmaes.MainButton);
-            LevelButton("ReplayButton", buttons.transform, typeof(LevelEndReplayButton));
-            LevelButton("HomeButton", buttons.transform, typeof(LevelEndHomeButton));
-            LevelButton("RefillButton", buttons.transform, typeof(LevelEndRefillButton)).GetComponent<LevelEndRefillButton>()
+            Build.WordButton("NextButton", buttons.transform, WordNames.Next, Build.Lit(typeof(SimpleButtonComponent), typeof(LevelENdNextButton)));
+            Build.WordButton("ReplayButton", buttons.transform, WordNames.Replay, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(LevelEndReplayButton));
+            Build.WordButton("HomeButton", buttons.transform, WordNames.Home, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(LevelEndHomeButton));
+            Build.WordButton("RefillButton", buttons.transform, WordNames.Refill, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(LevelEndRefillButton)).GetComponent<LevelEndRefillButton>()
                 .Set("refillWindow", refillWindowPrefab);
-            LevelButton("ResumeButton", buttons.transform, typeof(LevelEndResumeButton));
-            LevelButton("BlacksmithButton", buttons.transform, typeof(LevelEndBSmithButton));
+            Build.WordButton("ResumeButton", buttons.transform, WordNames.Resume, typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(LevelEndResumeButton));
+            Build.Button("BlacksmithButton", buttons.transform, "Blacksmith", typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(LevelEndBSmithButton));
             BuildQuitDialog(canvas);
             return canvas;
         }
@@ -75,32 +75,6 @@ namespace Example
             to.localPosition = new Vector3(0, -200, 0);
             tutorial.GetComponent<Level_01_Tutorial>().Set("HandMovePositions", new[] { from, to })
                 .Set("artificialPointer", pointer.GetComponent<ArtificialPointer>());
-        }
-
-        /// <summary>A button with the click sound and the given components; a label that is a word is shown in the language.</summary>
-        static GameObject LevelButton(string name, Transform parent, params Type[] components)
-        {
-            string label = name.Replace("Button", "");
-            var button = Build.Button(name, parent, label, new[] { typeof(SimpleButtonComponent), typeof(UIAudioModule) }.Concat(components).ToArray());
-            if (Enum.TryParse(label, out WordNames word))
-                button.transform.Find(name + "Label").gameObject.AddComponent<UITextComponent>().WordName = word;
-            return button;
-        }
-
-        /// <summary>A text whose content a UITextComponent sets.</summary>
-        static UITextComponent LevelLabel(string name, Transform parent, string text)
-        {
-            var label = Build.Text(name, parent, text).gameObject.AddComponent<UITextComponent>();
-            return label.Set("_textContent", text);
-        }
-
-        /// <summary>Adds the highlight parts (sprites from ArcheryData's sprite set under spriteName).</summary>
-        static GameObject LevelLit(GameObject button, UiFamilyEnum family, ObjectNmaes spriteName)
-        {
-            button.AddComponent<UIHeilightModule>().uiFamily = family;
-            button.GetComponent<UISpriteComponrt>().Set("ObjectName", spriteName);
-            button.AddComponent<UiHeilightComponent>().CompoUI = family;
-            return button;
         }
 
         /// <summary>A piece of the layout, as BuildSceneEnv finds it in Resources by its name.</summary>
@@ -169,7 +143,7 @@ namespace Example
                 var window = Build.Ui("RefillWindow", null, typeof(RefillWindowComponent));
                 Build.Text("RefillText", window.transform, "Out of arrows? Watch a video to fill the bag.");
                 refillWindowPrefab = window.GetComponent<RefillWindowComponent>();
-                LevelButton("EarnByVideoButton", window.transform, typeof(EarnArrowByVideoButton));
+                Build.Button("EarnByVideoButton", window.transform, "EarnByVideo", typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(EarnArrowByVideoButton));
 
                 exitWindows = new[] { LevelExitStates.Sucessful, LevelExitStates.SessionFinished, LevelExitStates.OutOfArrow, LevelExitStates.Pause, LevelExitStates.ArcherGotKilled }
                     .Select(state =>
@@ -180,11 +154,13 @@ namespace Example
                         return exit;
                     }).ToArray();
 
-                var button = LevelLit(LevelButton("ArrowButton", null, typeof(OptionButtonComponent)), UiFamilyEnum.ArrowFamily, ObjectNmaes.Level_LoadedArrow_Button);
+                var button = Build.Button("ArrowButton", null, "Arrow", Build.Lit(typeof(SimpleButtonComponent), typeof(OptionButtonComponent)));
+                button.GetComponent<UISpriteComponrt>().Set("ObjectName", ObjectNmaes.Level_LoadedArrow_Button);
+                button.GetComponent<UIHeilightModule>().uiFamily = button.GetComponent<UiHeilightComponent>().CompoUI = UiFamilyEnum.ArrowFamily;
                 button.GetComponent<OptionButtonComponent>().Set("Icon", Build.Ui("Icon", button.transform, typeof(Image)).GetComponent<Image>())
-                    .Set("Label", LevelLabel("ArrowName", button.transform, ""))
-                    .Set("InstalledCount", LevelLabel("Installed", button.transform, ""));
-                LevelButton("WarningButton", button.transform, typeof(WarningArrowButton)).GetComponent<WarningArrowButton>()
+                    .Set("Label", Build.Label("ArrowName", button.transform, WordNames.None, ""))
+                    .Set("InstalledCount", Build.Label("Installed", button.transform, WordNames.None, ""));
+                Build.Button("WarningButton", button.transform, "Warning", typeof(SimpleButtonComponent), typeof(UIAudioModule), typeof(WarningArrowButton)).GetComponent<WarningArrowButton>()
                     .Set("regillWindow", refillWindowPrefab);
                 arrowButtonPrefab = button.AddComponent<GameArrowButton>();
                 return button;
