@@ -89,9 +89,10 @@ namespace Tests
         [Fact]
         public void EscapeOpensTheQuitDialogNoClosesItYesSavesAndQuits()
         {
+            // The nickname is kept in memory until something saves.
             using var player = new Player();
-            string output = player.Play("wait 5", "key escape", "wait 1", "show QuitDialog", "key escape",
-                "click NoButton", "wait 1", "show QuitDialog", "key escape", "click YesButton", "state");
+            string output = player.Play("wait 5", "type NickNameField Robin", "click SaveButton", "key escape", "wait 1", "show QuitDialog",
+                "key escape", "click NoButton", "wait 1", "show QuitDialog", "key escape", "click YesButton", "state");
             Assert.Contains("True ESC", Reply(output, "key escape"));
             Assert.DoesNotContain("scale", Reply(output, "show QuitDialog"));
             Assert.DoesNotContain("ESC", Reply(output, "key escape", 1));
@@ -99,6 +100,8 @@ namespace Tests
             Assert.Contains("True ESC", Reply(output, "key escape", 2));
             Assert.Contains("DataSaved", Reply(output, "click YesButton"));
             Assert.DoesNotContain("> state", output);
+            Assert.Equal("Robin", (string)player.Save()["NikName"]);
+            Assert.Equal("Robin", (string)player.Record()["NikName"]);
         }
 
         [Fact]

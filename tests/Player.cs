@@ -67,6 +67,11 @@ namespace Tests
 
         public JObject Save() => JObject.Parse(File.ReadAllText(SaveFile));
 
+        public JObject Cloud() => JObject.Parse(File.ReadAllText(CloudFile));
+
+        /// <summary>The signed-in user's record in the cloud.</summary>
+        public JToken Record() => Cloud()["database"]["users"][(string)Cloud()["currentUser"]];
+
         /// <summary>
         /// Changes the local save between two starts and deletes the cloud file, so the next start
         /// loads the local save; keepCloud leaves it to the merge (more TatalShotsTaken wins, the cloud on a tie).

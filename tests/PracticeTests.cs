@@ -99,7 +99,8 @@ namespace Tests
             Assert.Contains($"scores: Practice 0: {score} ({stars} stars)", state);
             Assert.Contains("finished: Practice 0,", state);
             Assert.Contains("statistics: shots 3 on aim 3", state);
-            Assert.Contains($"\"score\":{score}", File.ReadAllText(player.SaveFile));
+            foreach (JToken record in new[] { player.Save(), player.Record() })
+                Assert.Equal(score, (int)record["ScoreInfo"][0]["SessionWiseScore"][0]["score"]);
         }
 
         [Fact]

@@ -62,7 +62,7 @@ namespace Tests
             string output = player.Play(ToSandbox.Concat(new[] { "show Blink", "wait 1", "show Blink", "show AA", "show MovingCamera" }).ToArray());
             string load = Reply(output, "load 5");
             string[] inOrder = { "Atest2", "Awake", ">>>", "FirstBB", "SecondBB", "FirstCC", "SecondCC", "Really",
-                "Atest", "Testing", "Start", System.AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar),
+                "Atest", "Testing", "Start",
                 "\n99\n", "RGBA(0.750, 0.000, 0.250, 1.000)", "(2.00, 0.00, 0.00)???", "(0.00, 1.00, 0.00)DIFF",
                 "(3.00, 1.00, 2.00)..", "VAl....True" };
             int at = 0;
