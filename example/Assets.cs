@@ -31,7 +31,7 @@ namespace Example
         {
             AssetData bow = Asset("Bow" + n, AssetType.Bow, n * 400, ConfigType.Null);
             bow.Locked = true;
-            bow.Weight = 10 + n * 5;
+            bow.Weight = 1 + n;
             bow.Material = BowMaterials.NormalWood + n;
             bow.arrowConfiguration = Arrows.Take(n + 1).Select(arrow =>
             {
