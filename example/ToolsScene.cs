@@ -64,8 +64,10 @@ namespace Example
             GameObject aa = Build.Ui("AA", canvas, typeof(Text), typeof(AA));
             aa.GetComponent<AA>().Set("t", aa.GetComponent<Text>());
 
-            // A ball flies into the ScoreTest triggers; ScoreTestComp adds up their points.
-            Build.Make("Ball", null, typeof(Rigidbody), typeof(SphereCollider), typeof(Freez)).GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 10);
+            // A ball flies level (no gravity) into the ScoreTest triggers; ScoreTestComp adds up their points.
+            Rigidbody ball = Build.Make("Ball", null, typeof(Rigidbody), typeof(SphereCollider), typeof(Freez)).GetComponent<Rigidbody>();
+            ball.velocity = new Vector3(0, 0, 10);
+            ball.useGravity = false;
             Build.Make("Cube (1)", null, typeof(BoxCollider));
             foreach (int worth in new[] { 30, 25 })
             {

@@ -52,11 +52,12 @@ namespace Tests
         {
             using var player = Prepared(new[] { 3 });
             string output = Play(player, new[] { "touch down", "touch hold 0.6", "joystick 1 0", "touch move 10 0",
-                "wait 1", "show ArrowButtons", "show ArcherModel(Clone)", "touch up", "wait 0.5", "show ArrowCamera" });
+                "wait 1", "show ArrowButtons", "show ArcherModel(Clone)", "touch up", "wait 0.5", "show ArrowCamera", "show Arrow" });
             Assert.Contains("Installed: \"2\"", After(output, "show ArrowButtons"));
             Assert.Contains("rotation: 0 60 0", After(output, "show ArcherModel"));
             Assert.Contains("Play shoot", After(output, "touch up"));
             Assert.Contains("ArrowCamera: shown\n  rotation: 0 36.19 0", After(output, "show ArrowCamera"));
+            Assert.Contains("position: 25.98 -1.28 15", After(output, "show Arrow\n")); // 0.5 s at 60 along the turn, falling
         }
 
         [Fact]

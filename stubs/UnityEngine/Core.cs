@@ -49,6 +49,7 @@ namespace UnityEngine
                 RunPosted();
                 World.StartPhase();
                 World.MessagePhase("FixedUpdate");
+                Physics.MoveBodies();
                 World.MessagePhase("Update");
                 World.CoroutinePhase(false);
                 World.InvokePhase();

@@ -1,5 +1,5 @@
-// Stand-in for Unity's physics (UnityEngine): bodies and colliders keep their values; nothing is simulated.
-// The host says what touched what (Physics.DeliverCollision / DeliverTrigger).
+// Stand-in for Unity's physics (UnityEngine): each fixed step moves the bodies by their velocity;
+// nothing collides. The host says what touched what (Physics.DeliverCollision / DeliverTrigger).
 using System;
 
 namespace UnityEngine
@@ -17,6 +17,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic { get; set; }
+        public bool useGravity { get; set; } = true;
         public Vector3 velocity { get; set; }
         public RigidbodyConstraints constraints { get; set; }
 
@@ -79,6 +80,24 @@ namespace UnityEngine
 
     public static class Physics
     {
+        /// <summary>One fixed step: each active body not kinematic or position-frozen moves by its
+        /// velocity, gravity added where useGravity is on.</summary>
+        internal static void MoveBodies()
+        {
+            foreach (Rigidbody body in World.FindLive<Rigidbody>())
+            {
+                if (body.isKinematic || (body.constraints & RigidbodyConstraints.FreezePosition) != 0)
+                {
+                    continue;
+                }
+                if (body.useGravity)
+                {
+                    body.velocity += new Vector3(0f, -9.81f, 0f) * EngineLoop.FixedStep;
+                }
+                body.transform.position += body.velocity * EngineLoop.FixedStep;
+            }
+        }
+
         /// <summary>Nothing is in the way: there is no physics world.</summary>
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
         {
