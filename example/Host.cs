@@ -125,6 +125,14 @@ namespace Example
                 output.WriteLine(name + " is hidden");
                 return;
             }
+            // As Unity's raycast and Selectable: a group that takes no input, or a window zoomed to nothing.
+            for (Transform node = target.transform; node != null; node = node.parent)
+                if (node.GetComponent<CanvasGroup>() is CanvasGroup group && group.enabled && !(group.interactable && group.blocksRaycasts)
+                    || node.localScale.x * node.localScale.y == 0)
+                {
+                    output.WriteLine(name + " is not interactable");
+                    return;
+                }
             var pointer = new PointerEventData(EventSystem.current) { position = touchPosition };
             foreach (var handler in target.GetComponents<IPointerDownHandler>())
                 handler.OnPointerDown(pointer);

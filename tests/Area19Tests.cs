@@ -83,7 +83,7 @@ namespace Tests
         {
             using var player = new Player();
             string output = PlayArea19(player, "wait 1.5", Shoot, "hit ZombiHand", "wait 0.6", Shoot, "hit ZombiHead", "wait 0.6", Shoot, "hit ZombiHead",
-                "wait 4.9", "show Zombi", "wait 0.2", "show Zombi", Shoot, "show ExitState", "state", "click HomeButton", "wait 1", "show ChalangesButton");
+                "wait 4.9", "show Zombi", "wait 0.2", "show Zombi", Shoot, "show ExitState", "state", "wait 1", "click HomeButton", "wait 1", "show ChalangesButton");
             Assert.Contains("Animator Zombi: Play hit", After(output, "hit ZombiHand"));
             Assert.Contains("Animator Zombi: Play agonizing", output);
             Assert.Contains("Animator Zombi: Play death", After(output, "hit ZombiHead"));

@@ -64,7 +64,7 @@ namespace Tests
         public void TheBlacksmithChargesForWhatItSellsAndRefusesWhatItCannot()
         {
             using var player = new Player();
-            string first = player.Play("wait 5", "click BlackSmithButton", "click BuyButton", "click BowsTab", "show BowList", "click Option_Bow0", "click BuyButton",
+            string first = player.Play("wait 5", "click SkipButton", "wait 1", "click BlackSmithButton", "click BuyButton", "click BowsTab", "show BowList", "click Option_Bow0", "click BuyButton",
                 "click BlackSmithBack");
             Assert.Contains("AdManager: banner shown", Reply(first, "click BlackSmithButton"));
             Assert.Contains("Blinck", Reply(first, "click BuyButton")); // nothing picked

@@ -37,11 +37,12 @@ namespace Tests
         public void TapsShowEachParagraphWholeAndSkipEndsTheIntro()
         {
             using var player = new Player();
-            string output = player.Play("wait 8", "show IntroText", "click IntroText", "show IntroText",
+            string output = player.Play("wait 8", "click ContinueButton", "show IntroText", "click IntroText", "show IntroText",
                 "click IntroText", "show IntroText", "wait 1", "show ContinueCanvas", "click SkipButton", "wait 1", "show HomeScreen", "state");
             string typing = Label(Reply(output, "show IntroText"), "IntroText");
             string first = Label(Reply(output, "show IntroText", 1), "IntroText");
             string second = Label(Reply(output, "show IntroText", 2), "IntroText");
+            Assert.Contains("ContinueButton is not interactable", Reply(output, "click ContinueButton")); // its canvas is faded out
             Assert.NotEmpty(typing);
             Assert.StartsWith(typing, first);
             Assert.NotEqual(typing, first);
@@ -75,7 +76,7 @@ namespace Tests
                 ScoreVO = new { TotalCoins = 250, GoldCoins = 3, Rubby = 2, ExperiencePoints = 40 },
                 StatisticData = new { TatalShotsTaken = 7, ShotsOnAim = 5, ShotsMissed = 2 },
             })));
-            string output = player.Play("wait 8", "show ScoreBoard", "click StatisticsButton", "wait 1", "show StatisticsWindow",
+            string output = player.Play("wait 8", "click SkipButton", "wait 1", "show ScoreBoard", "click StatisticsButton", "wait 1", "show StatisticsWindow",
                 "click BlackSmithButton", "click Option_test1", "click BuyButton", "wait 4", "show ScoreBoard");
             string board = Reply(output, "show ScoreBoard");
             Assert.Equal(new[] { "250", "40", "3", "2" }, new[] { "Coins", "XP", "Gold", "Rubies" }.Select(l => Label(board, l)));
@@ -105,7 +106,7 @@ namespace Tests
         public void SlidersSetTheMixersAndTheCoinStoreOpens()
         {
             using var player = new Player();
-            string output = player.Play("wait 5", "click SettingsButton", "type MusicSlider -20", "type EffectsSlider -35",
+            string output = player.Play("wait 5", "click SkipButton", "wait 1", "click SettingsButton", "type MusicSlider -20", "type EffectsSlider -35",
                 "show CoinStore", "click CoinStoreButton", "wait 1", "show CoinStore");
             Assert.Contains("AudioMixer Music: MusicVolume = -20", output);
             Assert.Contains("AudioMixer Effects: FxVolume = -35", output);
@@ -117,7 +118,7 @@ namespace Tests
         public void LanguageButtonSwitchesTheTexts()
         {
             using var player = new Player();
-            string output = player.Play("wait 5", "click SettingsButton", "show SettingsWindow", "click FrenchButton",
+            string output = player.Play("wait 5", "click SkipButton", "wait 1", "click SettingsButton", "show SettingsWindow", "click FrenchButton",
                 "show SettingsWindow", "show QuitDialog", "state");
             Assert.Equal("Music", Label(Reply(output, "show SettingsWindow"), "MusicSliderLabel"));
             Assert.Equal("Musique", Label(Reply(output, "show SettingsWindow", 1), "MusicSliderLabel"));

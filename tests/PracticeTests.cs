@@ -143,7 +143,8 @@ namespace Tests
         public void PauseOpensTheWindowWithResumeAndResumeClosesIt()
         {
             using var player = Prepared(new[] { 3 });
-            string output = Play(player, new[] { "click PauseButton", "wait 1", "show LevelEnd", "click ResumeButton", "wait 1", "show LevelEnd" });
+            string output = Play(player, new[] { "click NextButton", "click PauseButton", "wait 1", "show LevelEnd", "click ResumeButton", "wait 1", "show LevelEnd" });
+            Assert.Contains("NextButton is not interactable", Reply(output, "click NextButton")); // LevelEnd is zoomed out
             Assert.Matches("PauseText(?![^>]*scale)[^>]*ResumeButtonLabel: \"Resume\" font", After(output, "click PauseButton"));
             Assert.Contains("scale: 0", After(output, "click ResumeButton"));
         }
