@@ -11,7 +11,7 @@ public class IncreaseCount : MonoBehaviour
 
     public void Increase(int mult)
     {
-        i += i;
+        i++;
         // The display shows i times mult, but only i itself is stored.
         text.text = (i*mult).ToString();
     }

@@ -43,8 +43,10 @@ namespace Tests
             int caret = 2;
             Assert.Equal('7', digits.Validate(ref text, ref caret, '7'));
             Assert.Equal(3, caret);
+            Assert.Equal("127", text);
             Assert.Equal((char)0, digits.Validate(ref text, ref caret, 'x'));
             Assert.Equal(3, caret);
+            Assert.Equal("127", text);
 
             var phone = ScriptableObject.CreateInstance<TMP_PhoneNumberValidator>();
             text = "";
@@ -98,7 +100,7 @@ namespace Tests
             Assert.Contains("velocity 0 constraints None", Reply(output, "show Ball"));
             Assert.Contains("constraints FreezeRotation", Reply(output, "show Ball", -1));
             Assert.Equal(10, Reply(output, "show ButtonList").Split("ListButtonLabel: \"Item\"").Length - 1);
-            Assert.Contains("CountText: \"8\"", Reply(output, "show Counter"));
+            Assert.Contains("CountText: \"6\"", Reply(output, "show Counter")); // 1 counted up twice, shown times 2
             Assert.Contains("FormatException", Reply(output, "click UpdateScoreButton"));
             Assert.Contains("coins: 500 xp: 30 gold: 7 rubies: 2", Reply(output, "state"));
             Assert.Contains("at: 2120 0", Reply(output, "show SwipeWindow"));

@@ -15,7 +15,8 @@ namespace TMPro
         {
             if (ch >= '0' && ch <= '9')
             {
-                // An accepted digit moves the caret forward by one.
+                // An accepted digit is added to the text and moves the caret forward by one.
+                text += ch;
                 pos += 1;
                 return ch;
             }
