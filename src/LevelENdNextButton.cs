@@ -17,7 +17,7 @@ public class LevelENdNextButton : LevelEndWindow
     {
         base.CollectComponent();
         uiHeilightComponent = GetComponent<UiHeilightComponent>();
-        currentScene = SceneManager.GetActiveScene() as Scene;
+        currentScene = SceneManager.GetActiveScene();
     }
 
     #endregion

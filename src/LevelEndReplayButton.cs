@@ -11,7 +11,7 @@ public class LevelEndReplayButton : LevelEndWindow
     public override void CollectComponent()
     {
         base.CollectComponent();
-        level = SceneManager.GetActiveScene() as Scene;
+        level = SceneManager.GetActiveScene();
     }
 
     public override void AddListners()

@@ -10,8 +10,8 @@ namespace UnityEngine.SceneManagement
         Single
     }
 
-    /// <summary>A loaded scene. A class here (the game writes `GetActiveScene() as Scene`).</summary>
-    public sealed class Scene
+    /// <summary>A loaded scene: a value, as in Unity.</summary>
+    public readonly struct Scene
     {
         internal Scene(int buildIndex, string name)
         {
