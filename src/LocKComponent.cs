@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The button stays disabled until the lock state differs from its serialized value for the first
-/// time.
+/// The button stays disabled until the lock state is first set; each set shows or hides the lock
+/// icon.
 /// </summary>
 public class LockComponent : StructuredBehaviour
 {
@@ -36,7 +36,7 @@ public class LockComponent : StructuredBehaviour
         if(_lockState != value)
         {
             _lockState = value;
-            UpdateUI(value);
         }
+        UpdateUI(value);
     }
 }

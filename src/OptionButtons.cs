@@ -57,6 +57,7 @@ public class OptionButtons : StructuredBehaviour
         if (!dataInButton)
         {
             Debug.Log(name + data.Name);
+            return;
         }
         if (message == Warnings.BuySuccessful)
         {

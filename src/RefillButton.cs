@@ -69,9 +69,9 @@ public class RefillButton : StructuredBehaviour
     {
       var returnValue = false;
         var diffO = 0;
-        // Refuses a full bow or an empty stock. It needs both config events to have fired first,
-        // or configData or arrowData is null.
-        if(configData.InstalledCount < _capacity && arrowData.Count != 0)
+        // Refuses a full bow, no arrow stock picked yet, or an empty stock. The button turns
+        // interactable only once a bow configuration has set configData.
+        if(configData.InstalledCount < _capacity && arrowData != null && arrowData.Count != 0)
         {
             diffO = _capacity - configData.InstalledCount;
             _remainingArrow = arrowData.Count - diffO;

@@ -23,8 +23,7 @@ public class UISpriteComponrt : StructuredBehaviour
         base.CollectComponent();
         uiHeilightModul = GetComponent<UIHeilightModule>();
         image = GetComponent<Image>();
-        // A missing name is only logged, and sprites stays null, so the assignments below then
-        // throw.
+        // A missing name is logged and leaves the sprites as they are.
         try
         {
             sprites = (from item in ArcheryData.Instance.Sprites.TogetherSprites
@@ -34,6 +33,7 @@ public class UISpriteComponrt : StructuredBehaviour
         catch 
         {
             Debug.LogFormat("<color=red> SPRITEANOTFOUND: {0}</color>", gameObject.name);
+            return;
         }
 
 
