@@ -66,6 +66,7 @@ public class BuildSceneEnv : StructuredBehaviour
                     catch
                     {
                            Debug.LogError(obj.Name);
+                           continue;
                     }
             SceneObject build_Object = GameObject.Instantiate(
                 target_object,obj.Position,Quaternion.Euler(obj.Rotation),this.transform);

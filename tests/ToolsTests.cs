@@ -36,6 +36,21 @@ namespace Tests
         }
 
         [Fact]
+        public void APieceWithNoPrefabIsSkippedAndTheRestOfTheLayoutIsBuilt()
+        {
+            using var player = new Player();
+            Directory.CreateDirectory(player.DataFolder);
+            File.WriteAllText(Path.Combine(player.DataFolder, "Area_59_Design.json"), JsonConvert.SerializeObject(new LevelData
+            {
+                LevelName = "Area 59 Design",
+                objects = { new SceneObjectData { Name = SceneObjectNames.OfficeChair }, new SceneObjectData { Name = SceneObjectNames.SignBoard } },
+            }));
+            string output = player.Play("load 4", "wait 0.1", "scene");
+            Assert.Contains("LayoutPreview\n  SignBoard(Clone)", Reply(output, "scene"));
+            Assert.DoesNotContain("Exception", output);
+        }
+
+        [Fact]
         public void ValidatorsTakeDigitsOnlyAndMaskAPhoneNumber()
         {
             var digits = ScriptableObject.CreateInstance<TMP_DigitValidator>();
