@@ -74,13 +74,13 @@ public class ActivateLevels : StructuredBehaviour
         FinishedLevel = ArcheryData.Instance.GetFinishedLevel(_session);
         sessionStatus = ArcheryData.Instance.GetSessionState(_session);
 
-        // Only the next level after the finished one opens, capped at 8. For example, finished
-        // level 2 unlocks up to level 3.
+        // Only the next level after the finished one opens, capped at the session's last level.
+        // For example, finished level 2 unlocks up to level 3.
         if (sessionStatus)
         {
             UnlockedLevel = new Level(FinishedLevel);
 
-            if (UnlockedLevel.LevelNo < 8)
+            if (UnlockedLevel.LevelNo < levelsInSession - 1)
             {
                 if (UnlockedLevel.LevelNo != null)
                     UnlockedLevel.LevelNo++;
