@@ -192,11 +192,17 @@ public class MainArcher : StructuredBehaviour
         DispatchOnArrowShoot(_arrow.arrowData);
     }
 
+    /// <summary>
+    /// An arrow loaded on the old bow moves onto the new one, so ShootArrow can still fire it.
+    /// </summary>
     public void SwitchBow(bool val)
     {
+        Transform loadedOn = _bow.ArrowParent.transform;
         Destroy(_bow.gameObject);
         _bow = Instantiate<BowComponent>(_configuredBow, _archer.BowParent.transform);
         _bow.transform.localScale = Vector3.one;
+        if (_arrow && _arrow.transform.parent == loadedOn)
+            _arrow.transform.SetParent(_bow.ArrowParent.transform, false);
     }
 
     private void SetArrowView(ArrowComponent arrowComponent)
@@ -251,8 +257,8 @@ public class MainArcher : StructuredBehaviour
     /// </summary>
     public void ArcherView(Quaternion rotation)
     {
-        Camera.main.transform.rotation = rotation;
         _archer.transform.rotation = Quaternion.Lerp(_archer.transform.rotation, rotation, Time.time * 2);
+        Camera.main.transform.rotation = rotation;
     }
 
     /// <summary>
