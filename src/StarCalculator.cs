@@ -29,6 +29,8 @@ public class StarCalculator : Singleton<StarCalculator>
         if (effiency.TimeTaken < (efficiencyVS.Zombies * 3)){
             if (effiency.TotalGeneralArrow < efficiencyVS.TotalNormalArrowNeeded && effiency.UsedSpecialArrows < efficiencyVS.TotalSpecialArrorNeeded){
                 star = 3;
+            }else {
+                star = 2;
             }
         }else {
            star = 2; 
