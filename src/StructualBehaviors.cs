@@ -81,13 +81,14 @@ public class MouseOrbitImproved : MonoBehaviour {
             
 
             RaycastHit hit;
-            // If something lies between target and camera, the distance is shortened by the hit
-            // distance.
+            float viewDistance = distance;
+            // If something lies between target and camera, the camera comes in to the hit for this
+            // frame; the zoom distance is kept.
             if (Physics.Linecast (target.position, transform.position, out hit)) 
             {
-                distance -=  hit.distance;
+                viewDistance = hit.distance;
             }
-            Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
+            Vector3 negDistance = new Vector3(0.0f, 0.0f, -viewDistance);
             
             Vector3 position = rotation * negDistance + target.position;
 
