@@ -60,10 +60,9 @@ public class ArrowComponent : StructuredBehaviour
         // Instantiate call fails.
         ArrowViewCam asset = Resources.Load<ArrowViewCam>("View/ArrowView") as ArrowViewCam;
         _arrowCam = Instantiate(asset, transform) as ArrowViewCam;
-        Vector3 offset = transform.localPosition;
-        // Camera starts 6 units ahead of the arrow's local position along z.
+        // Camera starts 6 units ahead of the arrow along its own z (it is the arrow's child).
         Vector3 offsetPlus = new Vector3(0f, 0f, 6f);
-        _arrowCam.transform.localPosition = (offset + offsetPlus);
+        _arrowCam.transform.localPosition = offsetPlus;
     }
 
     #endregion
