@@ -40,6 +40,7 @@ public class AimTarget : PathFollowerTarget
 
         // set the rotation of the path same as targetOrentation
         this.path.bezierPath.Rotation = targetOrentation.transform.rotation;
+        Destroy(targetOrentation);
 
         // Adjust the position of the path
 
