@@ -58,7 +58,14 @@ public class DataHandler : MonoBehaviour
         }
         else
         {
-           PlayerVO localPLayerVO = JsonConvert.DeserializeObject<PlayerVO>(js);
+           PlayerVO localPLayerVO = null;
+           try {
+               localPLayerVO = JsonConvert.DeserializeObject<PlayerVO>(js);
+           }
+           catch(Exception ex)
+           {
+               Debug.Log(ex);
+           }
            PlayerVO serverPlayerVO = JsonConvert.DeserializeObject<PlayerVO>(gameData);
             if (serverPlayerVO != null)
             {

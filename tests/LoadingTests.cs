@@ -54,6 +54,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ReturningPlayerWithABrokenSaveFileTakesTheCloudRecord()
+        {
+            using var player = new Player();
+            player.Play("wait 1");
+            File.WriteAllText(player.SaveFile, "{\"NikName\":\"Rob");
+
+            string state = After(player.Play("wait 0.5", "state"), "state");
+            Assert.Contains("arrows: test0 20", state);
+            Assert.Contains("bows: Bow0 unlocked", state);
+        }
+
+        [Fact]
         public void EmailAccountRegistersThenSignsInOnlyWithTheRightPassword()
         {
             using var player = new Player();
