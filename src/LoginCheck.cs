@@ -112,7 +112,7 @@ public class LoginCheck : MonoBehaviour
             FirebaseUser user = task.Result;
             Debug.LogFormat("Firebase user created successfully: {0} ({1})", user.DisplayName, user.UserId);
             // A new email account gets the game's default profile.
-            writeNewUser(user.UserId, JsonConvert.DeserializeObject<PlayerVO>(ConfigurePlayerVO()));
+            writeNewUser(user.UserId);
 
             return;
         }
@@ -278,11 +278,10 @@ public class LoginCheck : MonoBehaviour
 
     void writeNewUser(string userId)
     {
-        string json = JsonConvert.SerializeObject(new PlayerVO
-        {
-            NikName = "sample_user",
-            eMailId = "user@mail.example"
-        });
+        // The game's default profile under the new account's email.
+        PlayerVO playerVO = JsonConvert.DeserializeObject<PlayerVO>(ConfigurePlayerVO());
+        playerVO.eMailId = auth.CurrentUser.Email;
+        string json = JsonConvert.SerializeObject(playerVO);
 
         // Replaces the whole profile node; it does not merge.
         reference.Child("users").Child(userId).SetRawJsonValueAsync(json);

@@ -77,6 +77,7 @@ namespace Tests
             JObject cloud = player.Cloud();
             string uid = ((JObject)cloud["accounts"]).Properties().Single(a => (string)a.Value["email"] == "robin@archery.example").Name;
             Assert.Equal(20, (int)cloud["database"]["users"][uid]["PlayersArrowCount"][0]["PurchasedCount"]);
+            Assert.Equal("robin@archery.example", (string)cloud["database"]["users"][uid]["eMailId"]);
             Assert.Contains("CreateUserWithEmailAndPasswordAsync encountered an error", output);
             Assert.Single(output.Split('\n'), line => line.StartsWith("Here" + uid));
             Assert.Contains("Dspatched", output);

@@ -10,13 +10,17 @@ namespace Firebase.Auth
 {
     public sealed class FirebaseUser
     {
-        internal FirebaseUser(string userId, bool isAnonymous)
+        internal FirebaseUser(string userId, bool isAnonymous, string email)
         {
             UserId = userId;
             IsAnonymous = isAnonymous;
+            Email = email ?? "";
         }
 
         public string UserId { get; }
+
+        /// <summary>The account's email; "" for an anonymous one, as in the real one.</summary>
+        public string Email { get; }
 
         /// <summary>No account here has a display name; like the real one, that reads as "".</summary>
         public string DisplayName

@@ -141,7 +141,7 @@ namespace Firebase
             {
                 return null;
             }
-            user = new Auth.FirebaseUser(uid, (bool?)record["anonymous"] ?? false);
+            user = new Auth.FirebaseUser(uid, (bool?)record["anonymous"] ?? false, (string)record["email"]);
             users[uid] = user;
             return user;
         }
