@@ -82,14 +82,16 @@ public class AdditionofStats
 {
     static StatisticsData Addition(StatisticsData stat1, StatisticsData stat2)
     {
-        // The initializer runs the default constructor first, so the list is empty, not null.
+        // The shots of each bow are summed by its name, as the two-record constructor does.
         StatisticsData stat = new StatisticsData
         {
             ShotsMissed = stat1.ShotsMissed + stat2.ShotsMissed,
             ShotsOnAim = stat1.ShotsOnAim + stat2.ShotsOnAim,
             ShotsOnBullsEye = stat1.ShotsOnBullsEye + stat2.ShotsOnBullsEye,
             TatalShotsTaken = stat1.TatalShotsTaken + stat2.TatalShotsTaken,
-            TotalTimeGamePlayed = stat1.TotalTimeGamePlayed + stat2.TotalTimeGamePlayed
+            TotalTimeGamePlayed = stat1.TotalTimeGamePlayed + stat2.TotalTimeGamePlayed,
+            TotalZombiKilled = stat1.TotalZombiKilled + stat2.TotalZombiKilled,
+            ArrowsPerBowCount = new StatisticsData(stat1, stat2).ArrowsPerBowCount
         };
         return stat;
     }
