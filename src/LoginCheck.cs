@@ -223,6 +223,10 @@ public class LoginCheck : MonoBehaviour
         //Set the user when the state changes
         FirebaseAuth.DefaultInstance.StateChanged += AuthStateChanged;
     }
+    void OnDestroy()
+    {
+        auth.StateChanged -= AuthStateChanged;
+    }
 
     // Track state changes of the auth object.
     void AuthStateChanged(object sender, System.EventArgs eventArgs)
@@ -246,7 +250,7 @@ public class LoginCheck : MonoBehaviour
         }
 
         #region Anonymous
-        else
+        else if (auth.CurrentUser == null)
         {
             auth.SignInAnonymouslyAsync().ContinueWith((obj =>
              {

@@ -146,6 +146,7 @@ public class UserLogin : MonoBehaviour
     {
         
         logedIn = true;
+        dispatched = false;
         string key = user.UserId;
         DatabaseReference rootRef = FirebaseDatabase.DefaultInstance
 .GetReference("users").Child(key);
@@ -154,7 +155,7 @@ public class UserLogin : MonoBehaviour
             if( obj.IsFaulted)
             { Debug.Log("Error");
             }
-            if (obj.IsCompleted)
+            else if (obj.IsCompleted && !dispatched)
             {
                 DataSnapshot snapshot = obj.Result;
               
@@ -164,10 +165,13 @@ public class UserLogin : MonoBehaviour
             }
         });
         // Fallback: if no reply has dispatched within three seconds, listeners get null data and
-        // use the local file.
+        // use the local file; a later reply is then dropped.
         yield return new WaitForSeconds(3);
         if(!dispatched)
-        DsipatchOnUserSignedIn(null, newUser);
+        {
+            dispatched = true;
+            DsipatchOnUserSignedIn(null, newUser);
+        }
     }
 
     public string _userData { get; private set; }
