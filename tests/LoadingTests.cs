@@ -54,6 +54,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ReturningPlayerWithABrokenSaveFileTakesTheCloudRecord()
+        {
+            using var player = new Player();
+            player.Play("wait 1");
+            File.WriteAllText(player.SaveFile, "{\"NikName\":\"Rob");
+
+            string state = After(player.Play("wait 0.5", "state"), "state");
+            Assert.Contains("arrows: test0 20", state);
+            Assert.Contains("bows: Bow0 unlocked", state);
+        }
+
+        [Fact]
         public void EmailAccountRegistersThenSignsInOnlyWithTheRightPassword()
         {
             using var player = new Player();
@@ -65,6 +77,7 @@ namespace Tests
             JObject cloud = player.Cloud();
             string uid = ((JObject)cloud["accounts"]).Properties().Single(a => (string)a.Value["email"] == "robin@archery.example").Name;
             Assert.Equal(20, (int)cloud["database"]["users"][uid]["PlayersArrowCount"][0]["PurchasedCount"]);
+            Assert.Equal("robin@archery.example", (string)cloud["database"]["users"][uid]["eMailId"]);
             Assert.Contains("CreateUserWithEmailAndPasswordAsync encountered an error", output);
             Assert.Single(output.Split('\n'), line => line.StartsWith("Here" + uid));
             Assert.Contains("Dspatched", output);
