@@ -114,7 +114,7 @@ namespace Example
         static void HomeZoom(GameObject window, bool shown)
         {
             var module = window.GetComponent<ZoomInOutModule>().Set("ZoomInOnStart", shown);
-            window.GetComponent<UIZoomInOutComponent>().Set("zoomInModul", module).Set("zoomOutModul", module);
+            window.GetComponent<UIZoomInOutComponent>().Set("zoomInModul", module).Set("zoomOutModul", module).Set("ZoomInOnStart", shown);
         }
 
         /// <summary>A volume slider in decibels (-80 to 0) with its label.</summary>

@@ -18,9 +18,8 @@ public class UIZoomInOutComponent : StructuredBehaviour
     public override void CollectComponent()
     {
         base.CollectComponent();
-        // Despite the flag name, this zooms the zoom-in module out at collect time.
         if (ZoomInOnStart)
-           ZoomOut(zoomInModul);
+           ZoomIN(zoomInModul);
     }
     /// <summary>
     /// Toggles zoomInModul and uses previousZoomModul to remember whether it is currently zoomed

@@ -56,11 +56,12 @@ namespace Tests
         public void NicknameIsRequiredThenSavedAndThePromptIsGoneNextStart()
         {
             using var player = new Player();
-            string output = player.Play("wait 5", "click SaveButton", "show SaveButton", "wait 1", "state",
+            string output = player.Play("wait 5", "show NickNamePrompt", "click SaveButton", "show SaveButton", "wait 1", "state",
                 "type NickNameField Robin", "click SaveButton", "wait 1", "show NickNamePrompt", "key escape", "click YesButton");
+            Assert.DoesNotContain("scale:", Reply(output, "show NickNamePrompt")); // zoomed in on start
             Assert.Contains("sprite: MainButton_Heilighted", Reply(output, "show SaveButton"));
             Assert.Contains("name: \n", Reply(output, "state"));
-            Assert.Contains("scale: 0", Reply(output, "show NickNamePrompt"));
+            Assert.Contains("scale: 0", Reply(output, "show NickNamePrompt", 1));
             output = player.Play("wait 5", "show NickNamePrompt", "state");
             Assert.Contains("no object NickNamePrompt", output);
             Assert.Contains("name: Robin", output);
