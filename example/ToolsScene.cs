@@ -127,8 +127,10 @@ namespace Example
             cube.variableJoystick = stick.GetComponent<VariableJoystick>();
 
             GameObject window = Build.Ui("SwipeWindow", canvas, typeof(UIAnimationModel));
-            Build.Button("SwipeButton", canvas, "Swipe", typeof(UIAnimationButtonComponent), typeof(AnotherTestBt))
-                .GetComponent<UIAnimationButtonComponent>().SwipeInWindow = window.GetComponent<UIAnimationModel>();
+            var swipe = Build.Button("SwipeButton", canvas, "Swipe", typeof(UIAnimationButtonComponent), typeof(AnotherTestBt))
+                .GetComponent<UIAnimationButtonComponent>();
+            swipe.SwipeInWindow = window.GetComponent<UIAnimationModel>();
+            Hook("SwipeOutButton", canvas, swipe.SwipeOutScreen);
 
             GameObject blink = Build.Ui("Blink", canvas, typeof(Image), typeof(UIHeilightModule), typeof(UiHeilightComponent), typeof(Blink));
             blink.GetComponent<UISpriteComponrt>().Set("ObjectName", ObjectNmaes.MainButton);

@@ -46,8 +46,8 @@ public class UIAnimationButtonComponent : SimpleButtonComponent
 
     public void SwipeOutScreen()
     {
-        SwipeOutWindow.GetUIOutOfScreen();
-        // Resets the shared current screen to this button's own screen, not to null.
-        SwipeOutWindow = SwipeInWindow;
+        if (SwipeOutWindow != null)
+            SwipeOutWindow.GetUIOutOfScreen();
+        SwipeOutWindow = null;
     }
 }

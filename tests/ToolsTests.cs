@@ -106,6 +106,17 @@ namespace Tests
         }
 
         [Fact]
+        public void SandboxSwipeOutHidesTheWindowAndItsButtonShowsItAgain()
+        {
+            using var player = new Player();
+            string output = player.Play(ToSandbox.Concat(new[] { "wait 1", "click SwipeOutButton", "click SwipeButton", "wait 0.5",
+                "click SwipeOutButton", "wait 0.5", "show SwipeWindow", "click SwipeButton", "wait 0.5", "show SwipeWindow" }).ToArray());
+            Assert.DoesNotContain("Exception", Reply(output, "click SwipeOutButton")); // nothing shown yet
+            Assert.Contains("at: 2120 0", Reply(output, "show SwipeWindow"));
+            Assert.DoesNotContain("at:", Reply(output, "show SwipeWindow", 1));
+        }
+
+        [Fact]
         public void SandboxFollowsMouseJoystickAndPointer()
         {
             using var player = new Player();
