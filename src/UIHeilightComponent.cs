@@ -13,6 +13,7 @@ public class UiHeilightComponent : StructuredBehaviour
     private float NormalHeilightTime = 0.33f;
     float BlikedHeilightTime = 0.05f;
     float WarningHilightTime = 2.0f;
+    Coroutine clickedHeilight;
 
     public UiFamilyEnum CompoUI;
     /// <summary>
@@ -60,20 +61,19 @@ public class UiHeilightComponent : StructuredBehaviour
         /*
        * Calls Function cilcked Heilight with time dealy
        */
-        StartCoroutine(ClickedHeilight(NormalHeilightTime)); 
+        clickedHeilight = StartCoroutine(ClickedHeilight(NormalHeilightTime)); 
     }
     public void SwitchClickedHeilight(float time)
     {
         /*
        * Calls Function cilcked Heilight with time dealy
        */
-        StartCoroutine(ClickedHeilight(time));
+        clickedHeilight = StartCoroutine(ClickedHeilight(time));
     }
     public void SwitchBlinkedHeilight()
     {
-        // The string form stops nothing started with the IEnumerator overload, so a running click
-        // highlight can overlap.
-        StopCoroutine("ClickedHeilight");
+        if (clickedHeilight != null)
+            StopCoroutine(clickedHeilight);
         StartCoroutine(BlinkedHeilight());
     }
 
