@@ -48,7 +48,7 @@ public class ArtificialPointer : StructuredBehaviour
 
         }).SetAutoKill(false);
         tween2.Pause();
-        StopCoroutine(DragPointer());
+        StopCoroutine("DragPointer");
 
         // A run still in progress is cut short: tweens paused, finger straightened, canvas faded
         // in.
@@ -60,7 +60,7 @@ public class ArtificialPointer : StructuredBehaviour
             fadeComponent.FadeInCanvas.FadeIn();
         }
 
-        StartCoroutine(DragPointer());
+        StartCoroutine("DragPointer");
 
 
     }
