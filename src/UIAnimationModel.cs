@@ -138,6 +138,8 @@ public class UIAnimationModel : UIComponent
             GetUiOutOfScreen();
             Inin = false;
         }
+
+        DispatchOnswipeChange(false);
     }
 
 
@@ -189,7 +191,7 @@ public class UIAnimationModel : UIComponent
     }
 
     /// <summary>
-    /// outPos is a distance. Left uses -outPos, Right +outPos, Top -outPos and Down +outPos.
+    /// outPos is a distance. Left uses -outPos, Right +outPos, Top +outPos and Down -outPos.
     /// </summary>
     void GetUiOutOfScreen(int outPos)
     {
@@ -210,13 +212,13 @@ public class UIAnimationModel : UIComponent
 
             case Side.Top:
 
-                window.DoRectAncheredPosition = new Vector2(window.RectLocalPosition.x, -outPos);
+                window.DoRectAncheredPosition = new Vector2(window.RectLocalPosition.x, outPos);
 
                 break;
 
             case Side.Down:
 
-                window.DoRectAncheredPosition = new Vector2(window.RectLocalPosition.x,outPos);
+                window.DoRectAncheredPosition = new Vector2(window.RectLocalPosition.x,-outPos);
 
                 break;
         }
