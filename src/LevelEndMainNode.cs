@@ -67,6 +67,7 @@ public class LevelEndMainNode : StructuredBehaviour
         {
             zoomInOutComponent.ZoomOut();
             zoomState = false;
+            StopAllCoroutines();
         }
     }
 
@@ -79,16 +80,14 @@ public class LevelEndMainNode : StructuredBehaviour
         {
             exitStateWindow.LevelExitState = result.ExistState;
             GiveStar(result.LevelScore.stars);
-            // A new IEnumerator passed to StopCoroutine matches no running coroutine, so an
-            // earlier pending update is not cancelled.
-            StopCoroutine(AnimateENdWIndow(0.2f, result.ExistState));
+            StopAllCoroutines();
             StartCoroutine(AnimateENdWIndow(0.2f, result.ExistState));
         }
         else
         {
             exitStateWindow.LevelExitState = LevelExitStates.Pause;
             GiveStar(0);
-            StopCoroutine(AnimateENdWIndow(0.2f, LevelExitStates.Pause));
+            StopAllCoroutines();
             StartCoroutine(AnimateENdWIndow(0.2f, LevelExitStates.Pause));
         }
     }
