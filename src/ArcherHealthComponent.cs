@@ -19,6 +19,7 @@ public class ArcherHealthComponent : StructuredBehaviour
     /// </summary>
     private void SetArchersHealth(float value)
     {
+        _archersHealth = value;
         healthBar.SliderValue = value;
         bloodShade.Blink();
         if (value < 40)

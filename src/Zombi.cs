@@ -81,14 +81,14 @@ public class Zombi : StructuredBehaviour
     {
         base.Begin();
 
-        StartCoroutine(ChangeSpeed());
+        StartCoroutine("ChangeSpeed");
     }
 
     public override void OnDestroy()
     {
         base.OnDestroy();
 
-        StopCoroutine(ChangeSpeed());
+        StopCoroutine("ChangeSpeed");
     }
 
     public override void AddListners()
@@ -267,6 +267,8 @@ public class Zombi : StructuredBehaviour
 
     protected void ZombiDiying()
     {
+        // A zombi already dying is not killed again.
+        if (Died) return;
         // Cancels attacking first so a dying zombi sends no more attack events.
         CancelInvoke("Attacking");
         DispatchOnZombiGotKilled(zombiType);
@@ -287,12 +289,13 @@ public class Zombi : StructuredBehaviour
     IEnumerator StopZombi()
     {
         // Keeps the speed from before the stop so the zombi resumes at the same pace after 5
-        // seconds.
+        // seconds; a zombi already stopped keeps the stop that saved its speed.
         float previousSpeed = pathFollower.speed;
-        StopCoroutine(ChangeSpeed());
+        if (previousSpeed == 0) yield break;
+        StopCoroutine("ChangeSpeed");
         pathFollower.speed = 0;
         yield return new WaitForSeconds(5);
-        StartCoroutine(ChangeSpeed());
+        StartCoroutine("ChangeSpeed");
         pathFollower.speed = previousSpeed;
     }
 
@@ -306,12 +309,12 @@ public class Zombi : StructuredBehaviour
         if (escape)
         {
             previousSpeed = pathFollower.speed;
-            StopCoroutine(ChangeSpeed());
+            StopCoroutine("ChangeSpeed");
             pathFollower.speed = 0;
         }
         else
         {
-            StartCoroutine(ChangeSpeed());
+            StartCoroutine("ChangeSpeed");
             pathFollower.speed = previousSpeed;
         }
     }

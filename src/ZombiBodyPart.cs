@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class ZombiBodyPart : StructuredBehaviour
@@ -6,10 +7,10 @@ public class ZombiBodyPart : StructuredBehaviour
     [SerializeField] ZombiOrgans organPart;
     Zombi zombi;
     /// <summary>
-    /// Static, so a hit on any body part of any zombi blocks hits on every other part for 0.5
-    /// seconds. Without it, one arrow touching several parts would count more than once.
+    /// The zombies hit in the last 0.5 seconds: a hit on any body part of a zombi blocks hits on
+    /// its other parts. Without it, one arrow touching several parts would count more than once.
     /// </summary>
-    static bool collusion;
+    static HashSet<Zombi> collusion = new HashSet<Zombi>();
     public override void CollectComponent()
     {
         base.CollectComponent();
@@ -19,9 +20,9 @@ public class ZombiBodyPart : StructuredBehaviour
     protected virtual void OnCollisionEnter(Collision collision)
     {
         var killable = collision.gameObject.GetComponent<Killable>();
-        if (killable != null && !collusion)
+        if (killable != null && !collusion.Contains(zombi))
         {
-            collusion = true;
+            collusion.Add(zombi);
             StartCoroutine(CollusionHappen());
             // The organ enum value is used directly as extra damage.
             zombi.Impact(killable, (int)organPart);
@@ -31,6 +32,6 @@ public class ZombiBodyPart : StructuredBehaviour
     IEnumerator CollusionHappen()
     {
         yield return new WaitForSeconds(.5f);
-        collusion = false;
+        collusion.Remove(zombi);
     }
 }

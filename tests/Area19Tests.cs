@@ -95,6 +95,34 @@ namespace Tests
         }
 
         [Fact]
+        public void AZombieHitTwiceInItsStopWalksOnAfterItAndStandsStillThroughALongPause()
+        {
+            using var player = new Player();
+            string output = PlayArea19(player, "wait 1.5", Shoot, "hit ZombiHand", "wait 0.6", Shoot, "hit ZombiHand", "wait 6", "show Zombi", "wait 1", "show Zombi",
+                "click PauseButton", "click ResumeButton", "click PauseButton", "click ResumeButton", "click PauseButton", "show Zombi", "wait 8", "show Zombi");
+            Assert.True(Moved(At(output, "wait 6"), At(output, "wait 1")) > 1);
+            Assert.Equal(At(output, "click PauseButton"), At(output, "wait 8"));
+        }
+
+        [Fact]
+        public void AZombieHitAgainWhileDyingIsCountedOnce()
+        {
+            using var player = new Player();
+            string output = PlayArea19(player, "wait 1.5", Shoot, "hit ZombiHead", "wait 0.6", Shoot, "hit ZombiHead", "wait 0.6", Shoot, "hit ZombiHead", Shoot, "state");
+            Assert.Contains("Animator Zombi: Play death", After(output, "hit ZombiHead", 1));
+            Assert.Contains("zombies 1 ", After(output, "state"));
+        }
+
+        [Fact]
+        public void TwoZombiesHitByTwoArrowsAtOnceAreBothHit()
+        {
+            using var player = new Player();
+            string output = PlayArea19(player, "wait 1.5", Shoot, Shoot, "hit ZombiHand", "hit ZombiVellalioHand");
+            Assert.Contains("Animator Zombi: Play hit", After(output, "hit ZombiHand"));
+            Assert.Contains("Animator ZombiVellalio: Play hit", After(output, "hit ZombiVellalioHand"));
+        }
+
+        [Fact]
         public void PauseAndTheQuitDialogStopTheZombiesAndResumeOrNoLetsThemWalkOn()
         {
             using var player = new Player();
