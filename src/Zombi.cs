@@ -295,24 +295,26 @@ public class Zombi : StructuredBehaviour
         StopCoroutine("ChangeSpeed");
         pathFollower.speed = 0;
         yield return new WaitForSeconds(5);
+        while (stopMoving) yield return null;
         StartCoroutine("ChangeSpeed");
         pathFollower.speed = previousSpeed;
     }
 
     /// <summary>
     /// Holds the speed from before a pause; it is kept apart from the stop coroutine's own saved
-    /// value.
+    /// value. A pause during a stop saves 0, and the stop gives the speed back after the resume.
     /// </summary>
     private float previousSpeed;
     private void PauseOnPath(bool escape)
     {
+        stopMoving = escape;
         if (escape)
         {
             previousSpeed = pathFollower.speed;
             StopCoroutine("ChangeSpeed");
             pathFollower.speed = 0;
         }
-        else
+        else if (previousSpeed > 0)
         {
             StartCoroutine("ChangeSpeed");
             pathFollower.speed = previousSpeed;

@@ -114,12 +114,15 @@ namespace Tests
         }
 
         [Fact]
-        public void TwoZombiesHitByTwoArrowsAtOnceAreBothHit()
+        public void TwoZombiesHitByTwoArrowsAtOnceAreBothHitAndStandStillThroughAPauseInTheirStopThenWalkOn()
         {
             using var player = new Player();
-            string output = PlayArea19(player, "wait 1.5", Shoot, Shoot, "hit ZombiHand", "hit ZombiVellalioHand");
+            string output = PlayArea19(player, "wait 1.5", Shoot, Shoot, "hit ZombiHand", "hit ZombiVellalioHand",
+                "wait 1", "click PauseButton", "show Zombi", "wait 6", "show Zombi", "click ResumeButton", "wait 1", "show Zombi");
             Assert.Contains("Animator Zombi: Play hit", After(output, "hit ZombiHand"));
             Assert.Contains("Animator ZombiVellalio: Play hit", After(output, "hit ZombiVellalioHand"));
+            Assert.Equal(At(output, "click PauseButton"), At(output, "wait 6"));
+            Assert.True(Moved(At(output, "wait 6"), At(output, "click ResumeButton")) > 1);
         }
 
         [Fact]
