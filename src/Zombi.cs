@@ -81,14 +81,14 @@ public class Zombi : StructuredBehaviour
     {
         base.Begin();
 
-        StartCoroutine(ChangeSpeed());
+        StartCoroutine("ChangeSpeed");
     }
 
     public override void OnDestroy()
     {
         base.OnDestroy();
 
-        StopCoroutine(ChangeSpeed());
+        StopCoroutine("ChangeSpeed");
     }
 
     public override void AddListners()
@@ -267,6 +267,8 @@ public class Zombi : StructuredBehaviour
 
     protected void ZombiDiying()
     {
+        // A zombi already dying is not killed again.
+        if (Died) return;
         // Cancels attacking first so a dying zombi sends no more attack events.
         CancelInvoke("Attacking");
         DispatchOnZombiGotKilled(zombiType);
@@ -287,31 +289,34 @@ public class Zombi : StructuredBehaviour
     IEnumerator StopZombi()
     {
         // Keeps the speed from before the stop so the zombi resumes at the same pace after 5
-        // seconds.
+        // seconds; a zombi already stopped keeps the stop that saved its speed.
         float previousSpeed = pathFollower.speed;
-        StopCoroutine(ChangeSpeed());
+        if (previousSpeed == 0) yield break;
+        StopCoroutine("ChangeSpeed");
         pathFollower.speed = 0;
         yield return new WaitForSeconds(5);
-        StartCoroutine(ChangeSpeed());
+        while (stopMoving) yield return null;
+        StartCoroutine("ChangeSpeed");
         pathFollower.speed = previousSpeed;
     }
 
     /// <summary>
     /// Holds the speed from before a pause; it is kept apart from the stop coroutine's own saved
-    /// value.
+    /// value. A pause during a stop saves 0, and the stop gives the speed back after the resume.
     /// </summary>
     private float previousSpeed;
     private void PauseOnPath(bool escape)
     {
+        stopMoving = escape;
         if (escape)
         {
             previousSpeed = pathFollower.speed;
-            StopCoroutine(ChangeSpeed());
+            StopCoroutine("ChangeSpeed");
             pathFollower.speed = 0;
         }
-        else
+        else if (previousSpeed > 0)
         {
-            StartCoroutine(ChangeSpeed());
+            StartCoroutine("ChangeSpeed");
             pathFollower.speed = previousSpeed;
         }
     }
