@@ -215,6 +215,8 @@ public class Zombi : StructuredBehaviour
 
     private void Attacking()
     {
+        // No attack lands while the game is paused.
+        if (stopMoving) return;
         DispatchOnAttack(zombiType);
     }
 
@@ -307,18 +309,20 @@ public class Zombi : StructuredBehaviour
     private float previousSpeed;
     private void PauseOnPath(bool escape)
     {
-        stopMoving = escape;
         if (escape)
         {
-            previousSpeed = pathFollower.speed;
+            // A second pause (Escape over the pause window) keeps the speed the first one saved.
+            if (!stopMoving)
+                previousSpeed = pathFollower.speed;
             StopCoroutine("ChangeSpeed");
             pathFollower.speed = 0;
         }
-        else if (previousSpeed > 0)
+        else if (stopMoving && previousSpeed > 0)
         {
             StartCoroutine("ChangeSpeed");
             pathFollower.speed = previousSpeed;
         }
+        stopMoving = escape;
     }
 
     /// <summary>

@@ -140,6 +140,24 @@ namespace Tests
         }
 
         [Fact]
+        public void EscapeOverThePauseWindowThenNoAndResumeLetsTheZombiesWalkOn()
+        {
+            using var player = new Player();
+            string output = PlayArea19(player, "wait 2", "click PauseButton", "wait 0.5", "key escape", "wait 0.5", "click NoButton", "wait 0.5",
+                "click ResumeButton", "wait 1", "show Zombi", "wait 2", "show Zombi");
+            Assert.True(Moved(At(output, "wait 1"), At(output, "wait 2")) > 1);
+        }
+
+        [Fact]
+        public void ZombiesLandNoAttackWhileTheGameIsPaused()
+        {
+            using var player = new Player();
+            string output = PlayArea19(player, "wait 10.7", "click PauseButton", "wait 8", "show HealthBar", "click ResumeButton", "wait 2.5", "show HealthBar");
+            Assert.Contains("value: 70\n", After(output, "wait 8"));
+            Assert.Contains("value: 10\n", After(output, "wait 2.5"));
+        }
+
+        [Fact]
         public void TheLevelsZombiesLoadThroughAddressablesAndInstanceAddressableAAPlacesItsZombie()
         {
             using var player = new Player();
