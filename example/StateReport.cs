@@ -35,7 +35,7 @@ namespace Example
             if (stats != null)
                 text.AppendLine($"statistics: shots {stats.TatalShotsTaken} on aim {stats.ShotsOnAim} bull's eye {stats.ShotsOnBullsEye} missed {stats.ShotsMissed} zombies {stats.TotalZombiKilled} time {stats.TotalTimeGamePlayed:0.#}");
             text.AppendLine($"tutorial seen: {data.TutorialSeen} practice tutorial seen: {data.PracticeTutorialSeen} video played: {data.VideoPlayed}");
-            text.AppendLine($"language: {Singleton<ArcherySoundData>.Instance.Language}");
+            text.AppendLine($"language: {ArcherySoundData.Instance.Language}");
             return text.ToString();
         }
 

@@ -53,13 +53,13 @@ public class ArrowComponent : StructuredBehaviour
     protected override void LoadAssets()
     {
         base.LoadAssets();
-        arrwo = GetComponentInChildren<Arrow>() as Arrow;
-        _arrowTip = GetComponentInChildren<ArrowTip>() as ArrowTip;
-        _arrowTrail = GetComponentInChildren<ArrowTrail>() as ArrowTrail;
+        arrwo = GetComponentInChildren<Arrow>();
+        _arrowTip = GetComponentInChildren<ArrowTip>();
+        _arrowTrail = GetComponentInChildren<ArrowTrail>();
         // Loads the camera prefab from Resources at View/ArrowView; if that asset is missing, the
         // Instantiate call fails.
-        ArrowViewCam asset = Resources.Load<ArrowViewCam>("View/ArrowView") as ArrowViewCam;
-        _arrowCam = Instantiate(asset, transform) as ArrowViewCam;
+        ArrowViewCam asset = Resources.Load<ArrowViewCam>("View/ArrowView");
+        _arrowCam = Instantiate(asset, transform);
         // Camera starts 6 units ahead of the arrow along its own z (it is the arrow's child).
         Vector3 offsetPlus = new Vector3(0f, 0f, 6f);
         _arrowCam.transform.localPosition = offsetPlus;

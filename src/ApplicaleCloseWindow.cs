@@ -26,15 +26,15 @@ public class ApplicaleCloseWindow : StructuredBehaviour
     public override void AddListners()
     {
         base.AddListners();
-        No.OnNoButtonPressed += new No.NoButton(HandleOnNoButtonPressed);
-        InputSettings.OnEscapeButtonDown += new InputSettings.EscapeButtonDown(HandleOnEscapeButtonDown);
+        No.OnNoButtonPressed += HandleOnNoButtonPressed;
+        InputSettings.OnEscapeButtonDown += HandleOnEscapeButtonDown;
     }
 
     public override void RemoveListners()
     {
         base.RemoveListners();
-        No.OnNoButtonPressed -= new No.NoButton(HandleOnNoButtonPressed);
-        InputSettings.OnEscapeButtonDown -= new InputSettings.EscapeButtonDown(HandleOnEscapeButtonDown);
+        No.OnNoButtonPressed -= HandleOnNoButtonPressed;
+        InputSettings.OnEscapeButtonDown -= HandleOnEscapeButtonDown;
     } 
 
     #endregion
@@ -53,7 +53,7 @@ public class ApplicaleCloseWindow : StructuredBehaviour
         {
             // Escape is disabled while the window is open, so it cannot be stacked; the Yes and No
             // buttons enable it again.
-            Singleton<InputSettings>.Instance.EscapeButton = Ability.Disable;
+            InputSettings.Instance.EscapeButton = Ability.Disable;
             zoomComponent.zoomInModul.ZoomIn();
         }
         else

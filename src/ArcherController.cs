@@ -77,17 +77,17 @@ public class ArcherController : StructuredBehaviour
         if (ArcherReady)
         {
             // A click after an arrow has hit something returns the archer to idle.
-            if (Singleton<InputSettings>.Instance.Clicked && arrowHit)
+            if (InputSettings.Instance.Clicked && arrowHit)
             {
                 archer.IdelState();
             }
-            if (Singleton<InputSettings>.Instance.ClickStationeryTime > 0.5f && !arrowLoaded)
+            if (InputSettings.Instance.ClickStationeryTime > 0.5f && !arrowLoaded)
             {
                 arrowHit = false;
                 arrowShooted = false;
                 arrowLoaded = archer.LoadArrow();
             }
-            if (Singleton<InputSettings>.Instance.ClickMoved)
+            if (InputSettings.Instance.ClickMoved)
             {
 
                 // The joystick sets an absolute aim, not a turn rate: full up pitches −30° and
@@ -97,7 +97,7 @@ public class ArcherController : StructuredBehaviour
             }
             // arrowLoaded stays true until WaitToLoadArrow clears it 0.5 s later, so no arrow
             // loads in that window.
-            if (Singleton<InputSettings>.Instance.ClickEnded && arrowLoaded)
+            if (InputSettings.Instance.ClickEnded && arrowLoaded)
             {
                 archer.ShootArrow();
                 arrowShooted = true;

@@ -61,9 +61,9 @@ public class Arrow : Killable
     {
         base.CollectComponent();
         ArrowComponent = GetComponentInParent<ArrowComponent>();
-        arrowRigidBody = GetComponent<Rigidbody>() as Rigidbody;
+        arrowRigidBody = GetComponent<Rigidbody>();
         arrowRigidBody.isKinematic = true;
-        arrowAudioSource = GetComponent<AudioSource>() as AudioSource;
+        arrowAudioSource = GetComponent<AudioSource>();
         // Needs ArrowComponent in a parent with arrowData assigned, otherwise this line throws.
         this.arrowType = ArrowComponent.arrowData.ConfigType;
     }

@@ -25,8 +25,8 @@ public class ArrowViewCam : StructuredBehaviour
     public override void CollectComponent()
     {
         base.CollectComponent();
-        arrowCam = GetComponentInChildren<Camera>() as Camera;
-        arrowComp = GetComponentInParent<ArrowComponent>() as ArrowComponent;
+        arrowCam = GetComponentInChildren<Camera>();
+        arrowComp = GetComponentInParent<ArrowComponent>();
         // Starts the disable coroutine at once, so the camera begins switched off.
         DisableArrowView(0.0f);
         arrowCam.targetTexture = CreateRenderTexture.renderTexture;

@@ -39,7 +39,7 @@ public class AssetLoader : StructuredBehaviour
     {
         base.CollectComponent();
         // Needs MainArcher on the same object.
-        MainArcher archer = GetComponent<MainArcher>() as MainArcher;
+        MainArcher archer = GetComponent<MainArcher>();
         ArrowComponent[] arrow = Resources.LoadAll<ArrowComponent>("Arrows") as ArrowComponent[];
         foreach (var item in arrow)
         {

@@ -89,7 +89,7 @@ public class ConfigScreen_PlayButton : StructuredBehaviour
                 FirebaseAnalytics.ParameterLevelName,
                 _selectedLevel.Session.ToString() + "_" + _selectedLevel.LevelNo.ToString()));
         
-        Singleton<SavingRules>.Instance.SaveGameData();
+        SavingRules.Instance.SaveGameData();
         
     }
 

@@ -40,8 +40,8 @@ public class GameArrowButton : StructuredBehaviour
     public override void CollectComponent()
     {
         base.CollectComponent();
-        button = GetComponent<SimpleButtonComponent>() as SimpleButtonComponent;
-        LoadArrowComponent = GetComponent<OptionButtonComponent>() as OptionButtonComponent;
+        button = GetComponent<SimpleButtonComponent>();
+        LoadArrowComponent = GetComponent<OptionButtonComponent>();
         uiHeilightComponent = GetComponent<UiHeilightComponent>();
         updateInstalledArrow = GetComponentInParent<UpdateCountInData>();
         warningArrowButton = GetComponentInChildren<WarningArrowButton>();
@@ -79,19 +79,19 @@ public class GameArrowButton : StructuredBehaviour
     public override void AddListners()
     {
         base.AddListners();
-        button.OnClick += new SimpleButtonComponent.Click(ButtonAction);
-        MainArcher.OnArrowLoad += new MainArcher.ArrowLoad(HandleOnArrowLoad);
-        MainArcher.OnArrowSwitch += new MainArcher.ArrowSwitch(HandleOnArrowSwitch);
-        EarnArrowByVideoButton.OnEarnArrowButtonPressed += new EarnArrowByVideoButton.EarnArrowButton(HandleOnEarnArrowButtonPressed);
+        button.OnClick += ButtonAction;
+        MainArcher.OnArrowLoad += HandleOnArrowLoad;
+        MainArcher.OnArrowSwitch += HandleOnArrowSwitch;
+        EarnArrowByVideoButton.OnEarnArrowButtonPressed += HandleOnEarnArrowButtonPressed;
     }
 
     public override void RemoveListners()
     {
         base.RemoveListners();
-        button.OnClick -= new SimpleButtonComponent.Click(ButtonAction);
-        MainArcher.OnArrowLoad -= new MainArcher.ArrowLoad(HandleOnArrowLoad);
-        MainArcher.OnArrowSwitch -= new MainArcher.ArrowSwitch(HandleOnArrowSwitch);
-        EarnArrowByVideoButton.OnEarnArrowButtonPressed -= new EarnArrowByVideoButton.EarnArrowButton(HandleOnEarnArrowButtonPressed);
+        button.OnClick -= ButtonAction;
+        MainArcher.OnArrowLoad -= HandleOnArrowLoad;
+        MainArcher.OnArrowSwitch -= HandleOnArrowSwitch;
+        EarnArrowByVideoButton.OnEarnArrowButtonPressed -= HandleOnEarnArrowButtonPressed;
     }
 
     #endregion

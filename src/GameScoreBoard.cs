@@ -73,25 +73,25 @@ public class GameScoreBoard : StructuredBehaviour
     public override void AddListners()
     {
         base.AddListners();
-        Arrow.OnCoinCollect += new Arrow.CollectCoin(HandleOnCoinCollect);
-        Arrow.OnArrowContact += new Arrow.ArrowContact(HandleOnArrowContact);
-        MainArcher.OnArrowShoot += new MainArcher.ArrowShoot(HandleOnArrowShoot);
-        MainArcher.OnArcherGotKilled += new MainArcher.ArcherGotKilled(HandleOnArcherGotKilled);
-        Zombi.OnZombiGotKilled += new Zombi.ZombiGotKilled(HandleOnZombiGotKilled);
-        GameArrowButton.OnAllArrowBagsEmpty += new GameArrowButton.AllArrowBagsEmpty(HandleOnAllArrowBagsEmpty);
-        EarnArrowByVideoButton.OnEarnArrowButtonPressed += new EarnArrowByVideoButton.EarnArrowButton(HandleOnEarnArrowButtonPressed);
+        Arrow.OnCoinCollect += HandleOnCoinCollect;
+        Arrow.OnArrowContact += HandleOnArrowContact;
+        MainArcher.OnArrowShoot += HandleOnArrowShoot;
+        MainArcher.OnArcherGotKilled += HandleOnArcherGotKilled;
+        Zombi.OnZombiGotKilled += HandleOnZombiGotKilled;
+        GameArrowButton.OnAllArrowBagsEmpty += HandleOnAllArrowBagsEmpty;
+        EarnArrowByVideoButton.OnEarnArrowButtonPressed += HandleOnEarnArrowButtonPressed;
     }
 
     public override void RemoveListners()
     {
         base.RemoveListners();
-        Arrow.OnCoinCollect -= new Arrow.CollectCoin(HandleOnCoinCollect);
-        Arrow.OnArrowContact -= new Arrow.ArrowContact(HandleOnArrowContact);
-        MainArcher.OnArrowShoot -= new MainArcher.ArrowShoot(HandleOnArrowShoot);
-        MainArcher.OnArcherGotKilled -= new MainArcher.ArcherGotKilled(HandleOnArcherGotKilled);
-        Zombi.OnZombiGotKilled -= new Zombi.ZombiGotKilled(HandleOnZombiGotKilled);
-        GameArrowButton.OnAllArrowBagsEmpty -= new GameArrowButton.AllArrowBagsEmpty(HandleOnAllArrowBagsEmpty);
-        EarnArrowByVideoButton.OnEarnArrowButtonPressed -= new EarnArrowByVideoButton.EarnArrowButton(HandleOnEarnArrowButtonPressed);
+        Arrow.OnCoinCollect -= HandleOnCoinCollect;
+        Arrow.OnArrowContact -= HandleOnArrowContact;
+        MainArcher.OnArrowShoot -= HandleOnArrowShoot;
+        MainArcher.OnArcherGotKilled -= HandleOnArcherGotKilled;
+        Zombi.OnZombiGotKilled -= HandleOnZombiGotKilled;
+        GameArrowButton.OnAllArrowBagsEmpty -= HandleOnAllArrowBagsEmpty;
+        EarnArrowByVideoButton.OnEarnArrowButtonPressed -= HandleOnEarnArrowButtonPressed;
     }
 
     #endregion

@@ -34,12 +34,12 @@ public class LevelEndButtonComponent : StructuredBehaviour
     public override void CollectComponent()
     {
         base.CollectComponent();
-        uiFadeInOutComponent = GetComponent<UiFadeINOutComponent>() as UiFadeINOutComponent;
-        nextButton = GetComponentInChildren<LevelENdNextButton>() as LevelENdNextButton;
+        uiFadeInOutComponent = GetComponent<UiFadeINOutComponent>();
+        nextButton = GetComponentInChildren<LevelENdNextButton>();
         // The replay button is never looked up here, so it is not toggled by the state methods
         // below.
-        resumeButton = GetComponentInChildren<LevelEndResumeButton>() as LevelEndResumeButton;
-        refillButton = GetComponentInChildren<LevelEndRefillButton>() as LevelEndRefillButton;
+        resumeButton = GetComponentInChildren<LevelEndResumeButton>();
+        refillButton = GetComponentInChildren<LevelEndRefillButton>();
     }
 
     #endregion

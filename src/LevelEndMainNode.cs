@@ -33,17 +33,17 @@ public class LevelEndMainNode : StructuredBehaviour
     public override void AddListners()
     {
         base.AddListners();
-        GameScoreBoard.OnLevelFinished += new GameScoreBoard.LevelFinished(HandleOnLevelFinished);
-        PauseButton.OnPauseGame += new PauseButton.PauseGame(HandleOnPauseGame);
-        EarnArrowByVideoButton.OnEarnArrowButtonPressed += new EarnArrowByVideoButton.EarnArrowButton(HandleOnEarnArrowButtonPressed);
+        GameScoreBoard.OnLevelFinished += HandleOnLevelFinished;
+        PauseButton.OnPauseGame += HandleOnPauseGame;
+        EarnArrowByVideoButton.OnEarnArrowButtonPressed += HandleOnEarnArrowButtonPressed;
     }
 
     public override void RemoveListners()
     {
         base.RemoveListners();
-        GameScoreBoard.OnLevelFinished -= new GameScoreBoard.LevelFinished(HandleOnLevelFinished);
-        PauseButton.OnPauseGame -= new PauseButton.PauseGame(HandleOnPauseGame);
-        EarnArrowByVideoButton.OnEarnArrowButtonPressed -= new EarnArrowByVideoButton.EarnArrowButton(HandleOnEarnArrowButtonPressed);
+        GameScoreBoard.OnLevelFinished -= HandleOnLevelFinished;
+        PauseButton.OnPauseGame -= HandleOnPauseGame;
+        EarnArrowByVideoButton.OnEarnArrowButtonPressed -= HandleOnEarnArrowButtonPressed;
     }
 
     #endregion

@@ -17,13 +17,13 @@ public class LevelEndReplayButton : LevelEndWindow
     public override void AddListners()
     {
         base.AddListners();
-        GameScoreBoard.OnLevelFinished += new GameScoreBoard.LevelFinished(HandleOnLevelFinish);
+        GameScoreBoard.OnLevelFinished += HandleOnLevelFinish;
     }
 
     public override void RemoveListners()
     {
         base.RemoveListners();
-        GameScoreBoard.OnLevelFinished -= new GameScoreBoard.LevelFinished(HandleOnLevelFinish);
+        GameScoreBoard.OnLevelFinished -= HandleOnLevelFinish;
     }
 
     public override void ButtonAction()

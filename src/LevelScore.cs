@@ -36,7 +36,7 @@ public class LevelScore
     {
        
 
-        stars = Singleton<StarCalculator>.Instance.CalculateStar(score, requiredScore);
+        stars = StarCalculator.Instance.CalculateStar(score, requiredScore);
         // A zero result is still stored after the error log.
         if(stars==0)
         {
@@ -49,7 +49,7 @@ public class LevelScore
 {
        
 
-        stars = Singleton<StarCalculator>.Instance.CalculateStar(efficiency,efficiencyVS);
+        stars = StarCalculator.Instance.CalculateStar(efficiency,efficiencyVS);
         return this;
     }
     /// <summary>

@@ -58,7 +58,7 @@ public class Level_01_Tutorial : TutorialNav
         // skip the tutorial.
         Break = true;
         ArcheryData.Instance.PracticeTutorialSeen = true;
-        Singleton<SavingRules>.Instance.SaveGameData();
+        SavingRules.Instance.SaveGameData();
         Destroy(artificialPointer.gameObject, 1f);
         Destroy(this, 1f);
     }

@@ -30,7 +30,7 @@ public class No : StructuredBehaviour
     public override void CollectComponent()
     {
         base.CollectComponent();
-        button = GetComponent<SimpleButtonComponent>() as SimpleButtonComponent;
+        button = GetComponent<SimpleButtonComponent>();
         uiAudioModule = GetComponent<UIAudioModule>();
         // Until a pause event arrives, the state reported is Resumed.
         gameState = GamePlayingState.Resumed;
@@ -44,15 +44,15 @@ public class No : StructuredBehaviour
     public override void AddListners()
     {
         base.AddListners();
-        button.OnClick += new SimpleButtonComponent.Click(ButtonAction);
-        PauseButton.OnPauseGame += new PauseButton.PauseGame(HandleOnPauseGame);
+        button.OnClick += ButtonAction;
+        PauseButton.OnPauseGame += HandleOnPauseGame;
     }
 
     public override void RemoveListners()
     {
         base.RemoveListners();
-        button.OnClick -= new SimpleButtonComponent.Click(ButtonAction);
-        PauseButton.OnPauseGame -= new PauseButton.PauseGame(HandleOnPauseGame);
+        button.OnClick -= ButtonAction;
+        PauseButton.OnPauseGame -= HandleOnPauseGame;
     }
     
     #endregion
@@ -64,9 +64,9 @@ public class No : StructuredBehaviour
         uiAudioModule.ClickSound();
         // The event goes out before saving and before input is re-enabled.
         DispatchOnNoButtonPressed(gameState);
-        Singleton<SavingRules>.Instance.SaveGameData();
-        Singleton<InputSettings>.Instance.Escape = false;
-        Singleton<InputSettings>.Instance.EscapeButton = Ability.Enable;
+        SavingRules.Instance.SaveGameData();
+        InputSettings.Instance.Escape = false;
+        InputSettings.Instance.EscapeButton = Ability.Enable;
     }
 
     private void DispatchOnNoButtonPressed(GamePlayingState gameState)

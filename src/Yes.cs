@@ -18,7 +18,7 @@ public class Yes : StructuredBehaviour
     public override void CollectComponent()
     {
         base.CollectComponent();
-        button = GetComponent<SimpleButtonComponent>() as SimpleButtonComponent;
+        button = GetComponent<SimpleButtonComponent>();
         uiAudioModule = GetComponent<UIAudioModule>();
     }
 
@@ -29,13 +29,13 @@ public class Yes : StructuredBehaviour
     public override void AddListners()
     {
         base.AddListners();
-        button.OnClick += new SimpleButtonComponent.Click(ButtonAction);
+        button.OnClick += ButtonAction;
     }
 
     public override void RemoveListners()
     {
         base.RemoveListners();
-        button.OnClick -= new SimpleButtonComponent.Click(ButtonAction);
+        button.OnClick -= ButtonAction;
     }
 
     #endregion
@@ -45,8 +45,8 @@ public class Yes : StructuredBehaviour
     public virtual void ButtonAction()
     {
         uiAudioModule.ClickSound();
-        Singleton<SavingRules>.Instance.SaveGameData();
-        Singleton<InputSettings>.Instance.EscapeButton = Ability.Enable;
+        SavingRules.Instance.SaveGameData();
+        InputSettings.Instance.EscapeButton = Ability.Enable;
         // Firebase is disposed before Quit so nothing uses it after shutdown.
         FirebaseApp.DefaultInstance.Dispose();
         Application.Quit();
