@@ -8,7 +8,7 @@ public class InstanceAddressableAA : MonoBehaviour
     void Start()
     {
         // A null parent with false keeps the instance at the scene root in world space.
-        refe.InstantiateAsync((Transform)null, false);
+        refe.InstantiateAsync(null, false);
     }
     void Callback()
     {

@@ -22,7 +22,7 @@ public class LevelConfigurationArea19 : LevelConfigs
         List<Zombi> zombis = new List<Zombi>();
         foreach (AssetReference reference in NormalZombies)
         {
-            AsyncOperationHandle<GameObject> handle = Addressables.LoadAssetAsync<GameObject>((object)reference);
+            AsyncOperationHandle<GameObject> handle = Addressables.LoadAssetAsync<GameObject>(reference);
             handle.Completed += operation =>
             {
                 zombis.Add(operation.Result.GetComponent<Zombi>());
@@ -45,7 +45,7 @@ public class LevelConfigurationArea19 : LevelConfigs
         List<PowerFulZombi> zombis = new List<PowerFulZombi>();
         foreach (AssetReference reference in PowerFullZombi)
         {
-            AsyncOperationHandle<GameObject> handle = Addressables.LoadAssetAsync<GameObject>((object)reference);
+            AsyncOperationHandle<GameObject> handle = Addressables.LoadAssetAsync<GameObject>(reference);
             handle.Completed += operation =>
             {
                 zombis.Add(operation.Result.GetComponent<PowerFulZombi>());

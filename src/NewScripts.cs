@@ -32,7 +32,7 @@ public class ObjCopy : MonoBehaviour
         objA.LevelNo = 99;
         objB.LevelNo = 1;
         // Compares references, not values.
-        if ((object)objA == (object)objB)
+        if (objA == objB)
         {
             Debug.Log("SAme");
         }

@@ -143,7 +143,7 @@ namespace ArcheryAppData
             bool _tempBool = false;
             // Only a new LevelScore instance is handled. Passing the same object again does not
             // award experience twice.
-            if ((object)_levelScore != (object)levelScores)
+            if (_levelScore != levelScores)
             {
                 // Looks for an existing entry with the same session and level number.
                 foreach (SessionWiseLevelScore scores in _playerVO.ScoreInfo)
@@ -210,7 +210,7 @@ namespace ArcheryAppData
         }
         private void SetFinishedLevel(Level level)
         {
-            if ((object)_finishedLevels != (object)level)
+            if (_finishedLevels != level)
             {
                 SessionsWise _finishedSession = _playerVO.FinishedLevels;
                 // Sessionwise is indexed by the enum value (Practice = 0, Area_19 = 1, …). It
