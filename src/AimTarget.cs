@@ -36,7 +36,7 @@ public class AimTarget : PathFollowerTarget
         targetOrentation.transform.LookAt(cameraTransform.position);
 
         // Instantiate the path and get the path object
-        this.path = Instantiate<PathCreator>(this.ConfiguredPath);
+        this.path = Instantiate(this.ConfiguredPath);
 
         // set the rotation of the path same as targetOrentation
         this.path.bezierPath.Rotation = targetOrentation.transform.rotation;

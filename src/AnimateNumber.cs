@@ -29,9 +29,9 @@ public class AnimateNumber : Singleton<AnimateNumber>
     /// </summary>
     public IEnumerator UpdateN(int startNo, int toNo, Text T)
     {
-        int a = Mathf.Max(startNo, toNo);
+        int max = Mathf.Max(startNo, toNo);
         int min = Mathf.Min(startNo, toNo);
-        if (a == toNo)
+        if (max == toNo)
         {
             // Counting up, which also covers startNo equal to toNo. In that case one step runs and
             // waits 0.15s.
@@ -70,7 +70,7 @@ public class AnimateNumber : Singleton<AnimateNumber>
         {
             // Counting down from the larger value to the smaller one. The bands mirror counting
             // up, measured from min.
-            for (int i = a; i >= min; i--)
+            for (int i = max; i >= min; i--)
             {
                 if (i < (min + 100))
                 {
@@ -107,9 +107,9 @@ public class AnimateNumber : Singleton<AnimateNumber>
     /// </summary>
     public IEnumerator UpdateN(int startNo, int toNo, UITextComponent UIText)
     {
-        int a = Mathf.Max(startNo, toNo);
+        int max = Mathf.Max(startNo, toNo);
         int min = Mathf.Min(startNo, toNo);
-        if (a == toNo)
+        if (max == toNo)
         {
             for (int i = startNo; i <= toNo; i++)
             {
@@ -142,7 +142,7 @@ public class AnimateNumber : Singleton<AnimateNumber>
         }
         else
         {
-            for (int i = a; i >= min; i--)
+            for (int i = max; i >= min; i--)
             {
                 if (i < (min + 100))
                 {
@@ -179,9 +179,9 @@ public class AnimateNumber : Singleton<AnimateNumber>
     /// </summary>
     public IEnumerator UpdateN(int startNo, int toNo, UITextComponent UIText, System.Action callBack)
     {
-        int a = Mathf.Max(startNo, toNo);
+        int max = Mathf.Max(startNo, toNo);
         int min = Mathf.Min(startNo, toNo);
-        if (a == toNo)
+        if (max == toNo)
         {
             for (int i = startNo; i <= toNo; i++)
             {
@@ -214,7 +214,7 @@ public class AnimateNumber : Singleton<AnimateNumber>
         }
         else
         {
-            for (int i = a; i >= min; i--)
+            for (int i = max; i >= min; i--)
             {
                 if (i < (min + 100))
                 {

@@ -27,9 +27,9 @@ public class ArcherHealthController : StructuredBehaviour
     /// Damage is subtracted with no clamping: 100 − 30 − 60 leaves 10, and another 30 gives −20.
     /// ArcherController treats 0 or less as death.
     /// </summary>
-    private void HandleOnAracherAttack(float health) 
+    private void HandleOnAracherAttack(float damage) 
     {
-        ArchersHealth -= health;
+        ArchersHealth -= damage;
         healhComponent.ArchersHealth = this.ArchersHealth;
         DispatchOnArcherHealthChanged(this.ArchersHealth);
     }

@@ -93,7 +93,7 @@ public class Arrow : Killable
             var h0 = Mathf.Sqrt(vx * vx + vz * vz);
             // Pitch in degrees from vertical speed over horizontal speed; for example vy = -5 and
             // h0 = 5 give theta = 45, nose down.
-            var theta = -1.0f * Mathf.Atan2(vy, h0) * 180.0f / 3.1415927f;
+            var theta = -1.0f * Mathf.Atan2(vy, h0) * 180.0f / Mathf.PI;
             // Half the pitch is added to the current roll on every frame, so roll keeps building
             // while the arrow flies.
             var angle = theta / 2;

@@ -50,7 +50,7 @@ public class ArrowViewCam : StructuredBehaviour
     {
         follow = false;
         // Shake also stops following, so the camera stays near the hit.
-        ShortcutExtensions.DOShakePosition(arrowCam, 1f, 3f, 10, 90f, true);
+        arrowCam.DOShakePosition(1f);
     }
 
     /// <summary>

@@ -9,10 +9,10 @@ public class ArtificialPointer : StructuredBehaviour
 {
     [SerializeField] private UiFadeINOutComponent fadeComponent;
     [SerializeField] private Finger finger;
-    private Tweener tween1;
-    private Tweener tween2;
+    private Tweener tiltTween;
+    private Tweener dragTween;
 
-    private Vector3 initialPositionFInger;
+    private Vector3 initialFingerRotation;
 
     private bool MovementFinished = true;
 
@@ -24,10 +24,10 @@ public class ArtificialPointer : StructuredBehaviour
         finger = GetComponentInChildren<Finger>();
         // The tilt tween is built once, kept alive and paused so DragPointer can restart it on
         // every run.
-        tween1 = finger.transform.DORotate(new Vector3(40f, 0, 0), 0.7f, RotateMode.Fast).SetAutoKill(false);
-        tween1.Pause();
+        tiltTween = finger.transform.DORotate(new Vector3(40f, 0, 0), 0.7f).SetAutoKill(false);
+        tiltTween.Pause();
         fadeComponent = GetComponentInChildren<UiFadeINOutComponent>();
-        initialPositionFInger = finger.transform.rotation.eulerAngles;
+        initialFingerRotation = finger.transform.rotation.eulerAngles;
 
     }
 
@@ -38,8 +38,8 @@ public class ArtificialPointer : StructuredBehaviour
         transform.DOMove(startPosition, t);
         // The previous drag tween is killed first, since auto-kill is off and it would otherwise
         // linger.
-        tween2.Kill();
-        tween2 = transform.DOMove(endPosition, t, true).OnComplete(() =>
+        dragTween.Kill();
+        dragTween = transform.DOMove(endPosition, t, true).OnComplete(() =>
         {
             fadeComponent.FadeInCanvas.FadeOut();
             finger.transform.rotation = Quaternion.identity;
@@ -47,15 +47,15 @@ public class ArtificialPointer : StructuredBehaviour
             MovementFinished = true;
 
         }).SetAutoKill(false);
-        tween2.Pause();
+        dragTween.Pause();
         StopCoroutine("DragPointer");
 
         // A run still in progress is cut short: tweens paused, finger straightened, canvas faded
         // in.
         if (MovementFinished == false)
         {
-            tween1.Pause();
-            tween2.Pause();
+            tiltTween.Pause();
+            dragTween.Pause();
             finger.transform.rotation = Quaternion.identity;
             fadeComponent.FadeInCanvas.FadeIn();
         }
@@ -100,7 +100,7 @@ public class ArtificialPointer : StructuredBehaviour
         // Punch, then snap back to the stored rotation so repeated clicks do not accumulate tilt.
         finger.transform.DOPunchRotation(new Vector3(60, 0, 0), 0.2f, 1, 1f).OnComplete(() =>
         {
-            finger.transform.rotation = Quaternion.Euler(initialPositionFInger);
+            finger.transform.rotation = Quaternion.Euler(initialFingerRotation);
         });
     }
 
@@ -113,11 +113,11 @@ public class ArtificialPointer : StructuredBehaviour
     {
         MovementFinished = false;
         yield return new WaitForSeconds(1f);
-        tween1.Restart(true, -1);
+        tiltTween.Restart();
         yield return new WaitForSeconds(0.4f);
         fadeComponent.FadeInCanvas.FadeIn();
         yield return new WaitForSeconds(.5f);
-        tween2.Restart(true, -1);
+        dragTween.Restart();
 
 
     }

@@ -40,12 +40,12 @@ public class AssetLoader : StructuredBehaviour
         base.CollectComponent();
         // Needs MainArcher on the same object.
         MainArcher archer = GetComponent<MainArcher>();
-        ArrowComponent[] arrow = Resources.LoadAll<ArrowComponent>("Arrows") as ArrowComponent[];
+        ArrowComponent[] arrow = Resources.LoadAll<ArrowComponent>("Arrows");
         foreach (var item in arrow)
         {
             _allArrows.Add(item);
         }
-        BowComponent[] bows = Resources.LoadAll<BowComponent>("Bows") as BowComponent[];
+        BowComponent[] bows = Resources.LoadAll<BowComponent>("Bows");
         foreach (var item in bows)
         {
             _allBows.Add(item);

@@ -42,7 +42,7 @@ public class BowButton : StructuredBehaviour
         UiHeilightComponent.SwitchHeilight();
         UiFadeInOutComponent.FadeInCanvas.SwitchUIFadeInOut();
         // Raises OnBowButtonPress, which BuyButton uses to set the item it will try to buy.
-        DispatchOnArrowButtonPress(assetData);
+        DispatchOnBowButtonPress(assetData);
         UiAudioModule.ClickSound();
 
     }
@@ -57,7 +57,7 @@ public class BowButton : StructuredBehaviour
         };
     }
 
-    private void DispatchOnArrowButtonPress(AssetData data)
+    private void DispatchOnBowButtonPress(AssetData data)
     {
         OnBowButtonPress?.Invoke(data);
     }

@@ -8,12 +8,12 @@ using UnityEngine.UI;
 public class BowConfigButtonComponent : StructuredBehaviour
 {
 
-    /// <summary>
-    /// Only reassigns the image when the sprite actually changes.
-    /// </summary>
     [SerializeField]
     private Image _bowImage;
     private Sprite _bowSprite;
+    /// <summary>
+    /// Only reassigns the image when the sprite actually changes.
+    /// </summary>
     public Sprite BowSprite
     {
         set => SetBowSprite(value);

@@ -87,8 +87,8 @@ public class DataHandler : MonoBehaviour
             recentPlayerVO = ArcheryData.Instance.PlayerVO;
             recentPlayerVO = ConfigurePlayerVO(recentPlayerVO);
 
-            string json1 = JsonConvert.SerializeObject(recentPlayerVO);
-            FileLoader.Instance.WriteJSON(FileMode.Create, json1);
+            string defaultsJson = JsonConvert.SerializeObject(recentPlayerVO);
+            FileLoader.Instance.WriteJSON(FileMode.Create, defaultsJson);
             recentPlayerVO = JsonConvert.DeserializeObject<PlayerVO>(FileLoader.Instance.LoadJSON());
         }
 

@@ -19,11 +19,11 @@ public class GameResultVO : MonoBehaviour
         ExistState = LevelExitStates.Null;
     }
 
-    public GameResultVO SetLevelScore(LevelScore level)
+    public GameResultVO SetLevelScore(LevelScore levelScore)
     {
-        if (LevelScore != level)
+        if (LevelScore != levelScore)
         {
-            LevelScore = level;
+            LevelScore = levelScore;
         }
 
         return this;

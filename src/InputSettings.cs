@@ -18,7 +18,7 @@ public class InputSettings : Singleton<InputSettings>
 
     public bool ClickEnded { get; private set; }
 
-    public bool Escape { get; set; } = new bool();
+    public bool Escape { get; set; }
     public Ability EscapeButton { get; set; }
 
     public float distance = 5.0f;

@@ -52,7 +52,7 @@ public class LevelENdNextButton : LevelEndWindow
         ArcheryData.Instance.SetRequiredScore(level);
         // The scene load is queued; the analytics event below still runs this frame.
         SceneManager.LoadScene(ArcheryData.Instance.GetLevelRequiredData().SceneToLoad);
-        // Level name is logged as session_level, for example 2_5.
+        // Level name is logged as session_level, for example Area_19_4.
         Firebase.Analytics.FirebaseAnalytics.LogEvent(
   FirebaseAnalytics.EventLevelUp,
   new Parameter(

@@ -14,7 +14,7 @@ public class LevelEndMainNode : StructuredBehaviour
     private StarsComponent starComponent;
     private bool zoomState;
 
-    private LevelEndButtonComponent levelButtonComponent;
+    private LevelEndButtonComponent levelEndButtonComponent;
 
     #region Collect Variable
 
@@ -23,7 +23,7 @@ public class LevelEndMainNode : StructuredBehaviour
         base.CollectComponent();
         zoomInOutComponent = GetComponent<UIZoomInOutComponent>();
         exitStateWindow = GetComponentInChildren<ExitStateWindow>();
-        starComponent = GetComponentInChildren<StarsComponent>(); levelButtonComponent = GetComponentInChildren<LevelEndButtonComponent>();
+        starComponent = GetComponentInChildren<StarsComponent>(); levelEndButtonComponent = GetComponentInChildren<LevelEndButtonComponent>();
     }
 
     #endregion
@@ -56,7 +56,8 @@ public class LevelEndMainNode : StructuredBehaviour
     /// </summary>
     private void OnPauseGame()
     {
-        // A pause result has no LevelScore, so the pause branch below never reads stars from it.
+        // A pause result carries only the Pause state; the pause branch below gives 0 stars and does
+        // not read its LevelScore.
         GameResultVO gameResult = new GameResultVO();
         if (zoomState == false)
         {
@@ -98,7 +99,7 @@ public class LevelEndMainNode : StructuredBehaviour
     private IEnumerator AnimateENdWIndow(float time, LevelExitStates state)
     {
         yield return new WaitForSeconds(time);
-        levelButtonComponent.LevelExitState = state;
+        levelEndButtonComponent.LevelExitState = state;
     }
 
     private void GiveStar(int stars)

@@ -19,7 +19,7 @@ public class LevelEndRefillButton : LevelEndWindow
     public override void CollectComponent()
     {
         base.CollectComponent();
-        var canvases = FindObjectsOfType<Canvas>() as Canvas[];
+        var canvases = FindObjectsOfType<Canvas>();
         // Throws if no canvas uses ScreenSpaceCamera; if several do, the first one found is used.
         MainCanvas = canvases.First((Item) => Item.renderMode == RenderMode.ScreenSpaceCamera);
     }

@@ -53,7 +53,7 @@ public class LoadHomeScene : StructuredBehaviour
 
     private void DispatchOnsystemLanguage(Languages language)
     {
-        Singleton<ArcheryAppData.ArcherySoundData>.Instance.Language = language;
+        ArcheryAppData.ArcherySoundData.Instance.Language = language;
         OnsystemLanguage?.Invoke(language);
     }
     /// <summary>

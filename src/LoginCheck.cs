@@ -125,17 +125,17 @@ public class LoginCheck : MonoBehaviour
         if (UserId != null)
         {
             FirebaseDatabase.DefaultInstance
-           .GetReference("users").Child(UserId).GetValueAsync().ContinueWith(obj =>
+           .GetReference("users").Child(UserId).GetValueAsync().ContinueWith(task =>
         {
 
-            if (obj.IsFaulted)
+            if (task.IsFaulted)
             {
                 Debug.Log("Error");
             }
-            else if (obj.IsCompleted)
+            else if (task.IsCompleted)
             {
                 Debug.Log("Here"+UserId);
-                DataSnapshot data = obj.Result;
+                DataSnapshot data = task.Result;
                
                 // Holds the raw JSON of users/<uid>; it is null when no profile exists.
                 _userData = data.GetRawJsonValue();
@@ -252,24 +252,24 @@ public class LoginCheck : MonoBehaviour
         #region Anonymous
         else if (auth.CurrentUser == null)
         {
-            auth.SignInAnonymouslyAsync().ContinueWith((obj =>
+            auth.SignInAnonymouslyAsync().ContinueWith((task =>
              {
-                 if (obj.IsCanceled)
+                 if (task.IsCanceled)
                  {
                      Debug.LogError("CreateUserWithEmailAndPasswordAsync was canceled.");
                      return;
                  }
-                 if (obj.IsFaulted)
+                 if (task.IsFaulted)
                  {
                      Debug.LogError("CreateUserWithEmailAndPasswordAsync encountered an error: " +
-                       obj.Exception);
+                       task.Exception);
                      return;
                  }
 
-                 if (obj.IsCompleted)
+                 if (task.IsCompleted)
                  {
 
-                     UserId = obj.Result.UserId;
+                     UserId = task.Result.UserId;
                      LoadDataA();
                  }
 

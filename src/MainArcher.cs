@@ -35,9 +35,9 @@ public class MainArcher : StructuredBehaviour
     /// </summary>
     public override void CommitProperies()
     {
-        _archer = Instantiate<ArcherComponent>(ArcherDownloaded, this.transform, false);
+        _archer = Instantiate(ArcherDownloaded, this.transform, false);
         Camera.main.transform.parent = _archer.transform;
-        _bow = Instantiate<BowComponent>(_configuredBow, _archer.BowParent.transform);
+        _bow = Instantiate(_configuredBow, _archer.BowParent.transform);
         _bow.transform.localScale = Vector3.one;
     }
 
@@ -86,11 +86,11 @@ public class MainArcher : StructuredBehaviour
         OnArrowSwitch?.Invoke(arrow);
     }
 
-    public delegate void ArcherAttacked(float health);
+    public delegate void ArcherAttacked(float damage);
     public static event ArcherAttacked OnArcherAttacked;
-    private void DiaptchOnArcherAttacked(float health)
+    private void DiaptchOnArcherAttacked(float damage)
     {
-        OnArcherAttacked?.Invoke(health);
+        OnArcherAttacked?.Invoke(damage);
     }
 
     public delegate void ArcherGotKilled();
@@ -120,7 +120,7 @@ public class MainArcher : StructuredBehaviour
     private void HandleOnSpecifyArrow(AssetData data)
     {
         // First throws if no configured arrow has this name.
-        Arrow = _configuredArrows.First<ArrowComponent>(Item => Item.arrowData.Name == data.Name);
+        Arrow = _configuredArrows.First(Item => Item.arrowData.Name == data.Name);
     }
 
     /// <summary>
@@ -162,7 +162,7 @@ public class MainArcher : StructuredBehaviour
         {
             if (Arrow)
             {
-                _arrow = Instantiate<ArrowComponent>(Arrow, _bow.ArrowParent.transform);
+                _arrow = Instantiate(Arrow, _bow.ArrowParent.transform);
                 _arrow.transform.localScale = Vector3.one;
                 _archer.LoadAnimation(_bow); // will Animation
                 _bow.LoadingBowAnimation(); // Bow load animation
@@ -199,7 +199,7 @@ public class MainArcher : StructuredBehaviour
     {
         Transform loadedOn = _bow.ArrowParent.transform;
         Destroy(_bow.gameObject);
-        _bow = Instantiate<BowComponent>(_configuredBow, _archer.BowParent.transform);
+        _bow = Instantiate(_configuredBow, _archer.BowParent.transform);
         _bow.transform.localScale = Vector3.one;
         if (_arrow && _arrow.transform.parent == loadedOn)
             _arrow.transform.SetParent(_bow.ArrowParent.transform, false);
@@ -216,7 +216,7 @@ public class MainArcher : StructuredBehaviour
 
         loadingState = true;
 
-        yield return (state);
+        yield return state;
 
     }
 
@@ -227,17 +227,17 @@ public class MainArcher : StructuredBehaviour
     /// </summary>
     public void ArcherAttacke(ZombiType zombiType)
     {
-        float health = 0;
+        float damage = 0;
         if (zombiType == ZombiType.General)
         {
-            health = 30;
+            damage = 30;
         }
         else if (zombiType == ZombiType.PowerFull)
         {
-            health = 60;
+            damage = 60;
         }
         _archer.HittingAnimation();
-        DiaptchOnArcherAttacked(health);
+        DiaptchOnArcherAttacked(damage);
 
     }
     /// <summary>

@@ -20,11 +20,11 @@ public class TypeWriterEffect : StructuredBehaviour
     public override void CollectComponent()
     {
         base.CollectComponent();
-        GetComponent<Text>().font = Singleton<ArcheryAppData.ArcherySoundData>.Instance.CurrentFont;
-        fullText_01 = Singleton<ArcheryAppData.ArcherySoundData>.Instance.wordLibrary.Words.
+        GetComponent<Text>().font = ArcheryAppData.ArcherySoundData.Instance.CurrentFont;
+        fullText_01 = ArcheryAppData.ArcherySoundData.Instance.wordLibrary.Words.
             First(Item => Item.word == GamePLayPArt_01).Value;
 
-        fullText_02 = Singleton<ArcheryAppData.ArcherySoundData>.Instance.wordLibrary.Words.
+        fullText_02 = ArcheryAppData.ArcherySoundData.Instance.wordLibrary.Words.
             First(Item => Item.word == GamePLayPArt_02).Value;
 
     }

@@ -103,7 +103,7 @@ public abstract class UIComponent : StructuredBehaviour, IUIComponent
         {
             // The cached field takes the target at tween start, so the getter returns the end
             // value while the tween is still moving.
-            _rect.DOAnchorPos(value, AnimationTime, false);
+            _rect.DOAnchorPos(value, AnimationTime);
             rectAncheredPosition = value;
         }
     }

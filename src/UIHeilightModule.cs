@@ -36,7 +36,7 @@ using UnityEngine.UI;
             button = GetComponent<SimpleButtonComponent>();
             // The search includes this object itself, so index 0 is its own Image if it has one.
             // It throws if no Image exists at all.
-            ButtonImageComp = GetComponentsInChildren<Image>()[0];
+            ButtonImageComp = images[0];
 
 
             if (HeilightOnStart)

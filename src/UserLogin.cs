@@ -148,16 +148,16 @@ public class UserLogin : MonoBehaviour
         logedIn = true;
         dispatched = false;
         string key = user.UserId;
-        DatabaseReference rootRef = FirebaseDatabase.DefaultInstance
+        DatabaseReference userReference = FirebaseDatabase.DefaultInstance
 .GetReference("users").Child(key);
-        rootRef.GetValueAsync().ContinueWithOnMainThread(obj =>
+        userReference.GetValueAsync().ContinueWithOnMainThread(task =>
         {
-            if( obj.IsFaulted)
+            if( task.IsFaulted)
             { Debug.Log("Error");
             }
-            else if (obj.IsCompleted && !dispatched)
+            else if (task.IsCompleted && !dispatched)
             {
-                DataSnapshot snapshot = obj.Result;
+                DataSnapshot snapshot = task.Result;
               
                 _userData = snapshot.GetRawJsonValue();
                 DsipatchOnUserSignedIn(_userData,newUser);
@@ -185,14 +185,14 @@ public class UserLogin : MonoBehaviour
                .GetReference("users").Child(user.UserId);
 
             // Replaces the whole users/UserId node with the given JSON.
-            reference.SetRawJsonValueAsync(gameData).ContinueWithOnMainThread(obj =>
+            reference.SetRawJsonValueAsync(gameData).ContinueWithOnMainThread(task =>
             {
-                if (obj.IsFaulted)
+                if (task.IsFaulted)
                 {
                     Debug.Log("Error");
                     return;
                 }
-                if (obj.IsCompleted)
+                if (task.IsCompleted)
                 {
                     Debug.Log("<color=green> DataSaved </color>");
                 }

@@ -307,9 +307,9 @@ public class Zombi : StructuredBehaviour
     /// value. A pause during a stop saves 0, and the stop gives the speed back after the resume.
     /// </summary>
     private float previousSpeed;
-    private void PauseOnPath(bool escape)
+    private void PauseOnPath(bool paused)
     {
-        if (escape)
+        if (paused)
         {
             // A second pause (Escape over the pause window) keeps the speed the first one saved.
             if (!stopMoving)
@@ -322,7 +322,7 @@ public class Zombi : StructuredBehaviour
             StartCoroutine("ChangeSpeed");
             pathFollower.speed = previousSpeed;
         }
-        stopMoving = escape;
+        stopMoving = paused;
     }
 
     /// <summary>

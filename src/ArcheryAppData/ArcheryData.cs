@@ -5,8 +5,8 @@ using UnityEngine;
 namespace ArcheryAppData
 {
     /// <summary>
-    /// Singleton store for player progress. Every setter also writes the same value into _playerVO,
-    /// so that record must be assigned before any setter runs.
+    /// Singleton store for player progress. The progress setters (all but Arrows and Bows) also
+    /// write the same value into _playerVO, so that record must be assigned before any of them runs.
     /// </summary>
     public class ArcheryData : MonoBehaviour
     {
@@ -140,7 +140,7 @@ namespace ArcheryAppData
         }
         private void SetLevelScore(LevelScore levelScores)
         {
-            bool _tempBool = false;
+            bool levelFound = false;
             // Only a new LevelScore instance is handled. Passing the same object again does not
             // award experience twice.
             if (_levelScore != levelScores)
@@ -168,12 +168,12 @@ namespace ArcheryAppData
                                 }
                                 // Set even when the score did not improve, so a known level is
                                 // never appended twice.
-                                _tempBool = true;
+                                levelFound = true;
                             }
                         }
                     }
                 }
-                if (!_tempBool)
+                if (!levelFound)
                 {
                     foreach (SessionWiseLevelScore scores in _playerVO.ScoreInfo)
                     {
@@ -224,18 +224,18 @@ namespace ArcheryAppData
         }
         private void SetUnlockedSessions(Sessions session)
         {
-            bool temp = false;
+            bool alreadyUnlocked = false;
             foreach (var item in _playerVO.SessionLock)
             {
                 if (item == session)
                 {
-                    temp = true;
+                    alreadyUnlocked = true;
                     break;
                 }
             }
             // Each session is added at most once. _unlockedSession changes only for a newly
             // unlocked one.
-            if (!temp)
+            if (!alreadyUnlocked)
             {
                 _unlockedSession = session;
                 _playerVO.SessionLock.Add(session);
@@ -262,7 +262,6 @@ namespace ArcheryAppData
         }
         public Level GetFinishedLevel(Sessions session)
         {
-            Level level = new Level();
             return _playerVO.FinishedLevels.Sessionwise[(int)session];
         }
         public Level GetLastFinishedLevel()
@@ -301,15 +300,15 @@ namespace ArcheryAppData
         /// </summary>
         public bool GetSessionState(Sessions session)
         {
-            bool _return = false;
+            bool unlocked = false;
             foreach (var item in _playerVO.SessionLock)
             {
                 if (item == session)
                 {
-                    _return = true;
+                    unlocked = true;
                 }
             }
-            return _return;
+            return unlocked;
         }
         /// <summary>
         /// Returns 0 for a session with no configured levels.
