@@ -30,10 +30,10 @@ public class AimTarget : PathFollowerTarget
 
         targetOrentation.transform.position = targetPos;
 
-        var cameraTransform = FindObjectOfType<MainArcher>().transform;
+        var archerTransform = FindObjectOfType<MainArcher>().transform;
 
         // looking at the camera
-        targetOrentation.transform.LookAt(cameraTransform.position);
+        targetOrentation.transform.LookAt(archerTransform.position);
 
         // Instantiate the path and get the path object
         this.path = Instantiate(this.ConfiguredPath);

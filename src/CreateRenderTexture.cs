@@ -63,7 +63,7 @@ public class CreateRenderTexture : StructuredBehaviour
 
 	Graphics GetGraphics()
 	{
-		Graphics tgrh=Graphics.None;
+		Graphics graphics=Graphics.None;
 		int CR= SystemInfo.processorCount;
 		int CF=SystemInfo.processorFrequency;
 		float DPI=Screen.dpi;
@@ -74,15 +74,15 @@ public class CreateRenderTexture : StructuredBehaviour
 
 		 if(GraphAssess > ModerateRequiedFrequncy)
 		 {
-			 tgrh = Graphics.Moderate;
+			 graphics = Graphics.Moderate;
 		 } else if(GraphAssess > BasicRequiedFrequncy)
 		 {
-			 tgrh= Graphics.Basic;
+			 graphics= Graphics.Basic;
 		 }else{
-			 tgrh=Graphics.VeryBasic;
+			 graphics=Graphics.VeryBasic;
 		 }
 
-		return tgrh;
+		return graphics;
 	}
 
 

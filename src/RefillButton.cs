@@ -50,7 +50,7 @@ public class RefillButton : StructuredBehaviour
     /// </summary>
     private void ButtonCall()
     {
-        if (Math())
+        if (TryRefill())
         {
           DispatchOnRefillButtonPressed(_filledArrow, _remainingArrow, arrowData);
           uiHeilightComponent.SwitchClickedHeilight();
@@ -65,16 +65,16 @@ public class RefillButton : StructuredBehaviour
     /// Example: capacity 10, installed 4, stock 3 gives filled 7, remaining 0. With stock 9 it
     /// gives filled 10, remaining 3.
     /// </summary>
-    private bool Math()
+    private bool TryRefill()
     {
       var returnValue = false;
-        var diffO = 0;
+        var missingArrows = 0;
         // Refuses a full bow, no arrow stock picked yet, or an empty stock. The button turns
         // interactable only once a bow configuration has set configData.
         if(configData.InstalledCount < _capacity && arrowData != null && arrowData.Count != 0)
         {
-            diffO = _capacity - configData.InstalledCount;
-            _remainingArrow = arrowData.Count - diffO;
+            missingArrows = _capacity - configData.InstalledCount;
+            _remainingArrow = arrowData.Count - missingArrows;
             if(_remainingArrow < 0)
             {
                 _remainingArrow = 0;
@@ -82,7 +82,7 @@ public class RefillButton : StructuredBehaviour
             }
             else
             {
-                _filledArrow = diffO + configData.InstalledCount;
+                _filledArrow = missingArrows + configData.InstalledCount;
             }
             UpdateData();
             returnValue = true;

@@ -98,7 +98,7 @@ public class MouseOrbitImproved : MonoBehaviour {
     }
 
     /// <summary>
-    /// Wraps once by 360 before clamping; for example, -370 becomes -10 and is then clamped to min.
+    /// Wraps once by 360 before clamping; for example, -370 becomes -10, which is then clamped to min..max.
     /// </summary>
     public static float ClampAngle(float angle, float min, float max)
     {

@@ -126,7 +126,7 @@ public class Tutorial : TutorialNav
     /// <summary>
     /// Runs callBack after time seconds of scaled time.
     /// </summary>
-    IEnumerator st(float time,Vector3 endPosition,Action callBack)
+    IEnumerator CallAfter(float time,Vector3 endPosition,Action callBack)
     {
         yield return new WaitForSeconds(time);
         callBack();
@@ -157,7 +157,7 @@ public class Tutorial : TutorialNav
         // Set first so that the other trigger arriving later cannot start the movement again.
         initialMove = true;
         EnableMask(MaskObject.ChalaneBT);
-        StartCoroutine(st(2f, ChalangeButton.transform.position, EntryScreenTutorial));
+        StartCoroutine(CallAfter(2f, ChalangeButton.transform.position, EntryScreenTutorial));
     }
 
     private void HandleOnChalangesButtonPressed()
@@ -166,11 +166,11 @@ public class Tutorial : TutorialNav
         // Both coroutines start together. The drag begins at 1 s and lasts 1.5 s, ending at 2.5 s,
         // and the level 1 box appears at 3 s, after the drag. LevelSrollPositions needs at least
         // two entries.
-        StartCoroutine(st(1f, LevelSrollPositions[1].position, () => 
+        StartCoroutine(CallAfter(1f, LevelSrollPositions[1].position, () => 
                       {
                           artificialPointer.Drag(LevelSrollPositions[1].position, LevelSrollPositions[0].position, 1.5f);
                       }));
-        StartCoroutine(st(3f, LevelSrollPositions[1].position, () =>
+        StartCoroutine(CallAfter(3f, LevelSrollPositions[1].position, () =>
                       {
                           ClickOnLv_1_Box.gameObject.SetActive(true);
                       }));
@@ -179,7 +179,7 @@ public class Tutorial : TutorialNav
     private void HandleOnBlackSmithButtonPressed()
     {
         EnableMask(MaskObject.MainArrowBT);
-        StartCoroutine(st(1f, arrowButton.transform.position, () =>
+        StartCoroutine(CallAfter(1f, arrowButton.transform.position, () =>
         {
             artificialPointer.Click(arrowButton.transform.position,1f);
         }));
@@ -188,7 +188,7 @@ public class Tutorial : TutorialNav
     {
         // A level press and a blacksmith press both lead to the same arrow button step.
         EnableMask(MaskObject.MainArrowBT);
-        StartCoroutine(st(1f, arrowButton.transform.position, () =>
+        StartCoroutine(CallAfter(1f, arrowButton.transform.position, () =>
         {
             artificialPointer.Click(arrowButton.transform.position, 1f);
         }));
@@ -197,7 +197,7 @@ public class Tutorial : TutorialNav
     private void HandleOnArrowButtonPress(AssetData data)
     {
         EnableMask(MaskObject.OptionsScroll);
-        StartCoroutine(st(1f, ArrowScroll.transform.position, () =>
+        StartCoroutine(CallAfter(1f, ArrowScroll.transform.position, () =>
         {
             artificialPointer.Click(ArrowScroll.transform.position, 1f);
         }));
@@ -210,7 +210,7 @@ public class Tutorial : TutorialNav
         if (data.assetType == AssetType.Arrow)
         {
             EnableMask(MaskObject.MainBowBT);
-            StartCoroutine(st(1f, bowButton.transform.position, () =>
+            StartCoroutine(CallAfter(1f, bowButton.transform.position, () =>
             {
                 artificialPointer.Click(bowButton.transform.position, 1f);
             }));
@@ -219,7 +219,7 @@ public class Tutorial : TutorialNav
         if(data.assetType == AssetType.Bow)
         {
             EnableMask(MaskObject.BuyBT);
-            StartCoroutine(st(1f, buyButton.transform.position, () =>
+            StartCoroutine(CallAfter(1f, buyButton.transform.position, () =>
             {
                 artificialPointer.Click(buyButton.transform.position, 1f);
             }));
@@ -229,7 +229,7 @@ public class Tutorial : TutorialNav
     private void HandleOnBowButtonPress(AssetData data)
     {
         EnableMask(MaskObject.OptionsScroll);
-        StartCoroutine(st(1f, ArrowScroll.transform.position, () =>
+        StartCoroutine(CallAfter(1f, ArrowScroll.transform.position, () =>
         {
             artificialPointer.Click(ArrowScroll.transform.position, 1f);
         }));
@@ -238,7 +238,7 @@ public class Tutorial : TutorialNav
     private void HandleOnBuyItem(AssetData data, Warnings message)
     {
         EnableMask(MaskObject.BlackSmithPLayBT);
-        StartCoroutine(st(1f, playButtonBlackSmith.transform.position, () =>
+        StartCoroutine(CallAfter(1f, playButtonBlackSmith.transform.position, () =>
         {
             artificialPointer.Click(playButtonBlackSmith.transform.position, 1f);
         }));
@@ -247,7 +247,7 @@ public class Tutorial : TutorialNav
     private void HandleOnPlayButtonPressed(AssetData data)
     {
         EnableMask(MaskObject.BowOptionBT);
-        StartCoroutine(st(1f, bowConfigBt.transform.position, () =>
+        StartCoroutine(CallAfter(1f, bowConfigBt.transform.position, () =>
         {
             artificialPointer.Click(bowConfigBt.transform.position, 1f);
         }));
@@ -256,7 +256,7 @@ public class Tutorial : TutorialNav
     private void HandleOnBowConfigButtonPressed()
     {
         EnableMask(MaskObject.UnlockedBowsBT);
-        StartCoroutine(st(1f, UnlockedBows.transform.position, () =>
+        StartCoroutine(CallAfter(1f, UnlockedBows.transform.position, () =>
         {
             artificialPointer.Click(UnlockedBows.transform.position, 1f);
         }));
@@ -267,7 +267,7 @@ public class Tutorial : TutorialNav
         EnableMask(MaskObject.ArrowOptionBT);
         // GetChild(0) is read both now and when the callback fires, so a child must exist at both
         // moments.
-        StartCoroutine(st(1f, populateConfugButtons.transform.GetChild(0).transform.position, () =>
+        StartCoroutine(CallAfter(1f, populateConfugButtons.transform.GetChild(0).transform.position, () =>
         {
             artificialPointer.Click(populateConfugButtons.transform.GetChild(0).transform.position, 1f);
         }));
@@ -276,7 +276,7 @@ public class Tutorial : TutorialNav
     private void HandleOnConfigButtonPressed(AssetData data, int capicity)
     {
         EnableMask(MaskObject.RefillBT);
-        StartCoroutine(st(1f, refillButton.transform.position, () =>
+        StartCoroutine(CallAfter(1f, refillButton.transform.position, () =>
         {
             artificialPointer.Click(refillButton.transform.position, 1f);
         }));
@@ -285,7 +285,7 @@ public class Tutorial : TutorialNav
     private void HandleOnRefillButtonPressed(int filledArrow, int remainingArrow, AssetData data)
     {
         EnableMask(MaskObject.PlayBT);
-        StartCoroutine(st(1f, configPlayBt.transform.position, () =>
+        StartCoroutine(CallAfter(1f, configPlayBt.transform.position, () =>
         {
             artificialPointer.Click(configPlayBt.transform.position, 1f);
         }));

@@ -98,8 +98,8 @@ public class UiHeilightComponent : StructuredBehaviour
     /// </summary>
     IEnumerator BlinkedHeilight() //Blinks whole deactivated/activated stock
     {
-        int BlinkTime = 3;
-        for (int i = 0; i < BlinkTime; i++)
+        int blinkCount = 3;
+        for (int i = 0; i < blinkCount; i++)
         {
            yield   return StartCoroutine(ClickedHeilight(BlikedHeilightTime));
             yield return new WaitForSeconds(BlikedHeilightTime);

@@ -152,9 +152,9 @@ public class Zombi : StructuredBehaviour
     /// <summary>
     /// Health at or below 0 kills, 1 to 30 injures and anything above 30 is a plain hit.
     /// </summary>
-    public void Impact(Killable killable, int organHealth)
+    public void Impact(Killable killable, int organDamage)
     {
-        int health = ImpactOnZombiOfArrow(killable, organHealth);
+        int health = ImpactOnZombiOfArrow(killable, organDamage);
 
         if (health <= 0)
         {
@@ -170,11 +170,11 @@ public class Zombi : StructuredBehaviour
         }
     }
 
-    IEnumerator Imp(Killable killable, int organHealth)
+    IEnumerator Imp(Killable killable, int organDamage)
     {
         yield return new WaitForSeconds(.3f);
 
-        int health = ImpactOnZombiOfArrow(killable, organHealth);
+        int health = ImpactOnZombiOfArrow(killable, organDamage);
 
         if (health <= 0)
         {
@@ -329,7 +329,7 @@ public class Zombi : StructuredBehaviour
     /// The arrow type sets the base damage, and the organ value is subtracted on top. For example,
     /// a Moderate arrow on an organ worth 25 takes off 40 + 25 = 65.
     /// </summary>
-    private int ImpactOnZombiOfArrow(Killable arrow, int orgHealth)
+    private int ImpactOnZombiOfArrow(Killable arrow, int organDamage)
     {
         if (arrow.arrowType == ConfigType.General)
         {
@@ -359,7 +359,7 @@ public class Zombi : StructuredBehaviour
         {
             ZombiesHealth -= 80;
         }
-        ZombiesHealth -= orgHealth;
+        ZombiesHealth -= organDamage;
 
         return ZombiesHealth;
     }

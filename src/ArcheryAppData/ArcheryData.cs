@@ -334,15 +334,15 @@ namespace ArcheryAppData
         /// Must run before WinningData or the getters below. If nothing matches, the values from
         /// the previous call are kept.
         /// </summary>
-        public void SetRequiredScore(Level levelName)
+        public void SetRequiredScore(Level level)
         {
             foreach (var item in sessionsRequiredScore)
             {
-                if (levelName.Session == item.session)
+                if (level.Session == item.session)
                 {
                     foreach (var _level in item.sessionLevelData)
                     {
-                        if (_level.levelNo == levelName.LevelNo)
+                        if (_level.levelNo == level.LevelNo)
                         {
                             requiredScore = _level.RequiredScore;
                             levelConfiguration = _level.levelConfiguration;
